@@ -4,7 +4,6 @@ using System.Timers;
 using System.Xml.Linq;
 using Bim;
 using LitJson;
-using Substance.Game;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -20,6 +19,7 @@ public class AssetDownload : MonoBehaviour
 
     IEnumerator Start()
     {
+        yield return LoadConfig(false);
         CommonUtils.dynamicScreen = DynamicScreenControler.GetInstance();
         canvas.enabled = true;
         
@@ -133,6 +133,9 @@ public class AssetDownload : MonoBehaviour
             {
                 CommonUtils.HTTP_URL = url;
             }
+            CommonUtils.HTTP_ASSET_URL = xml.Attribute("asset")?.Value ?? CommonUtils.HTTP_ASSET_URL;
+            Bim.Terrain.TerrainConfig.textureUrl = xml.Attribute("tiles")?.Value ?? Bim.Terrain.TerrainConfig.textureUrl;
+            Bim.Terrain.TerrainOSS.url = xml.Attribute("terrain")?.Value ?? Bim.Terrain.TerrainOSS.url;
             yield break;
 
 

@@ -1,4 +1,3 @@
-using Substance.Game;
 using System;
 using System.Collections.Generic;
 using Bim.Component;
@@ -58,12 +57,12 @@ namespace Bim
 
         #region 计算进度条
         /// <summary>
-        /// Maps progress p (0..1) of step number (1-based) out of count steps onto overall 0..1,
-        /// e.g. p 0.5 of step 2 of 4 gives 0.375. count of zero gives infinity or NaN.
+        /// Maps progress p (0..1) of step step (1-based) out of total steps onto overall 0..1,
+        /// e.g. p 0.5 of step 2 of 4 gives 0.375. total of zero gives infinity or NaN.
         /// </summary>
-        public static float ProgressFunc(float p, int number, int count)
+        public static float ProgressFunc(float p, int step, int total)
         {
-            return (1f / count) * (p + number - 1);
+            return (1f / total) * (p + step - 1);
         }
         #endregion
 

@@ -5,7 +5,7 @@ public class DxfConfig
     /// <summary>
     /// This version is meant for saved documents.
     /// </summary>
-    public static Header.DxfVersion version = Header.DxfVersion.AutoCad2010;
+    public static netDxf.Header.DxfVersion version = netDxf.Header.DxfVersion.AutoCad2010;
 
     /// <summary>
     /// Each read builds a new style and then runs the hook, so the hook runs on every access.

@@ -5,11 +5,6 @@ using Vectrosity;
 
 namespace Bim
 {
-    public interface IDynamicScreen
-    {
-        void UpdateCanvasLayout(float scaleFactor);
-    }
-
     /// <summary>
     /// Applies one screen scale factor to registered canvases, line widths and layout objects, and
     /// only when screen size or factor changes or something new is added.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Substance;
 using UnityEngine;
 using UnityEngine.UI;
 using Vectrosity;
@@ -125,7 +124,7 @@ namespace Bim
             // Clears the previous drawing so one LineObject never holds two sets of lines for the
             // same field.
             DestroyLine();
-            if (drawlineStyleEnum == DrawlineStyleEnum.chuizhixian)
+            if (drawlineStyleEnum == DrawlineStyleEnum.scaleLine)
             {
                 List<Vector3> lines = new List<Vector3>();
                 // Both rays use the same direction, so their tips are start+dir and end+dir. The
@@ -625,7 +624,7 @@ namespace Bim
         /// </summary>
         private void LateUpdate()
         {
-            if (drawlineStyleEnum == DrawlineStyleEnum.chuizhixian || drawlineStyleEnum == DrawlineStyleEnum.slopeLine || drawlineStyleEnum == DrawlineStyleEnum.offsetLine)
+            if (drawlineStyleEnum == DrawlineStyleEnum.scaleLine || drawlineStyleEnum == DrawlineStyleEnum.slopeLine || drawlineStyleEnum == DrawlineStyleEnum.offsetLine)
             {
                 if (textObj == null)
                 {

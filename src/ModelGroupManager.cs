@@ -1,4 +1,4 @@
-using Bim.ModelGroup;
+using ModelGroup;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -722,8 +722,8 @@ namespace Bim
                 // placed model.
                 double[] minPos = TerrainUtils.WebMercator_To_WGS84(minMapLon, minMapLat);
                 double[] maxPos = TerrainUtils.WebMercator_To_WGS84(maxMapLon, maxMapLat);
-                TerrainUtils.LatLngConvertToTransform(minPos[0], minPos[1], out minPosX, out minPosZ);
-                TerrainUtils.LatLngConvertToTransform(maxPos[0], maxPos[1], out maxPosX, out maxPosZ);
+                CommonUtils.LatLngConvertToTransform(minPos[0], minPos[1], out minPosX, out minPosZ);
+                CommonUtils.LatLngConvertToTransform(maxPos[0], maxPos[1], out maxPosX, out maxPosZ);
             }
         }
     }

@@ -37,9 +37,13 @@ namespace Bim
             {
                 return TerrainOSS.GetUrl(filename);
             }
+            /// <summary>
+            /// Map-tile address template ({0} x, {1} y, {2} level); Config.xml may replace it.
+            /// </summary>
+            public static string textureUrl = "http://mt2.google.cn/vt/lyrs=s&hl=zh-CN&gl=cn&x={0}&y={1}&z={2}";
             public static string GetTextureUrl(int x, int y, int level)
             {
-                return string.Format("http://mt2.google.cn/vt/lyrs=s&hl=zh-CN&gl=cn&x={0}&y={1}&z={2}", x, y, level);
+                return string.Format(textureUrl, x, y, level);
             }
 
             public enum DataType

@@ -54,7 +54,7 @@ namespace Bim
 
             public void SetDoublePotPosition(double lng, double lat)
             {
-                TerrainUtils.SetDoublePotPosition(lng, lat);
+                CommonUtils.SetDoublePotPosition(lng, lat);
             }
 
             public void GenerateTerrain(string lng, string lat, bool offset)

@@ -7,9 +7,11 @@ namespace Bim {
     public class WebGLMessage : MonoBehaviour {
 
         static void SendWebMessage(string msg) {
+            Application.ExternalCall("SendWebMessage", msg);
         }
 
         static void SetFullScreen(bool b) {
+            Screen.fullScreen = b;
         }
 
         public void OnWebMessage(string msg) {
@@ -18,12 +20,15 @@ namespace Bim {
         
         //点击模型的时候发送给前端
         public void SendBimSelectModel(BaseModel model) {
-            
+            LitJson.JsonData jd = new LitJson.JsonData();
+            jd["id"] = model.id;
+            jd["name"] = model.modelName;
+            jd["type"] = model.ModelType.ToString();
+            SendWebMessage(jd.ToJson());
         }
 
         /// <summary>
-        /// Serializes the whole JsonData to one JSON string and forwards it through SendWebMessage,
-        /// which has an empty body here.
+        /// Serializes the whole JsonData to one JSON string and forwards it through SendWebMessage.
         /// </summary>
         public void SendBimVolume(LitJson.JsonData jd) {
             SendWebMessage(jd.ToJson());

@@ -1,5 +1,5 @@
 using Bim;
-using GuanDaoFactroy;
+using static Bim.Component.GuanDaoFactroy;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -44,7 +44,7 @@ namespace Bim.Component
 
         public float PN = 1.6f;             //压力 MPa
 
-        private GuanDaoFactroy.GuanDaoFactroy guanDaoFactory = new GuanDaoFactroy.GuanDaoFactroy();
+        private GuanDaoFactroy guanDaoFactory = new GuanDaoFactroy();
         private List<GuanDaoPar> parmeter;
         private float length_dieFa;
         private float thickness_jieKou;

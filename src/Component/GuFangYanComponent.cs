@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Bim;
-using Bim.Poco;
 
 namespace Bim.Component
 {

@@ -3,8 +3,6 @@ using Object = UnityEngine.Object;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
-using DORDEREN.Compnent;
-using Substance.Game;
 
 namespace Bim.Component
 {

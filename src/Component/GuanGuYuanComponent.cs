@@ -2,8 +2,6 @@ using Vectrosity;
 using Object = UnityEngine.Object;
 using UnityEngine;
 using UnityEngine.UI;
-using DORDEREN.Compnent;
-using Substance.Game;
 
 namespace Bim.Component
 {

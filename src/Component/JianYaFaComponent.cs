@@ -4,8 +4,6 @@ using Object = UnityEngine.Object;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
-using DORDEREN.Compnent;
-using Substance.Game;
 
 namespace Bim.Component
 {

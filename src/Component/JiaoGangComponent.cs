@@ -1,10 +1,8 @@
 using UnityEngine;
 using Vectrosity;
-using DORDEREN.Compnent;
 using Object = UnityEngine.Object;
 using System.Runtime.CompilerServices;
 using UnityEngine.UI;
-using Substance.Game;
 
 namespace Bim.Component
 {

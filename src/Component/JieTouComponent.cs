@@ -2,10 +2,8 @@ using Vectrosity;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using System.Runtime.CompilerServices;
-using DORDEREN.Compnent;
 using Bim.Component;
 using UnityEngine.UI;
-using Substance.Game;
 
 namespace Bim.Component
 {

@@ -1,5 +1,4 @@
 using Bim.Component;
-using OGLB;
 using UnityEngine;
 
 namespace Bim.Component

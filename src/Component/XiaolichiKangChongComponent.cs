@@ -1,6 +1,4 @@
 using Bim.Component;
-using DG.Tweening;
-using OGLB;
 using UnityEngine;
 
 namespace Bim.Component

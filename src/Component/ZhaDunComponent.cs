@@ -1,5 +1,4 @@
 using System;
-using Substance.Game;
 using UnityEngine;
 
 namespace Bim.Component

@@ -1,4 +1,4 @@
-using GuanDaoFactroy;
+using static Bim.Component.GuanDaoFactroy;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -56,7 +56,7 @@ namespace Bim.Component
 
         #endregion
 
-        private GuanDaoFactroy.GuanDaoFactroy guanDaoFactory = new GuanDaoFactroy.GuanDaoFactroy();
+        private GuanDaoFactroy guanDaoFactory = new GuanDaoFactroy();
 
         private List<GuanDaoPar> parmeter;
 

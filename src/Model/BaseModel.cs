@@ -479,7 +479,7 @@ namespace Bim.Model
         }
 
         //设置坐标、角度
-        public void SetToPositionRotation(Vector3 uIPosition, float angle_x)
+        public void SetToPositionRotation(Vector3 uIPosition, float angle_x = 0)
         {
             // Linear models only take a position; their orientation is not set here.
             if (ModelType != ModelType.LINEARITY)
@@ -576,7 +576,7 @@ namespace Bim.Model
         }
 
         //根据材质使用类似C20砼，C15砼类型获得详细某个材料的材质描述
-        public string GetMatConditions(string mat, string conditions)
+        public string GetMatConditions(string mat, string conditions = "")
         {
             string description = "";
             if (mat == "PE" || mat == "PVC" || mat == "钢管")

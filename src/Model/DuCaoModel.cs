@@ -284,7 +284,7 @@ namespace Bim.Model
                 ChiQiangPingXingComponent chiQiang = Instantiate(chiQiangPrefabs);
                 chiQiang.transform.SetParent(this.transform);
                 chiQiang.name = "齿墙";
-                chiQiang.material = chiQiang.mat_cache = mat2;
+                chiQiang.material = chiQiang.mat_cache = this.mat2;
                 chiQiang.materialCode = code2;
                 chiQiang.lineNames = "长l,,高h,";
 

@@ -1435,9 +1435,20 @@ namespace Bim.Model
             Side = 2,
         }
 
+        /// <summary>
+        /// Writes each document to persistentDataPath/Dxf/{model name}-{view name}.dxf.
+        /// </summary>
         private void DxfOutput()
         {
-            
+            string dir = System.IO.Path.Combine(Application.persistentDataPath, "Dxf");
+            System.IO.Directory.CreateDirectory(dir);
+            string model = (this as BaseModel)?.modelName;
+            foreach (var pair in dxf_list)
+            {
+                string file = System.IO.Path.Combine(dir, (string.IsNullOrEmpty(model) ? name : model) + "-" + pair.Key + ".dxf");
+                pair.Value.Save(file);
+                Debug.Log("DXF saved: " + file);
+            }
         }
 
         

@@ -592,7 +592,7 @@ namespace Bim.Model
 
             // Outside material view, the first frame only resets the wall material. The distance
             // test starts on the next frame, once matIsChangeFlag is set.
-            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.MATERIAL)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = this.mat6;
                 if (matIsChangeFlag)

@@ -624,7 +624,7 @@ namespace Bim.Model
             // Outside display mode the wall turns transparent and its collider is switched off
             // once the camera is nearer than cameraDistance. The collider is off so that clicks
             // can reach the parts inside.
-            if (CommonUtils.displayStatysEnum != CommonUtils.DisplayStatysEnum.展示模型)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 //修改透视效果
                 lstComponents[touMingId].meshRenderer.material = mat6;

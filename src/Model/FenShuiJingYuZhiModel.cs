@@ -435,7 +435,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.LiDrawing)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 // Outside the drawing display the shaft is reset to its solid material every frame
                 // before the distance check, so the glass material only stays while the camera is

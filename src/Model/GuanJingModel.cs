@@ -1,5 +1,4 @@
 using Bim.Component;
-using Bim.UI;
 using LitJson;
 using System;
 using System.Collections.Generic;
@@ -575,7 +574,7 @@ namespace Bim.Model
 
             // Outside the square cut-off view, every frame first restores the opaque materials and
             // colliders. Closeness is then re-applied, so leaving close range always reverts.
-            if ( CommonUtils.displayStatysEnum != DisplayStatysEnum.SquareCutOff )
+            if ( CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT )
             {
                 for ( var i = 0 ; i < lstLvLiaoCeng.Count ; i++ )
                 {

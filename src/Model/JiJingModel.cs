@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using netDxf.Entities;
 using netDxf.Tables;
-using DxfModel;
 using netDxf;
 using Bim.Component;
 
@@ -449,7 +448,7 @@ namespace Bim.Model
             sec.AddEntity(GetDxfLeaderDimension(sm_1_1, sm_1_2, sm_1_3, "井台基础C20混凝土", false, layerName));
 
             //说明：2
-            Vec2 sm_2_1 = jiXiangComponent.GetWorldPos(0, dxf_matrix, DxfViewType.Side) - new Vec2(0, jiXiang.high / 6);
+            Vec2 sm_2_1 = jiXiangComponent.GetWorldPos(0, dxf_matrix, DxfViewType.Side) - new Vec2(0, this.jiXiang.high / 6);
             Vec2 sm_2_2 = sm_2_1 + Vec2.Rotate(new Vec2(1, 0), -0.5235987755982988) * 0.7;
             Vec2 sm_2_3 = sm_2_2 + new Vec2(1, 0) * 0.1;
             sec.AddEntity(GetDxfLeaderDimension(sm_2_1, sm_2_2, sm_2_3, "机井保护箱", false, layerName));
@@ -919,7 +918,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.Model)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 //设置透明
                 Renderer renderer = lstComponents[this.touMingId].meshRenderer;

@@ -690,7 +690,7 @@ namespace Bim.Model
             }
             // In every mode except TM_BUZZ the wall is reset to mat6 each frame before the
             // distance check. This undoes any glass left over from the previous frame.
-            if ((int)CommonUtils.displayStatysEnum != (int)DispStatEnum.TM_BUZZ)//2005018是否可透明
+            if ((int)CommonUtils.displayStatysEnum != (int)DisplayStatusEnum.COMPONENT)//2005018是否可透明
             {
                 lstComponents[touMingId].meshRenderer.material = mat6;//恢复井壁材质
                 // The first qualifying frame only sets the flag. The glass swap starts on the

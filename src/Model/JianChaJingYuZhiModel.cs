@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Bim.Component;
-using DxfModel;
 using netDxf;
 using netDxf.Tables;
 namespace Bim.Model
@@ -97,7 +96,7 @@ namespace Bim.Model
             }
             // In the non-Normal state the shaft is reset to its own material every frame before
             // the distance test picks glass again.
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.Normal)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = jingBiMat; // 井筒
                 if (matIsChangeFlag)

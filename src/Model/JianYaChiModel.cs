@@ -444,7 +444,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum == DisplayStatysEnum.SEE_THROUGH)//模型是否为透明状态
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)//模型是否为透明状态
             {
                 // The first see-through frame only sets the flag. The cover switches to
                 // transparent from the next frame on, once the camera is within cameraDistance.

@@ -704,7 +704,7 @@ namespace Bim.Model
             // In any non-normal display state the wall becomes the glass material when the camera
             // is closer than cameraDistance, with its collider turned off so clicks reach the
             // parts inside.
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.modelNormal)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = mat6;
                 // The first frame after entering this state only resets the material; the distance

@@ -2592,7 +2592,7 @@ namespace Bim.Model
                 return;
             }
             //材料
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.DisplayStatys0)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 // touMingId indexes lstComponents, but it was taken from LstMats.Count. Every
                 // builder that adds to lstComponents also adds one entry to LstMats, so the two

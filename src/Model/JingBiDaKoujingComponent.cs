@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Bim.Common;
 using Bim.Component;
-using static Bim.Scene.SceneUtilitys;
 using Vectrosity;
 
 namespace Bim.Model

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Bim.Component;
 using netDxf;
 using netDxf.Entities;
-using Bim.Util;
 
 namespace Bim.Model
 {
@@ -965,8 +964,8 @@ public class JuXingXuShuiChiModel : BaseModel
         Vector3 start2 = start + new Vector3(-high_fuTu * 1.15f, -high_fuTu, 0);
         Vector3 end2 = end + new Vector3(high_fuTu * 1.15f, -high_fuTu, 0);
         document.AddEntity(GetDxfLine(start, end, DxfModel.DxfViewType.Front, layerStr));
-        document.AddEntity(GetDxfFuTuDimension(start + Vector3.right * 0.5f, DxfModel.DxfViewType.Front, layerStr));
-        document.AddEntity(GetDxfFuTuDimension(start2 + Vector3.left * 0.5f, DxfModel.DxfViewType.Front, layerStr));
+        document.AddEntity(GetDxfFuTuDimension(start + Vector3.right * 0.5f, DxfModel.DxfViewType.Front, layerStr, 0.05f));
+        document.AddEntity(GetDxfFuTuDimension(start2 + Vector3.left * 0.5f, DxfModel.DxfViewType.Front, layerStr, 0.05f));
         list = GetDxfLeaderDimension(start, start2, start2 + Vector3.left * 0.3f,
              DxfModel.DxfViewType.Front, "地面设计", false, layerStr, false);
         document.AddEntity(list);
@@ -1681,7 +1680,7 @@ public class JuXingXuShuiChiModel : BaseModel
             Debug.Log("主摄像头未找到");
             return;
         }
-        if (CommonUtils.displayStatysEnum != DisplayStatysEnum.Complete)
+        if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
         {
             // Each frame starts by restoring the opaque wall and insulation materials. After that,
             // nearness alone decides whether they turn transparent.

@@ -1,7 +1,7 @@
 using Bim.Component;
 using System.Collections.Generic;
 using UnityEngine;
-using static QuanShiFactroy;
+using static Bim.Model.QuanShiFactroy;
 
 namespace Bim.Model
 {
@@ -735,7 +735,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.DefaultStatys)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 // Each frame the cover is first reset to its opaque material, and then the
                 // distance check may swap it back.

@@ -1241,7 +1241,7 @@ namespace Bim.Model
             // off when the camera is closer than cameraDistance (20), so the interior can be seen
             // and clicked. matIsChangeFlag makes this start only on the frame after the mode is
             // entered.
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.modelChange)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = chiBiMat;
                 if (matIsChangeFlag)

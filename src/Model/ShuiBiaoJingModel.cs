@@ -1,10 +1,8 @@
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using Vectrosity;
 using Bim.Component;
-using Substance.Game;
 
 namespace Bim.Model
 {
@@ -400,7 +398,7 @@ namespace Bim.Model
             // Within this distance from the camera the wall switches material and stops taking
             // clicks through its collider.
             cameraDistance = 15f;
-                if (CommonUtils.displayStatysEnum != DisplayStatusEnum.DATA)
+                if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
                 {
                     lstComponents[touMingId].meshRenderer.material = mat3;
                     // matIsChangeFlag skips the distance check on the first frame after leaving

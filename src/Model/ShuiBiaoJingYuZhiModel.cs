@@ -554,7 +554,7 @@ namespace Bim.Model{
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum == DisplayStatysEnum.Model)
+            if (CommonUtils.displayStatysEnum == DisplayStatusEnum.MODEL)
             {
 
                 // The wall is reset to its solid material every frame before the distance check.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Bim.Environment;
 using Bim.Component;
 
 namespace Bim.Model

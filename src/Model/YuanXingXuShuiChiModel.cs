@@ -1580,7 +1580,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            if (CommonUtils.displayStatysEnum != DisplayStatysEnum.ENTRY)
+            if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 // Outside ENTRY, the roof is first reset to its normal material each frame and
                 // then switched to glass when the camera is close. Its collider is disabled while

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Bim.Component;
-using SubstanceSource;
-using SubstanceSource.Data;
 using Vectrosity;
 using LitJson;
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using Bim.Component;
-using SubstanceSource;
-using SubstanceSource.Data;
 using Vectrosity;
 using LitJson;
 

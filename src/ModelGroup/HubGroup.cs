@@ -1,5 +1,4 @@
 using ModelGroup;
-using Unity;
 using UnityEngine;
 using Vectrosity;
 

@@ -1,0 +1,308 @@
+// Stand-in for UnityEngine.Object: names, instance ids, Unity's null rule, Instantiate and Destroy.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum HideFlags
+    {
+        None = 0,
+        HideInHierarchy = 1,
+        HideInInspector = 2,
+        DontSaveInEditor = 4,
+        NotEditable = 8,
+        DontSaveInBuild = 16,
+        DontUnloadUnusedAsset = 32,
+        DontSave = 52,
+        HideAndDontSave = 61
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
+    public class UnassignedReferenceException : Exception
+    {
+        public UnassignedReferenceException(string message) : base(message) { }
+    }
+
+    public class Object
+    {
+        private static int s_NextId = 0;
+        private readonly int m_InstanceID;
+        private string m_Name = "";
+        internal bool m_Destroyed;
+
+        public HideFlags hideFlags;
+
+        public Object()
+        {
+            m_InstanceID = System.Threading.Interlocked.Add(ref s_NextId, 2);
+        }
+
+        public virtual string name
+        {
+            get { CheckAlive(); return m_Name; }
+            set { CheckAlive(); m_Name = value ?? ""; }
+        }
+
+        internal string RawName
+        {
+            get { return m_Name; }
+            set { m_Name = value ?? ""; }
+        }
+
+        public int GetInstanceID()
+        {
+            return m_InstanceID;
+        }
+
+        internal void CheckAlive()
+        {
+            if (m_Destroyed)
+            {
+                throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+            }
+        }
+
+        public override int GetHashCode()
+        {
+            return m_InstanceID;
+        }
+
+        public override bool Equals(object other)
+        {
+            Object o = other as Object;
+            if (o == null && other != null && !(other is Object))
+            {
+                return false;
+            }
+            return CompareBaseObjects(this, o);
+        }
+
+        public override string ToString()
+        {
+            if (m_Destroyed)
+            {
+                return "null";
+            }
+            return m_Name + " (" + GetType().FullName + ")";
+        }
+
+        private static bool IsNativeNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.m_Destroyed;
+        }
+
+        private static bool CompareBaseObjects(Object a, Object b)
+        {
+            bool aNull = IsNativeNull(a);
+            bool bNull = IsNativeNull(b);
+            if (aNull && bNull)
+            {
+                return true;
+            }
+            if (aNull || bNull)
+            {
+                return false;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator ==(Object x, Object y)
+        {
+            return CompareBaseObjects(x, y);
+        }
+
+        public static bool operator !=(Object x, Object y)
+        {
+            return !CompareBaseObjects(x, y);
+        }
+
+        public static implicit operator bool(Object exists)
+        {
+            return !IsNativeNull(exists);
+        }
+
+        // ---------------- Instantiate ----------------
+
+        public static Object Instantiate(Object original)
+        {
+            CheckOriginal(original);
+            return Cloner.Clone(original, null, false, null, null);
+        }
+
+        public static Object Instantiate(Object original, Transform parent)
+        {
+            return Instantiate(original, parent, false);
+        }
+
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+        {
+            CheckOriginal(original);
+            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            CheckOriginal(original);
+            return Cloner.Clone(original, null, true, position, rotation);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            CheckOriginal(original);
+            return Cloner.Clone(original, parent, true, position, rotation);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Instantiate((Object)original);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Instantiate((Object)original, parent, false);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return (T)Instantiate((Object)original, parent, worldPositionStays);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation);
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation, parent);
+        }
+
+        private static void CheckOriginal(Object original)
+        {
+            if (ReferenceEquals(original, null))
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
+            if (original.m_Destroyed)
+            {
+                throw new MissingReferenceException("The Object you want to instantiate has been destroyed.");
+            }
+        }
+
+        // ---------------- Destroy ----------------
+
+        /// <summary>Destroys the object at the end of the current frame (or after t seconds).</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNativeNull(obj))
+            {
+                return;
+            }
+            Engine.QueueDestroy(obj, t);
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        /// <summary>Destroys the object at once.</summary>
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (IsNativeNull(obj))
+            {
+                return;
+            }
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            DestroyImmediate(obj, false);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject;
+            if (ReferenceEquals(go, null) && target is Component)
+            {
+                go = ((Component)target).gameObject;
+            }
+            if (IsNativeNull(go))
+            {
+                return;
+            }
+            if (go.transform.parent != null)
+            {
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                return;
+            }
+            go.m_Scene = SceneManagement.SceneManager.DontDestroyScene;
+        }
+
+        // ---------------- Find ----------------
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T), includeInactive);
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            return FindObjectOfType(type, false);
+        }
+
+        public static Object FindObjectOfType(Type type, bool includeInactive)
+        {
+            foreach (Object o in Engine.EnumerateSceneObjects(type, includeInactive))
+            {
+                return o;
+            }
+            return null;
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return FindObjectsOfType<T>(false);
+        }
+
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Object o in Engine.EnumerateSceneObjects(typeof(T), includeInactive))
+            {
+                list.Add((T)o);
+            }
+            return list.ToArray();
+        }
+
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return FindObjectsOfType(type, false);
+        }
+
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
+        {
+            List<Object> list = new List<Object>();
+            foreach (Object o in Engine.EnumerateSceneObjects(type, includeInactive))
+            {
+                list.Add(o);
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>Called by the engine when the object is destroyed (assets: nothing more to release).</summary>
+        internal virtual void OnEngineDestroy()
+        {
+        }
+    }
+}

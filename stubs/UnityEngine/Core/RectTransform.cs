@@ -1,0 +1,242 @@
+// Stand-in for UnityEngine.RectTransform: anchors, pivot, anchoredPosition and sizeDelta drive the local position and rect.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class RectTransform : Transform
+    {
+        public enum Axis
+        {
+            Horizontal = 0,
+            Vertical = 1
+        }
+
+        public enum Edge
+        {
+            Left = 0,
+            Right = 1,
+            Top = 2,
+            Bottom = 3
+        }
+
+        [SerializeField] internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
+        [SerializeField] internal Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
+        [SerializeField] internal Vector2 m_AnchoredPosition = Vector2.zero;
+        [SerializeField] internal Vector2 m_SizeDelta = new Vector2(100f, 100f);
+        [SerializeField] internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
+
+        private Vector2 ParentSize
+        {
+            get
+            {
+                RectTransform p = m_Parent as RectTransform;
+                if (p != null)
+                {
+                    Rect r = p.rect;
+                    return new Vector2(r.width, r.height);
+                }
+                return Vector2.zero;
+            }
+        }
+
+        private Vector2 ParentMin
+        {
+            get
+            {
+                RectTransform p = m_Parent as RectTransform;
+                if (p != null)
+                {
+                    Rect r = p.rect;
+                    return new Vector2(r.x, r.y);
+                }
+                return Vector2.zero;
+            }
+        }
+
+        // The point in the parent's local space that anchoredPosition is measured from.
+        private Vector2 AnchorReference
+        {
+            get
+            {
+                Vector2 size = ParentSize;
+                Vector2 min = ParentMin;
+                float ax = m_AnchorMin.x + (m_AnchorMax.x - m_AnchorMin.x) * m_Pivot.x;
+                float ay = m_AnchorMin.y + (m_AnchorMax.y - m_AnchorMin.y) * m_Pivot.y;
+                return new Vector2(min.x + size.x * ax, min.y + size.y * ay);
+            }
+        }
+
+        internal override Vector3 LocalPositionRaw
+        {
+            get
+            {
+                Vector2 a = AnchorReference;
+                return new Vector3(a.x + m_AnchoredPosition.x, a.y + m_AnchoredPosition.y, m_LocalPosition.z);
+            }
+            set
+            {
+                Vector2 a = AnchorReference;
+                m_AnchoredPosition = new Vector2(value.x - a.x, value.y - a.y);
+                m_LocalPosition = value;
+            }
+        }
+
+        public Vector2 anchorMin
+        {
+            get { CheckAlive(); return m_AnchorMin; }
+            set { CheckAlive(); m_AnchorMin = value; }
+        }
+
+        public Vector2 anchorMax
+        {
+            get { CheckAlive(); return m_AnchorMax; }
+            set { CheckAlive(); m_AnchorMax = value; }
+        }
+
+        public Vector2 anchoredPosition
+        {
+            get { CheckAlive(); return m_AnchoredPosition; }
+            set { CheckAlive(); m_AnchoredPosition = value; }
+        }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { CheckAlive(); return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
+            set { CheckAlive(); m_AnchoredPosition = new Vector2(value.x, value.y); m_LocalPosition.z = value.z; }
+        }
+
+        public Vector2 sizeDelta
+        {
+            get { CheckAlive(); return m_SizeDelta; }
+            set { CheckAlive(); m_SizeDelta = value; }
+        }
+
+        public Vector2 pivot
+        {
+            get { CheckAlive(); return m_Pivot; }
+            set { CheckAlive(); m_Pivot = value; }
+        }
+
+        public Vector2 offsetMin
+        {
+            get
+            {
+                return new Vector2(m_AnchoredPosition.x - m_SizeDelta.x * m_Pivot.x, m_AnchoredPosition.y - m_SizeDelta.y * m_Pivot.y);
+            }
+            set
+            {
+                Vector2 cur = offsetMin;
+                Vector2 d = new Vector2(value.x - cur.x, value.y - cur.y);
+                m_SizeDelta = new Vector2(m_SizeDelta.x - d.x, m_SizeDelta.y - d.y);
+                m_AnchoredPosition = new Vector2(m_AnchoredPosition.x + d.x * (1f - m_Pivot.x), m_AnchoredPosition.y + d.y * (1f - m_Pivot.y));
+            }
+        }
+
+        public Vector2 offsetMax
+        {
+            get
+            {
+                return new Vector2(m_AnchoredPosition.x + m_SizeDelta.x * (1f - m_Pivot.x), m_AnchoredPosition.y + m_SizeDelta.y * (1f - m_Pivot.y));
+            }
+            set
+            {
+                Vector2 cur = offsetMax;
+                Vector2 d = new Vector2(value.x - cur.x, value.y - cur.y);
+                m_SizeDelta = new Vector2(m_SizeDelta.x + d.x, m_SizeDelta.y + d.y);
+                m_AnchoredPosition = new Vector2(m_AnchoredPosition.x + d.x * m_Pivot.x, m_AnchoredPosition.y + d.y * m_Pivot.y);
+            }
+        }
+
+        /// <summary>The rectangle in local space, relative to the pivot.</summary>
+        public Rect rect
+        {
+            get
+            {
+                CheckAlive();
+                Vector2 size;
+                Canvas canvas = m_Parent == null ? m_GameObject.GetComponent<Canvas>() : null;
+                if (canvas != null && canvas.renderMode != RenderMode.WorldSpace)
+                {
+                    // A root screen-space canvas is sized by the screen (in canvas units), as in Unity.
+                    float f = canvas.scaleFactor > 0f ? canvas.scaleFactor : 1f;
+                    size = new Vector2(Screen.width / f, Screen.height / f);
+                }
+                else
+                {
+                    Vector2 ps = ParentSize;
+                    size = new Vector2(ps.x * (m_AnchorMax.x - m_AnchorMin.x) + m_SizeDelta.x, ps.y * (m_AnchorMax.y - m_AnchorMin.y) + m_SizeDelta.y);
+                }
+                return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
+            }
+        }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            Vector2 ps = ParentSize;
+            if (axis == Axis.Horizontal)
+            {
+                m_SizeDelta = new Vector2(size - ps.x * (m_AnchorMax.x - m_AnchorMin.x), m_SizeDelta.y);
+            }
+            else
+            {
+                m_SizeDelta = new Vector2(m_SizeDelta.x, size - ps.y * (m_AnchorMax.y - m_AnchorMin.y));
+            }
+        }
+
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
+        {
+            bool vertical = edge == Edge.Top || edge == Edge.Bottom;
+            bool end = edge == Edge.Top || edge == Edge.Right;
+            float anchor = end ? 1f : 0f;
+            if (vertical)
+            {
+                m_AnchorMin = new Vector2(m_AnchorMin.x, anchor);
+                m_AnchorMax = new Vector2(m_AnchorMax.x, anchor);
+                m_SizeDelta = new Vector2(m_SizeDelta.x, size);
+                float p = end ? -inset - size * (1f - m_Pivot.y) : inset + size * m_Pivot.y;
+                m_AnchoredPosition = new Vector2(m_AnchoredPosition.x, p);
+            }
+            else
+            {
+                m_AnchorMin = new Vector2(anchor, m_AnchorMin.y);
+                m_AnchorMax = new Vector2(anchor, m_AnchorMax.y);
+                m_SizeDelta = new Vector2(size, m_SizeDelta.y);
+                float p = end ? -inset - size * (1f - m_Pivot.x) : inset + size * m_Pivot.x;
+                m_AnchoredPosition = new Vector2(p, m_AnchoredPosition.y);
+            }
+        }
+
+        /// <summary>Corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
+        public void GetLocalCorners(Vector3[] fourCornersArray)
+        {
+            if (fourCornersArray == null || fourCornersArray.Length < 4)
+            {
+                Debug.LogError("Calling GetLocalCorners with an array that is null or has less than 4 elements.");
+                return;
+            }
+            Rect r = rect;
+            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
+            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
+            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
+            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
+        }
+
+        public void GetWorldCorners(Vector3[] fourCornersArray)
+        {
+            GetLocalCorners(fourCornersArray);
+            if (fourCornersArray == null || fourCornersArray.Length < 4)
+            {
+                return;
+            }
+            Matrix4x4 m = localToWorldMatrix;
+            for (int i = 0; i < 4; i++)
+            {
+                fourCornersArray[i] = m.MultiplyPoint3x4(fourCornersArray[i]);
+            }
+        }
+
+        public void ForceUpdateRectTransforms()
+        {
+        }
+    }
+}

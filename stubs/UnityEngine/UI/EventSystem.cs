@@ -1,0 +1,106 @@
+// Stand-in for UnityEngine.EventSystems.EventSystem, its input modules and raycasters (selection and pointer state; input comes from UIDriver).
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : UIBehaviour
+    {
+        private static readonly List<EventSystem> s_Systems = new List<EventSystem>();
+
+        private GameObject m_CurrentSelected;
+        private bool m_SelectionGuard;
+
+        /// <summary>The object the pointer is over; set by UIDriver while it clicks.</summary>
+        internal GameObject pointerOver;
+
+        public static EventSystem current
+        {
+            get { return s_Systems.Count > 0 ? s_Systems[0] : null; }
+            set
+            {
+                int index = s_Systems.IndexOf(value);
+                if (index > 0)
+                {
+                    s_Systems.RemoveAt(index);
+                    s_Systems.Insert(0, value);
+                }
+            }
+        }
+
+        public GameObject currentSelectedGameObject
+        {
+            get { return m_CurrentSelected; }
+        }
+
+        public bool alreadySelecting
+        {
+            get { return m_SelectionGuard; }
+        }
+
+        /// <summary>Sends OnDeselect to the old selection and OnSelect to the new one.</summary>
+        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
+        {
+            if (m_SelectionGuard)
+            {
+                Debug.LogError("Attempting to select " + selected + " while already selecting an object.");
+                return;
+            }
+            m_SelectionGuard = true;
+            try
+            {
+                if (selected == m_CurrentSelected)
+                {
+                    return;
+                }
+                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
+                m_CurrentSelected = selected;
+                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
+            }
+            finally
+            {
+                m_SelectionGuard = false;
+            }
+        }
+
+        public void SetSelectedGameObject(GameObject selected)
+        {
+            SetSelectedGameObject(selected, new BaseEventData(this));
+        }
+
+        /// <summary>True while the pointer is over an active UI object.</summary>
+        public bool IsPointerOverGameObject()
+        {
+            return pointerOver != null && pointerOver.activeInHierarchy;
+        }
+
+        public bool IsPointerOverGameObject(int pointerId)
+        {
+            return IsPointerOverGameObject();
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            s_Systems.Add(this);
+        }
+
+        protected override void OnDisable()
+        {
+            s_Systems.Remove(this);
+            base.OnDisable();
+        }
+    }
+
+    /// <summary>Input modules do nothing here: the host feeds UI input through UIDriver.</summary>
+    public abstract class BaseInputModule : UIBehaviour
+    {
+    }
+
+    public class StandaloneInputModule : BaseInputModule
+    {
+    }
+
+    public abstract class BaseRaycaster : UIBehaviour
+    {
+    }
+}

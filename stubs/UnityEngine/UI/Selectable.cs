@@ -1,0 +1,150 @@
+// Stand-in for UnityEngine.UI.Selectable: interactable state and selection through the EventSystem.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    {
+        public enum Transition
+        {
+            None,
+            ColorTint,
+            SpriteSwap,
+            Animation
+        }
+
+        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private Transition m_Transition = Transition.ColorTint;
+        [SerializeField] private Graphic m_TargetGraphic;
+
+        private bool m_PointerInside;
+        private bool m_PointerDown;
+        private bool m_HasSelection;
+
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set
+            {
+                if (m_Interactable == value)
+                {
+                    return;
+                }
+                m_Interactable = value;
+                // A control that becomes non-interactable drops the selection, as in Unity.
+                if (!m_Interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
+                {
+                    EventSystem.current.SetSelectedGameObject(null);
+                }
+            }
+        }
+
+        public Transition transition
+        {
+            get { return m_Transition; }
+            set { m_Transition = value; }
+        }
+
+        public Graphic targetGraphic
+        {
+            get { return m_TargetGraphic; }
+            set { m_TargetGraphic = value; }
+        }
+
+        /// <summary>The target graphic as an Image.</summary>
+        public Image image
+        {
+            get { return m_TargetGraphic as Image; }
+            set { m_TargetGraphic = value; }
+        }
+
+        public virtual bool IsInteractable()
+        {
+            return m_Interactable;
+        }
+
+        protected bool isPointerInside
+        {
+            get { return m_PointerInside; }
+        }
+
+        protected bool isPointerDown
+        {
+            get { return m_PointerDown; }
+        }
+
+        protected bool hasSelection
+        {
+            get { return m_HasSelection; }
+        }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            if (m_TargetGraphic == null)
+            {
+                m_TargetGraphic = GetComponent<Graphic>();
+            }
+        }
+
+        protected override void OnDisable()
+        {
+            m_PointerInside = false;
+            m_PointerDown = false;
+            m_HasSelection = false;
+            base.OnDisable();
+        }
+
+        public virtual void Select()
+        {
+            EventSystem es = EventSystem.current;
+            if (es == null || es.alreadySelecting)
+            {
+                return;
+            }
+            es.SetSelectedGameObject(gameObject);
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left)
+            {
+                return;
+            }
+            if (IsInteractable() && EventSystem.current != null)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+            }
+            m_PointerDown = true;
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left)
+            {
+                return;
+            }
+            m_PointerDown = false;
+        }
+
+        public virtual void OnPointerEnter(PointerEventData eventData)
+        {
+            m_PointerInside = true;
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
+        {
+            m_PointerInside = false;
+        }
+
+        public virtual void OnSelect(BaseEventData eventData)
+        {
+            m_HasSelection = true;
+        }
+
+        public virtual void OnDeselect(BaseEventData eventData)
+        {
+            m_HasSelection = false;
+        }
+    }
+}
