@@ -28,7 +28,6 @@ namespace Host
         public static int Main(string[] args)
         {
             string scene = Scenes.Loader;
-            string gameType = "JianChaJingModel";
             int maxFrames = 0;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -36,7 +35,7 @@ namespace Host
                 {
                     case "--scene": scene = args[i + 1]; break;
                     case "--url": Application.SetAbsoluteURL(args[i + 1]); break;
-                    case "--type": gameType = args[i + 1]; break;
+                    case "--type": Scenes.GameType = args[i + 1]; break;
                     case "--data": Application.SetPersistentDataPath(args[i + 1]); break;
                     case "--frames": maxFrames = int.Parse(args[i + 1]); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
@@ -56,7 +55,7 @@ namespace Host
             reader.IsBackground = true;
             reader.Start();
 
-            Scenes.RegisterAll(gameType);
+            Scenes.RegisterAll();
             Engine.LoadScene(scene);
             int frame = 0;
             int wait = 0;

@@ -20,14 +20,16 @@ namespace Host
         public const string Pattern = "DxfPattern";
 
         /// <summary>
-        /// Registers every scene; gameType is the model or part type the GameManager scene shows.
+        /// The model or part type the GameManager scene shows.
         /// </summary>
-        public static void RegisterAll(string gameType)
+        public static string GameType = "JianChaJingModel";
+
+        public static void RegisterAll()
         {
             Engine.SetLayerName(Bim.Terrain.TerrainConfig.layer, "Terrain");
             Engine.RegisterScene(Loader, BuildLoader);
             Engine.RegisterScene(Main, BuildMain);
-            Engine.RegisterScene(Game, () => BuildGame(gameType));
+            Engine.RegisterScene(Game, () => BuildGame(GameType));
             Engine.RegisterScene(Group, BuildGroup);
             Engine.RegisterScene(Boolean, BuildBoolean);
             Engine.RegisterScene(Pattern, BuildPattern);
