@@ -12,12 +12,12 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// Runs the program as the host does: the server replacement on the port Config.xml names,
+    /// Runs the program as the host does: the server replacement on a free port of this machine,
     /// a fresh persistent-data folder, the host's scenes, and the engine's frame loop.
     /// </summary>
     public static class TestHost
     {
-        public const int Port = 8765;
+        public static int Port;
         static bool serverStarted;
         static bool scenesRegistered;
 
@@ -31,7 +31,7 @@ namespace Bim.Tests
             {
                 string root = typeof(TestHost).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
                     .Cast<System.Reflection.AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
-                Application.SetDataPath(Path.GetFullPath(Path.Combine(root, "Assets")));
+                Application.SetDataPath(CopyAssets(Path.GetFullPath(Path.Combine(root, "Assets"))));
                 Host.Scenes.RegisterAll();
                 scenesRegistered = true;
             }
@@ -88,12 +88,34 @@ namespace Bim.Tests
             return writer.ToString();
         }
 
+        /// <summary>
+        /// A copy of Assets/ whose Config.xml points at this run's server, so tests may run beside
+        /// a server the user started on the port Config.xml names.
+        /// </summary>
+        static string CopyAssets(string assets)
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "bim-tests", "assets-" + Guid.NewGuid().ToString("N"), "Assets");
+            foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(copy, Path.GetRelativePath(assets, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            string config = Path.Combine(copy, "StreamingAssets", "Config.xml");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1:8765/", "127.0.0.1:" + Port + "/"));
+            return copy;
+        }
+
         static void StartServer()
         {
             if (serverStarted)
             {
                 return;
             }
+            TcpListener probe = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
             string data = Path.Combine(Path.GetTempPath(), "bim-tests", "server-" + Guid.NewGuid().ToString("N"));
             Exception failure = null;
             Thread server = new Thread(() =>
