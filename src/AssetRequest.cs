@@ -5,14 +5,16 @@ namespace Bim
 {
     /// <summary>
     /// A running asset step, polled once a frame. When its operation has finished, the first
-    /// IsDone read runs the step's completion (error check, bundle hand-over) and reports done. A
-    /// step that could not start has no operation and is done at once.
+    /// IsDone read only marks the end (Progress 1), so the caller shows it for a frame; the next
+    /// runs the step's completion (error check, bundle hand-over) and reports done. A step that
+    /// could not start has no operation and ends the same way.
     /// </summary>
     public class AssetRequest
     {
         private AsyncOperation operation;
         private Action onDone;
         private bool finished;
+        private bool ended;
 
         public AssetRequest(AsyncOperation operation, Action onDone)
         {
@@ -28,6 +30,11 @@ namespace Bim
                     return true;
                 if (operation != null && !operation.isDone)
                     return false;
+                if (!ended)
+                {
+                    ended = true;
+                    return false;
+                }
                 finished = true;
                 if (onDone != null)
                 {
@@ -48,7 +55,7 @@ namespace Bim
         {
             get
             {
-                if (finished || operation == null)
+                if (finished || ended || operation == null)
                     return 1f;
                 return operation.progress;
             }

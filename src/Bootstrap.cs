@@ -14,6 +14,14 @@ namespace Bim
         public BuildAssistant buildAssistantPrefabs;
         public LineAssistant lineAssistantPrefabs;
 
+        void Awake()
+        {
+            // The loader scene's controller dies with it; the canvases of this scene register on
+            // enable, so the controller must exist before any Start.
+            if (CommonUtils.dynamicScreen == null)
+                CommonUtils.dynamicScreen = DynamicScreenControler.GetInstance();
+        }
+
         void Start()
         {
             CommonUtils.webMessage = WebGLMessage.GetInstance();

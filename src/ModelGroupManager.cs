@@ -12,13 +12,14 @@ namespace Bim
         public bool flag;
         void Start()
         {
+            CommonUtils.buildMesh = BuildInMesh.GetInstance();
             hubGroup = Instantiate(hubGroupPrefabs);
             hubGroup.Generate(Vector3.zero);
 
 
             // The order of these adds defines the indices Update reads back (0 count, 1–7
             // dimensions), so both places must change together. Each dimension is stored times
-            // 1000, e.g. 2.5 becomes 2500.
+            // 1000, e.g. 2.5 becomes 2500, and Update divides it back.
             lstparameter.Add(
              hubGroup.total_zhaKong);
             lstparameter.Add(
@@ -59,13 +60,13 @@ namespace Bim
                 hubGroup = Instantiate(hubGroupPrefabs);
                 // The count is stored as a float, and the cast truncates it.
                 hubGroup.total_zhaKong = (int)lstparameter[0];
-                hubGroup.width_kong = lstparameter[1];
-                hubGroup.width_shuiZha = lstparameter[2];
-                hubGroup.high_shuiZha = lstparameter[3];
-                hubGroup.length_puGai = lstparameter[4];
-                hubGroup.depth_xiaoLiChi = lstparameter[5];
-                hubGroup.length_xiaoLiChi = lstparameter[6];
-                hubGroup.length_haiMan = lstparameter[7];
+                hubGroup.width_kong = lstparameter[1] / 1000;
+                hubGroup.width_shuiZha = lstparameter[2] / 1000;
+                hubGroup.high_shuiZha = lstparameter[3] / 1000;
+                hubGroup.length_puGai = lstparameter[4] / 1000;
+                hubGroup.depth_xiaoLiChi = lstparameter[5] / 1000;
+                hubGroup.length_xiaoLiChi = lstparameter[6] / 1000;
+                hubGroup.length_haiMan = lstparameter[7] / 1000;
                 hubGroup.Generate(Vector3.zero);
             }
             // The camera is re-aimed every frame, so after a rebuild it follows the new stilling

@@ -129,6 +129,7 @@ public class Node
             Node n = item.Key;
             if (item.Value.Count == 0)
                 continue;
+            int start = 0;
             if (!n.hasPlane)
             {
                 CSGPolygon first = item.Value[0];
@@ -137,12 +138,16 @@ public class Node
                 n.nz = first.nz;
                 n.w = first.w;
                 n.hasPlane = true;
+                // The polygon that gives the plane lies in it, even when a corner rounded to float
+                // strays past EPSILON; split by its own plane it would be passed down without end.
+                n.polygons.Add(first);
+                start = 1;
             }
             List<CSGPolygon> f = new List<CSGPolygon>();
             List<CSGPolygon> b = new List<CSGPolygon>();
-            foreach (CSGPolygon p in item.Value)
+            for (int i = start; i < item.Value.Count; i++)
             {
-                n.SplitPolygon(p, n.polygons, n.polygons, f, b);
+                n.SplitPolygon(item.Value[i], n.polygons, n.polygons, f, b);
             }
             if (f.Count > 0)
             {

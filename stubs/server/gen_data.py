@@ -65,6 +65,7 @@ def read_model(cls):
     depth = 0
     header = None
     current = None
+    named, costs, cost_code = {}, {}, None   # child variable -> its entry / its cost-method code
     for line in open(path, encoding='utf-8-sig'):
         code = re.sub(r'"[^"]*"', '""', line.split('//')[0])
         m = re.search(r'\[Header\("([^"]*)"\)\]', line)
@@ -81,10 +82,11 @@ def read_model(cls):
                 header = None
             elif line.strip() and not line.strip().startswith('['):
                 header = None
-        n = re.search(r'\.name = "([^"]+)";', line)
+        n = re.search(r'(\w+)\.name = "([^"]+)";', line)
         if n and depth >= 3:
-            current = [n.group(1), None, None]
+            current = [n.group(2), None, None]
             children.append(current)
+            named[n.group(1)] = current
         elif current is not None:
             a = re.search(r'(?:material|mat_cache)\s*=\s*(?:\w+\.mat_cache\s*=\s*)?(?:this\.)?(\w+);', line)
             if a and current[1] is None:
@@ -92,7 +94,17 @@ def read_model(cls):
             c = re.search(r'materialCode\s*=\s*(\w+);', line)
             if c and current[2] is None:
                 current[2] = c.group(1)
+        # GenerateCost overrides: "mObj.Code = xCode;" ... "child.materialsObj = mObj;"
+        c = re.search(r'mObj\.Code\s*=\s*(\w+);', line)
+        if c:
+            cost_code = c.group(1)
+        c = re.search(r'(\w+)\.materialsObj\s*=\s*mObj;', line)
+        if c:
+            costs.setdefault(c.group(1), cost_code)
         depth += code.count('{') - code.count('}')
+    for var, code_field in costs.items():
+        if var in named and named[var][2] is None:
+            named[var][2] = code_field
     return fields, children
 
 

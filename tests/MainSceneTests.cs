@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using Bim.Component;
+using Bim.Model;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Bim.Tests
+{
+    /// <summary>
+    /// The main program's jobs (issue 4), each run from the loader scene as the host starts it,
+    /// against the server replacement, through the UI as a user drives it.
+    /// </summary>
+    public class MainSceneTests
+    {
+        static string Show(string id, string type = "BUILD")
+        {
+            TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=" + id + "&type=" + type);
+            // The side panel is filled the frame after the model is shown.
+            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null && !CommonUtils.UiNeedRebuild, 600));
+            return id;
+        }
+
+        static string UiText(string path)
+        {
+            GameObject go = UIDriver.Find(path);
+            InputField input = go.GetComponent<InputField>();
+            return input != null ? input.text : go.GetComponent<Text>().text;
+        }
+
+        static JsonData ServerRecord(string id)
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string body = client.GetStringAsync("http://127.0.0.1:" + TestHost.Port + "/api/bim/attributes?id=" + id + "&type=BUILD").Result;
+                return JsonMapper.ToObject(body)["attributes"];
+            }
+        }
+
+        // J1
+        [Fact]
+        public void StartShowsTheProgressUpToFullThenTheModelOfThePageAddress()
+        {
+            TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=build-jianchj&type=BUILD");
+            AssetDownload loader = GameObject.Find("AssetDownload").GetComponent<AssetDownload>();
+            Slider slider = loader.slider;
+            Text text = loader.text;
+            List<string> shown = new List<string>();
+            Assert.True(TestHost.RunUntil(() =>
+            {
+                if (slider != null && (shown.Count == 0 || shown.Last() != text.text))
+                    shown.Add(text.text);
+                return CommonUtils.UiDisplayModel != null;
+            }, 600));
+            // Each step's end is shown: the download at 50 %, the loading at 100 %.
+            Assert.Contains("50%", shown);
+            Assert.Equal("100%", shown.Last());
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "assets.bundle")));
+            Assert.IsType<JianChaJingModel>(CommonUtils.UiDisplayModel);
+            Assert.Equal("build-jianchj", CommonUtils.UiDisplayModel.id);
+        }
+
+        // J2, J3, J5, J19
+        [Fact]
+        public void BuildModelFillsTheSidePanelAndDrawsItsDimensionLabels()
+        {
+            Show("build-jianchj");
+            Assert.Equal("检查井模型", UiText("背景/Panel/模型/Text"));
+            Assert.Equal("113.2996", UiText("背景/Panel/坐标/TextScript/Input2"));
+            Assert.Equal("49.84", UiText("背景/Panel/坐标/TextScript/Input4"));
+            // 覆土深 is held in metres and shown in millimetres.
+            Assert.Equal("2400", UiText("背景/Panel/控制尺寸/TextScript/覆土深"));
+            Assert.Equal("C25砼", UIDriver.Find("构件/TextScript/井壁/Layout/DropdownMat").GetComponent<Dropdown>().captionText.text);
+            List<string> labels = GameObject.FindObjectsOfType<Text>().Select(t => t.text).ToList();
+            Assert.Contains("覆土深:2.4m", labels);
+        }
+
+        // J5, J6
+        [Fact]
+        public void EditSaveWritesTheServerRecordAndTheModelIsRebuiltFromIt()
+        {
+            Show("build-jjing");
+            JiJingModel before = (JiJingModel)CommonUtils.UiDisplayModel;
+            UIDriver.Type("控制尺寸/TextScript/井台宽", "1200");
+            UIDriver.Click("背景/Panel/收缩/ButtonSave");
+            Assert.True(TestHost.RunUntil(() => GameObject.Find("SaveDialog(Clone)") != null, 10));
+            Assert.True(TestHost.RunUntil(() => UiText("SaveDialog(Clone)/Panel/Text") == "保存成功", 100));
+            Assert.Equal("1.2", ServerRecord("build-jjing")["width_jingTai"].ToString());
+            // The next poll finds the changed record and builds a new model and panel from it.
+            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != before && !CommonUtils.UiNeedRebuild, 300));
+            Assert.Equal("1200", UiText("控制尺寸/TextScript/井台宽"));
+        }
+
+        // J6: what is saved when nothing changed, for text that is no number, and for an empty field.
+        [Fact]
+        public void SaveSendsZeroForNonNumericMillimetresAndNothingWhenUnchanged()
+        {
+            Show("build-juxxsc");
+            UIDriver.Click("背景/Panel/收缩/ButtonSave");
+            Assert.True(TestHost.RunUntil(() => GameObject.Find("SaveDialog(Clone)") != null, 10));
+            Assert.Equal("数据未更新，无需保存", UiText("SaveDialog(Clone)/Panel/Text"));
+            Assert.True(TestHost.RunUntil(() => GameObject.Find("SaveDialog(Clone)") == null, 60));
+
+            UIDriver.Type("控制尺寸/TextScript/进人孔墙厚", "abc");
+            UIDriver.Type("地基处理/TextScript/地基允许承载力", "");
+            UIDriver.Click("背景/Panel/收缩/ButtonSave");
+            Assert.True(TestHost.RunUntil(() => GameObject.Find("SaveDialog(Clone)") != null
+                && UiText("SaveDialog(Clone)/Panel/Text") == "保存成功", 100));
+            JsonData saved = ServerRecord("build-juxxsc");
+            // A value shown in mm that does not parse is stored as "0"; other units keep the text.
+            Assert.Equal("0", saved["thickness_kong"].ToString());
+            Assert.Equal("", saved["diJiYingLi"].ToString());
+        }
+
+        // J7, J14
+        [Fact]
+        public void ComponentModeOpensTheInfoPanelWithTheCostMaterialAndCode()
+        {
+            Show("build-prxxszhend");
+            // Outside component mode a row click selects nothing.
+            UIDriver.Click("构件/TextScript/镇墩");
+            TestHost.RunUntil(() => false, 2);
+            Assert.Null(GameObject.Find("ComponentPanel(Clone)"));
+
+            UIDriver.Click("背景/切换/构件键/Button");
+            UIDriver.Click("构件/TextScript/镇墩");
+            TestHost.RunUntil(() => false, 2);
+            Assert.Equal(DisplayStatusEnum.COMPONENT, CommonUtils.displayStatysEnum);
+            Assert.Equal("镇墩", CommonUtils.objSelectName);
+            Assert.Equal("镇墩构件", UiText("ComponentPanel(Clone)/构件/TitleText"));
+            List<string> rows = UIDriver.Find("ComponentPanel(Clone)/Image/Panel/材质").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
+            // The code comes from the server's schema, the grades from GenerateCost.
+            Assert.Equal(new[] { "材质", "材质：C25砼", "定额编码：20101", "抗冻标号：F200", "抗渗标号：W6" }, rows);
+            BaseMultiComponent zhenDun = CommonUtils.UiDisplayModel.transform.Find("镇墩").GetComponent<BaseMultiComponent>();
+            Assert.Equal("20101", zhenDun.materialsObj.Code);
+
+            UIDriver.Click("ComponentPanel(Clone)/构件/ButtonClose");
+            TestHost.RunUntil(() => false, 2);
+            Assert.Null(GameObject.Find("ComponentPanel(Clone)"));
+        }
+
+        // J4, J8
+        [Fact]
+        public void ShapeRouteShowsItsStructuresAtItsPointsAndThePickerSwitchesBetweenThem()
+        {
+            Show("shape-yuanxing", "SHAPE");
+            Assert.True(TestHost.RunUntil(() => GameObject.FindObjectOfType<FangKongJingModel>() != null
+                && GameObject.FindObjectOfType<JianChaJingModel>() != null, 300));
+            LinearityGuanDaoModel route = GameObject.FindObjectOfType<LinearityGuanDaoModel>();
+            Assert.Equal(4, route.lstPositions.Count);
+            // Points 1 and 2 carry build-jianchj and build-fangkj.
+            foreach (var pair in new[] { (1, (BaseModel)GameObject.FindObjectOfType<JianChaJingModel>()), (2, GameObject.FindObjectOfType<FangKongJingModel>()) })
+            {
+                Vector3 at = route.lstPositions[pair.Item1];
+                Vector3 structure = pair.Item2.transform.position;
+                Assert.True(Mathf.Abs(at.x - structure.x) < 0.01f && Mathf.Abs(at.z - structure.z) < 0.01f, pair.Item2.name + " at " + structure + ", point " + at);
+            }
+
+            UIDriver.Click("背景/Panel/模型/Button");
+            TestHost.RunUntil(() => false, 2);
+            Assert.Equal(new[] { "检查井", "放空井", "圆形管道-圆形管道" },
+                UIDriver.Find("背景/模型选择").GetComponentsInChildren<Button>().Select(b => b.GetComponentInChildren<Text>().text).OrderBy(t => t == "圆形管道-圆形管道").ToArray());
+            UIDriver.Click("背景/模型选择/List/Item 检查井");
+            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel is JianChaJingModel && !CommonUtils.UiNeedRebuild, 30));
+            Assert.Equal("检查井模型", UiText("背景/Panel/模型/Text"));
+            Transform canvas = GameObject.Find("UICanvas(Clone)").transform;
+            Assert.False(canvas.Find("背景/模型选择").gameObject.activeSelf);
+            Assert.False(canvas.Find("Blocker").gameObject.activeSelf);
+        }
+
+        // J9, J10, J12
+        [Fact]
+        public void ViewsScreenshotAndPanelButtons()
+        {
+            Show("build-jianchj");
+            ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
+            foreach (string view in new[] { "顶视图", "主视图", "侧视图", "三维视图" })
+            {
+                UIDriver.Click("视图/" + view + "/Button");
+                TestHost.RunUntil(() => false, 1);
+                Assert.Equal(view == "三维视图" ? ModelCamera.VIEW_3D : view == "顶视图" ? ModelCamera.VIEW_TOP
+                    : view == "主视图" ? ModelCamera.VIEW_FRONT : ModelCamera.VIEW_SIDE, camera.ViewType);
+                Assert.Equal(view != "三维视图", Camera.main.orthographic);
+                Assert.Same(CommonUtils.UiDisplayModel.transform, camera.model);
+            }
+
+            UIDriver.Click("视图/截图/Button");
+            Assert.True(TestHost.RunUntil(() => GameObject.Find("SaveDialog(Clone)") != null, 10));
+            Assert.True(UIDriver.Find("背景").activeInHierarchy);
+            string[] shots = Directory.GetFiles(Path.Combine(Application.persistentDataPath, "DCIM"), "截图-*.png");
+            Assert.Single(shots);
+            byte[] png = File.ReadAllBytes(shots[0]);
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, png.Take(4).ToArray());
+
+            UIDriver.Click("背景/Panel/收缩/Button");
+            Assert.True(GameObject.Find("UICanvas(Clone)").transform.Find("图标集").gameObject.activeSelf);
+            UIDriver.Click("图标集/收缩/Button");
+            Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("图标集").gameObject.activeSelf);
+            UIDriver.Click("背景/Panel/构件/Button");
+            Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("背景/Panel/构件/TextScript").gameObject.activeSelf);
+            UIDriver.Click("背景/Panel/构件/Button");
+            Assert.True(UIDriver.Find("背景/Panel/构件/TextScript").activeSelf);
+        }
+
+        // J20
+        [Fact]
+        public void MainCanvasFollowsTheScreenHeight()
+        {
+            Show("build-jianchj");
+            CanvasScaler scaler = GameObject.Find("UICanvas(Clone)").GetComponent<CanvasScaler>();
+            Screen.SetResolution(1920, 1080, false);
+            TestHost.RunUntil(() => false, 2);
+            Assert.Equal(1080 / 576f, scaler.scaleFactor, 3);
+            Screen.SetResolution(1024, 500, false);
+            TestHost.RunUntil(() => false, 2);
+            Assert.Equal(1f, scaler.scaleFactor);
+            Screen.SetResolution(1920, 1080, false);
+        }
+    }
+}
