@@ -9,7 +9,7 @@
 //   frames <n>               let n frames run before the next line
 //   screen                   print the active UI tree with its texts (a look at the window)
 //   quit                     stop
-// Options: --scene Loader|Uitest|GameManager|ModelGroup|Boolean|DxfPattern (default Loader, which
+// Options: --scene Loader|GameManager|ModelGroup|Boolean|DxfPattern (default Loader, which
 // loads Uitest when the assets are ready), --url <page address with ?id=&type=>, --type <model or
 // part type for the GameManager scene>, --data <persistent data folder>, --frames <n> (stop after n
 // frames).
