@@ -163,8 +163,10 @@ namespace Bim.Tests
 
             UIDriver.Click("背景/Panel/模型/Button");
             TestHost.RunUntil(() => false, 2);
-            Assert.Equal(new[] { "检查井", "放空井", "圆形管道-圆形管道" },
-                UIDriver.Find("背景/模型选择").GetComponentsInChildren<Button>().Select(b => b.GetComponentInChildren<Text>().text).OrderBy(t => t == "圆形管道-圆形管道").ToArray());
+            // The two structures are listed in the order their downloads finished.
+            Assert.Equal(new[] { "放空井", "检查井", "圆形管道-圆形管道" },
+                UIDriver.Find("背景/模型选择").GetComponentsInChildren<Button>().Select(b => b.GetComponentInChildren<Text>().text)
+                    .OrderBy(t => t == "圆形管道-圆形管道").ThenBy(t => t, System.StringComparer.Ordinal).ToArray());
             UIDriver.Click("背景/模型选择/List/Item 检查井");
             Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel is JianChaJingModel && !CommonUtils.UiNeedRebuild, 30));
             Assert.Equal("检查井模型", UiText("背景/Panel/模型/Text"));

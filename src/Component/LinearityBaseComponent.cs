@@ -204,11 +204,20 @@ namespace Bim.Component
         /// <summary>
         /// Side faces between each pair of rings over the closed outline, wound so they face out
         /// of the outline, and caps at the open route ends when the outline is a simple polygon.
+        /// An outline that crosses itself while each of its halves is a simple loop is a tube (a
+        /// pipe wall: inner loop, then outer loop, point j of one paired with point j of the other).
         /// </summary>
         private void CreateDefaultTriangles(List<int> triangles, int number_cross, int number_corner, bool capStart, bool capEnd)
         {
             if (number_cross < 2)
                 return;
+            int half = number_cross / 2;
+            if (number_cross >= 6 && number_cross % 2 == 0 && !IsSimple(lstCrossSection) &&
+                IsSimple(lstCrossSection.GetRange(0, half)) && IsSimple(lstCrossSection.GetRange(half, half)))
+            {
+                CreateTubeTriangles(triangles, half, number_corner, capStart, capEnd);
+                return;
+            }
             bool reverse = SignedArea(lstCrossSection) < 0;
             for (int i = 0; i < number_corner - 1; i++)
             {
@@ -237,6 +246,52 @@ namespace Bim.Component
                     triangles.Add(cap[k + 2] + endOffset);
                     triangles.Add(cap[k + 1] + endOffset);
                     triangles.Add(cap[k] + endOffset);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A tube: the inner loop's faces look into the bore, the outer loop's out of it, and the
+        /// open route ends are closed by the ring between the loops.
+        /// </summary>
+        private void CreateTubeTriangles(List<int> triangles, int half, int number_corner, bool capStart, bool capEnd)
+        {
+            int n = half * 2;
+            bool innerReverse = SignedArea(lstCrossSection.GetRange(0, half)) > 0;
+            bool outerReverse = SignedArea(lstCrossSection.GetRange(half, half)) < 0;
+            for (int i = 0; i < number_corner - 1; i++)
+            {
+                for (int j = 0; j < half; j++)
+                {
+                    int j1 = (j + 1) % half;
+                    SetTriangle(triangles, i * n + j, i * n + j1, (i + 1) * n + j, (i + 1) * n + j1, innerReverse);
+                    SetTriangle(triangles, i * n + half + j, i * n + half + j1, (i + 1) * n + half + j, (i + 1) * n + half + j1, outerReverse);
+                }
+            }
+
+            int endOffset = (number_corner - 1) * n;
+            for (int j = 0; j < half; j++)
+            {
+                int j1 = (j + 1) % half;
+                // The quad inner j, inner j1, outer j1, outer j, counter-clockwise in the section.
+                List<int> quad = new List<int> { j, j1, half + j1, half + j };
+                if (Cross2(lstCrossSection[j], lstCrossSection[j1], lstCrossSection[half + j1]) + Cross2(lstCrossSection[j], lstCrossSection[half + j1], lstCrossSection[half + j]) < 0)
+                    quad.Reverse();
+                int[] cap = { quad[0], quad[1], quad[2], quad[0], quad[2], quad[3] };
+                for (int k = 0; k < cap.Length; k += 3)
+                {
+                    if (capStart)
+                    {
+                        triangles.Add(cap[k]);
+                        triangles.Add(cap[k + 1]);
+                        triangles.Add(cap[k + 2]);
+                    }
+                    if (capEnd)
+                    {
+                        triangles.Add(cap[k + 2] + endOffset);
+                        triangles.Add(cap[k + 1] + endOffset);
+                        triangles.Add(cap[k] + endOffset);
+                    }
                 }
             }
         }
