@@ -12,16 +12,11 @@ namespace Bim
     /// It waits until every registered assistant has generated its model, and cuts again whenever
     /// one of them is rebuilt, always starting from the routes' meshes as generated.
     /// </summary>
-    public class BooleanControl : MonoBehaviour
+    public class BooleanControl : ProjectModels
     {
-        List<BuildAssistant> buildAssistants = new List<BuildAssistant>();
-        List<LineAssistant> lineAssistants = new List<LineAssistant>();
-        // The latest model each assistant generated.
-        Dictionary<object, BaseModel> models = new Dictionary<object, BaseModel>();
         // Each route mesh as its model generated it, before any cut.
         Dictionary<MeshFilter, Mesh> originals = new Dictionary<MeshFilter, Mesh>();
         bool started;
-        bool changed;
 
         public static BooleanControl GetInstance()
         {
@@ -32,16 +27,7 @@ namespace Bim
 
         public void AddBuildAssistant(BuildAssistant b)
         {
-            buildAssistants.Add(b);
-            b.OnModelCreate += OnModelCreate;
-            b.OnModelDestroy += OnModelDestroy;
-        }
-
-        public void AddLineAssistant(LineAssistant l)
-        {
-            lineAssistants.Add(l);
-            l.OnModelCreate += OnModelCreate;
-            l.OnModelDestroy += OnModelDestroy;
+            Watch(b);
         }
 
         public void StartCombine()
@@ -53,24 +39,12 @@ namespace Bim
             }
         }
 
-        void OnModelCreate(object sender, BaseModel model)
-        {
-            models[sender] = model;
-            changed = true;
-        }
-
-        void OnModelDestroy(object sender, BaseModel model)
-        {
-            models.Remove(sender);
-        }
-
         IEnumerator Combine()
         {
             while (true)
             {
-                if (changed && models.Count == buildAssistants.Count + lineAssistants.Count)
+                if (TakeChange())
                 {
-                    changed = false;
                     CombineAll();
                 }
                 yield return null;

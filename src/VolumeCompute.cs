@@ -11,14 +11,9 @@ namespace Bim
     /// them are generated, and again whenever one is rebuilt, and sends them to the page:
     /// [{"id":..,"name":..,"volume":m³}, ...].
     /// </summary>
-    public class VolumeCompute : MonoBehaviour
+    public class VolumeCompute : ProjectModels
     {
-        List<BuildAssistant> buildAssistants = new List<BuildAssistant>();
-        List<LineAssistant> lineAssistants = new List<LineAssistant>();
-        // The latest model each assistant generated.
-        Dictionary<object, BaseModel> models = new Dictionary<object, BaseModel>();
         bool started;
-        bool changed;
 
         public static VolumeCompute GetInstance()
         {
@@ -29,16 +24,7 @@ namespace Bim
 
         public void AddBuildAssistants(BuildAssistant b)
         {
-            buildAssistants.Add(b);
-            b.OnModelCreate += OnModelCreate;
-            b.OnModelDestroy += OnModelDestroy;
-        }
-
-        public void AddLineAssistant(LineAssistant l)
-        {
-            lineAssistants.Add(l);
-            l.OnModelCreate += OnModelCreate;
-            l.OnModelDestroy += OnModelDestroy;
+            Watch(b);
         }
 
         public void StartVolume()
@@ -50,24 +36,12 @@ namespace Bim
             }
         }
 
-        void OnModelCreate(object sender, BaseModel model)
-        {
-            models[sender] = model;
-            changed = true;
-        }
-
-        void OnModelDestroy(object sender, BaseModel model)
-        {
-            models.Remove(sender);
-        }
-
         IEnumerator Compute()
         {
             while (true)
             {
-                if (changed && models.Count == buildAssistants.Count + lineAssistants.Count)
+                if (TakeChange())
                 {
-                    changed = false;
                     // One frame later, so the routes are measured after BooleanControl has cut
                     // them at the structures.
                     yield return null;
