@@ -6,35 +6,11 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
-    }
-
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        ChineseSimplified = 40,
-        Unknown = 43
-    }
-
     public static class Application
     {
         private static string s_DataPath;
         private static string s_PersistentDataPath;
         private static string s_AbsoluteURL = "";
-        private static RuntimePlatform? s_Platform;
-
-        public static event Action quitting;
 
         /// <summary>The project's Assets folder: found by walking up to the folder holding Bim.csproj, unless the host set it.</summary>
         public static string dataPath
@@ -88,74 +64,9 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Path.GetTempPath().Replace('\\', '/').TrimEnd('/'); }
-        }
-
         public static string absoluteURL
         {
             get { return s_AbsoluteURL; }
-        }
-
-        public static RuntimePlatform platform
-        {
-            get
-            {
-                if (s_Platform.HasValue)
-                {
-                    return s_Platform.Value;
-                }
-                if (OperatingSystem.IsWindows())
-                {
-                    return RuntimePlatform.WindowsPlayer;
-                }
-                if (OperatingSystem.IsMacOS())
-                {
-                    return RuntimePlatform.OSXPlayer;
-                }
-                return RuntimePlatform.LinuxPlayer;
-            }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static bool isFocused
-        {
-            get { return true; }
-        }
-
-        public static bool runInBackground { get; set; }
-
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static string productName { get; set; } = "Bim";
-
-        public static string companyName { get; set; } = "";
-
-        public static string version { get; set; } = "1.0";
-
-        public static string unityVersion
-        {
-            get { return "2019.4.0f1"; }
-        }
-
-        public static SystemLanguage systemLanguage
-        {
-            get { return SystemLanguage.ChineseSimplified; }
         }
 
         public static void SetDataPath(string path)
@@ -171,11 +82,6 @@ namespace UnityEngine
         public static void SetAbsoluteURL(string url)
         {
             s_AbsoluteURL = url ?? "";
-        }
-
-        public static void SetPlatform(RuntimePlatform platform)
-        {
-            s_Platform = platform;
         }
 
         public static void OpenURL(string url)
@@ -223,21 +129,6 @@ namespace UnityEngine
             sb.Append(')');
             Console.Out.WriteLine(sb.ToString());
             Console.Out.Flush();
-        }
-
-        public static void Quit()
-        {
-            Action q = quitting;
-            if (q != null)
-            {
-                q();
-            }
-            Engine.Quit();
-        }
-
-        public static void Quit(int exitCode)
-        {
-            Quit();
         }
     }
 }

@@ -3,15 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public sealed class Camera : Behaviour
     {
         internal static readonly List<Camera> s_All = new List<Camera>();
@@ -25,8 +16,6 @@ namespace UnityEngine
         [SerializeField] internal float m_Depth;
         [SerializeField] internal Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         [SerializeField] internal RenderTexture m_TargetTexture;
-        [SerializeField] internal CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
-        [SerializeField] internal Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
         private float m_Aspect = -1f;
 
         public Camera()
@@ -55,47 +44,14 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current
-        {
-            get { return null; }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> list = new List<Camera>();
-                foreach (Camera c in s_All)
-                {
-                    if (!c.m_Destroyed && c.m_Enabled && c.m_GameObject.activeInHierarchy)
-                    {
-                        list.Add(c);
-                    }
-                }
-                return list.ToArray();
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
-        }
-
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
-        public int eventMask { get; set; } = -1;
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
-        public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
-        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
 
         public int pixelWidth
         {
@@ -137,11 +93,6 @@ namespace UnityEngine
                 return h == 0 ? 1f : (float)pixelWidth / h;
             }
             set { m_Aspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
         }
 
         /// <summary>Camera space is right-handed, looking down -z (Unity's convention).</summary>
@@ -221,11 +172,6 @@ namespace UnityEngine
                 y = ny * z * t;
             }
             return cameraToWorldMatrix.MultiplyPoint3x4(new Vector3(x, y, -z));
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
         public Ray ViewportPointToRay(Vector3 position)

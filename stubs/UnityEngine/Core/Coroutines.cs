@@ -24,88 +24,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public virtual void Reset()
-        {
-        }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private float m_WaitUntil = -1f;
-
-        public float waitTime { get; set; }
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-        }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_WaitUntil < 0f)
-                {
-                    m_WaitUntil = Time.realtimeSinceStartup + waitTime;
-                }
-                bool wait = Time.realtimeSinceStartup < m_WaitUntil;
-                if (!wait)
-                {
-                    m_WaitUntil = -1f;
-                }
-                return wait;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !m_Predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
-        }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
@@ -139,31 +57,6 @@ namespace UnityEngine
         public virtual float progress
         {
             get { return m_Progress; }
-        }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (isDone)
-                {
-                    value(this);
-                }
-                else
-                {
-                    m_Completed += value;
-                }
-            }
-            remove { m_Completed -= value; }
-        }
-
-        internal void SetProgress(float p)
-        {
-            m_Progress = p;
         }
 
         /// <summary>Marks the operation done (progress 1) and raises completed.</summary>
@@ -324,36 +217,6 @@ namespace UnityEngine
                     continue;
                 }
                 Step(co);
-            }
-        }
-
-        internal static void Stop(Coroutine co)
-        {
-            if (!co.m_Done)
-            {
-                Finish(co);
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_Running.ToArray())
-            {
-                if (co.m_Owner == (object)owner && co.m_Root == routine)
-                {
-                    Finish(co);
-                }
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in s_Running.ToArray())
-            {
-                if (co.m_Owner == (object)owner && co.m_MethodName == methodName)
-                {
-                    Finish(co);
-                }
             }
         }
 

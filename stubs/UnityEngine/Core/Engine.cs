@@ -134,14 +134,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Run(int frames)
-        {
-            for (int i = 0; i < frames && !QuitRequested; i++)
-            {
-                RunFrame();
-            }
-        }
-
         public static void Quit()
         {
             if (QuitRequested)
@@ -176,32 +168,11 @@ namespace UnityEngine
             s_LayerNames[layer] = name;
         }
 
-        internal static string LayerToName(int layer)
-        {
-            string n;
-            return s_LayerNames.TryGetValue(layer, out n) ? n : "";
-        }
-
-        internal static int NameToLayer(string name)
-        {
-            foreach (KeyValuePair<int, string> kv in s_LayerNames)
-            {
-                if (kv.Value == name)
-                {
-                    return kv.Key;
-                }
-            }
-            return -1;
-        }
-
         public static void PressKey(KeyCode key) { Input.Press(key); }
         public static void ReleaseKey(KeyCode key) { Input.Release(key); }
         public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
         public static void PressMouseButton(int button) { Input.Press(KeyCode.Mouse0 + button); }
         public static void ReleaseMouseButton(int button) { Input.Release(KeyCode.Mouse0 + button); }
-        public static void Scroll(float delta) { Input.AddScroll(delta); }
-        public static void SetAxis(string axis, float value) { Input.SetAxis(axis, value); }
-        public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
         // ---------------- scenes ----------------
 
@@ -215,20 +186,6 @@ namespace UnityEngine
                 }
                 return s_ActiveScene;
             }
-        }
-
-        internal static SceneData SceneByName(string name)
-        {
-            if (s_ActiveScene != null && s_ActiveScene.name == name)
-            {
-                return s_ActiveScene;
-            }
-            return null;
-        }
-
-        internal static int SceneCountInBuild
-        {
-            get { return s_SceneOrder.Count; }
         }
 
         internal static void RequestSceneLoad(string name)
@@ -246,11 +203,6 @@ namespace UnityEngine
             {
                 DoLoadScene(name);
             }
-        }
-
-        internal static string SceneNameAt(int buildIndex)
-        {
-            return buildIndex >= 0 && buildIndex < s_SceneOrder.Count ? s_SceneOrder[buildIndex] : null;
         }
 
         private static void DoLoadScene(string name)
@@ -314,24 +266,6 @@ namespace UnityEngine
         internal static void AddRoot(GameObject go)
         {
             s_Roots.Add(go);
-        }
-
-        internal static int RootIndex(GameObject go)
-        {
-            int i = 0;
-            SceneData scene = go.m_Scene;
-            foreach (GameObject r in s_Roots)
-            {
-                if (r == go)
-                {
-                    return i;
-                }
-                if (r.m_Scene == scene)
-                {
-                    i++;
-                }
-            }
-            return -1;
         }
 
         internal static void SetRootIndex(GameObject go, int index)
@@ -875,11 +809,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             s_Invokes.RemoveAll(e => e.target == (object)mb && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return s_Invokes.Exists(e => e.target == (object)mb && (method == null || e.method == method));
         }
 
         private static void ProcessInvokes()

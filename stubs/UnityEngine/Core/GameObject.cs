@@ -8,7 +8,6 @@ namespace UnityEngine
     public enum PrimitiveType
     {
         Sphere = 0,
-        Capsule = 1,
         Cylinder = 2,
         Cube = 3,
         Plane = 4,
@@ -18,7 +17,6 @@ namespace UnityEngine
     public enum SendMessageOptions
     {
         RequireReceiver = 0,
-        DontRequireReceiver = 1
     }
 
     public sealed class GameObject : Object
@@ -129,11 +127,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool IsTemplate
-        {
-            get { return SceneOfRoot == null; }
-        }
-
         public bool activeInHierarchy
         {
             get { CheckAlive(); return !m_Destroyed && SceneOfRoot != null && ActiveInTree; }
@@ -154,11 +147,6 @@ namespace UnityEngine
                 return;
             }
             Engine.ChangeHierarchy(this, () => { m_ActiveSelf = value; });
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return m_Tag == tag;
         }
 
         // ---------------- components ----------------
@@ -192,32 +180,6 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(string type)
-        {
-            CheckAlive();
-            foreach (Component c in m_Components)
-            {
-                if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null && !(component is Object o && o == null);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            CollectComponents(type, list);
-            return list.ToArray();
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -248,11 +210,6 @@ namespace UnityEngine
                     list.Add(c);
                 }
             }
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
         }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -289,24 +246,6 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            CheckAlive();
-            List<Component> list = new List<Component>();
-            CollectInChildren(m_Transform, type, includeInactive, list);
-            return list.ToArray();
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -317,11 +256,6 @@ namespace UnityEngine
             List<T> list = new List<T>();
             GetComponentsInChildren(includeInactive, list);
             return list.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
         }
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
@@ -344,11 +278,6 @@ namespace UnityEngine
             {
                 CollectInChildren(child, type, includeInactive, list);
             }
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
         }
 
         public Component GetComponentInParent(Type type, bool includeInactive)
@@ -374,48 +303,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             return (T)(object)GetComponentInParent(typeof(T), false);
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component[] GetComponentsInParent(Type type)
-        {
-            return GetComponentsInParent(type, false);
-        }
-
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            CheckAlive();
-            List<Component> list = new List<Component>();
-            Transform t = m_Transform;
-            while (t != null)
-            {
-                if (includeInactive || t.m_GameObject.ActiveInTree)
-                {
-                    t.m_GameObject.CollectComponents(type, list);
-                }
-                t = t.m_Parent;
-            }
-            return list.ToArray();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            Component[] found = GetComponentsInParent(typeof(T), includeInactive);
-            T[] result = new T[found.Length];
-            for (int i = 0; i < found.Length; i++)
-            {
-                result[i] = (T)(object)found[i];
-            }
-            return result;
         }
 
         // ---------------- messages ----------------
@@ -493,36 +380,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.SceneGameObjects())
-            {
-                if (go.m_Tag == tag && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.SceneGameObjects())
-            {
-                if (go.m_Tag == tag && go.activeInHierarchy)
-                {
-                    list.Add(go);
-                }
-            }
-            return list.ToArray();
         }
 
         /// <summary>A GameObject with a MeshFilter holding the primitive's mesh, a MeshRenderer and a collider.</summary>

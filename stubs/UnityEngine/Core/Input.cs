@@ -98,28 +98,17 @@ namespace UnityEngine
     {
         Began = 0,
         Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
     }
 
     public enum TouchType
     {
-        Direct = 0,
-        Indirect = 1,
-        Stylus = 2
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
         public TouchType type { get; set; }
     }
 
@@ -139,18 +128,6 @@ namespace UnityEngine
         private static float s_FrameScroll;
         private static Touch[] s_Touches = new Touch[0];
 
-        public static bool mousePresent
-        {
-            get { return true; }
-        }
-
-        public static bool touchSupported
-        {
-            get { return false; }
-        }
-
-        public static bool multiTouchEnabled { get; set; } = true;
-
         public static string inputString { get; private set; } = "";
 
         public static Vector3 mousePosition
@@ -158,29 +135,9 @@ namespace UnityEngine
             get { return s_MousePosition; }
         }
 
-        public static Vector2 mouseScrollDelta
-        {
-            get { return new Vector2(0f, s_FrameScroll); }
-        }
-
-        public static bool anyKey
-        {
-            get { return s_Held.Count > 0; }
-        }
-
-        public static bool anyKeyDown
-        {
-            get { return s_Down.Count > 0; }
-        }
-
         public static int touchCount
         {
             get { return s_Touches.Length; }
-        }
-
-        public static Touch[] touches
-        {
-            get { return (Touch[])s_Touches.Clone(); }
         }
 
         public static Touch GetTouch(int index)
@@ -195,71 +152,9 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-
-        public static bool GetButton(string buttonName) { return ButtonKeys(buttonName, s_Held); }
-        public static bool GetButtonDown(string buttonName) { return ButtonKeys(buttonName, s_Down); }
-        public static bool GetButtonUp(string buttonName) { return ButtonKeys(buttonName, s_Up); }
-
-        private static bool ButtonKeys(string name, HashSet<KeyCode> set)
-        {
-            switch (name)
-            {
-                case "Fire1": return set.Contains(KeyCode.Mouse0) || set.Contains(KeyCode.LeftControl);
-                case "Fire2": return set.Contains(KeyCode.Mouse1) || set.Contains(KeyCode.LeftAlt);
-                case "Fire3": return set.Contains(KeyCode.Mouse2) || set.Contains(KeyCode.LeftShift);
-                case "Jump": return set.Contains(KeyCode.Space);
-                case "Submit": return set.Contains(KeyCode.Return) || set.Contains(KeyCode.KeypadEnter);
-                case "Cancel": return set.Contains(KeyCode.Escape);
-            }
-            return false;
-        }
-
-        private static KeyCode KeyFromName(string name)
-        {
-            if (string.IsNullOrEmpty(name))
-            {
-                return KeyCode.None;
-            }
-            switch (name)
-            {
-                case "space": return KeyCode.Space;
-                case "return": case "enter": return KeyCode.Return;
-                case "escape": return KeyCode.Escape;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "left shift": return KeyCode.LeftShift;
-                case "right shift": return KeyCode.RightShift;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-                case "left alt": return KeyCode.LeftAlt;
-                case "right alt": return KeyCode.RightAlt;
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "delete": return KeyCode.Delete;
-            }
-            if (name.Length == 1)
-            {
-                char ch = char.ToLowerInvariant(name[0]);
-                if (ch >= 'a' && ch <= 'z' || ch >= '0' && ch <= '9')
-                {
-                    return (KeyCode)ch;
-                }
-            }
-            KeyCode k;
-            if (Enum.TryParse(name, true, out k))
-            {
-                return k;
-            }
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
-        }
 
         public static float GetAxis(string axisName)
         {
@@ -283,21 +178,9 @@ namespace UnityEngine
             return 0f;
         }
 
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
-        }
-
         private static float KeyAxis(KeyCode a, KeyCode b)
         {
             return s_Held.Contains(a) || s_Held.Contains(b) ? 1f : 0f;
-        }
-
-        public static void ResetInputAxes()
-        {
-            s_Axes.Clear();
-            s_FrameAxes.Clear();
-            s_MouseDelta = Vector2.zero;
         }
 
         // ---------------- feed (through Engine) ----------------
@@ -327,30 +210,7 @@ namespace UnityEngine
             s_MousePosition = position;
         }
 
-        internal static void AddScroll(float delta)
-        {
-            s_Scroll += delta;
-        }
-
-        /// <summary>Mouse axes and scroll given by the host count for the next frame only; other axes stay.</summary>
-        internal static void SetAxis(string axis, float value)
-        {
-            if (axis == "Mouse X" || axis == "Mouse Y" || axis == "Mouse ScrollWheel")
-            {
-                s_PendingFrameAxes[axis] = value;
-            }
-            else
-            {
-                s_Axes[axis] = value;
-            }
-        }
-
         private static readonly Dictionary<string, float> s_PendingFrameAxes = new Dictionary<string, float>();
-
-        internal static void SetTouches(Touch[] touches)
-        {
-            s_Touches = touches ?? new Touch[0];
-        }
 
         /// <summary>Start of a frame: the mouse delta since the previous frame and the pending scroll/axes.</summary>
         internal static void UpdateAxes()

@@ -18,11 +18,6 @@ namespace UnityEngine
 
         public int renderQueue { get; private set; } = 2000;
 
-        public bool isSupported
-        {
-            get { return true; }
-        }
-
         /// <summary>Any shader name is found; the usual built-in ones declare their usual properties.</summary>
         public static Shader Find(string name)
         {
@@ -59,11 +54,6 @@ namespace UnityEngine
                 s_Shaders[name] = s;
             }
             return s;
-        }
-
-        public static int PropertyToID(string name)
-        {
-            return name == null ? 0 : name.GetHashCode();
         }
     }
 
@@ -121,26 +111,6 @@ namespace UnityEngine
 
         public bool enableInstancing { get; set; }
 
-        public bool doubleSidedGI { get; set; }
-
-        public int passCount
-        {
-            get { return 1; }
-        }
-
-        public string[] shaderKeywords
-        {
-            get { return new List<string>(m_Keywords).ToArray(); }
-            set
-            {
-                m_Keywords.Clear();
-                if (value != null)
-                {
-                    m_Keywords.UnionWith(value);
-                }
-            }
-        }
-
         public Color color
         {
             get { return GetColor("_Color"); }
@@ -153,33 +123,9 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        public Vector2 mainTextureOffset
-        {
-            get { return GetTextureOffset("_MainTex"); }
-            set { SetTextureOffset("_MainTex", value); }
-        }
-
-        public Vector2 mainTextureScale
-        {
-            get { return GetTextureScale("_MainTex"); }
-            set { SetTextureScale("_MainTex", value); }
-        }
-
         public bool HasProperty(string name)
         {
             return m_Shader != null && m_Shader.m_Properties.Contains(name);
-        }
-
-        public bool HasProperty(int nameID)
-        {
-            foreach (string p in m_Shader == null ? new HashSet<string>() : m_Shader.m_Properties)
-            {
-                if (Shader.PropertyToID(p) == nameID)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         private T Get<T>(string name, T fallback)
@@ -191,33 +137,8 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { m_Values[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetFloat(string name, float value) { m_Values[name] = value; }
-        public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetInt(string name, int value) { m_Values[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
-        public void SetVector(string name, Vector4 value) { m_Values[name] = value; }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
-        public void SetMatrix(string name, Matrix4x4 value) { m_Values[name] = value; }
-        public Matrix4x4 GetMatrix(string name) { return Get(name, Matrix4x4.identity); }
         public void SetTexture(string name, Texture value) { m_Values[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
-        public void SetTextureOffset(string name, Vector2 value) { m_Values[name + "_ST.offset"] = value; }
-        public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
-        public void SetTextureScale(string name, Vector2 value) { m_Values[name + "_ST.scale"] = value; }
-        public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
-        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
-        public void SetOverrideTag(string tag, string val) { m_Values["tag:" + tag] = val; }
-        public string GetTag(string tag, bool searchFallbacks) { return Get("tag:" + tag, ""); }
-
-        public void CopyPropertiesFromMaterial(Material mat)
-        {
-            foreach (KeyValuePair<string, object> kv in mat.m_Values)
-            {
-                m_Values[kv.Key] = kv.Value;
-            }
-            m_Keywords.UnionWith(mat.m_Keywords);
-        }
     }
 
     public class TextAsset : Object
@@ -225,10 +146,6 @@ namespace UnityEngine
         private readonly byte[] m_Bytes;
 
         public TextAsset() : this(new byte[0])
-        {
-        }
-
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? ""))
         {
         }
 
@@ -251,11 +168,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return (byte[])m_Bytes.Clone(); }
-        }
-
-        public long dataSize
-        {
-            get { return m_Bytes.Length; }
         }
 
         public override string ToString()

@@ -11,14 +11,6 @@ namespace UnityEngine.Rendering
         UInt16 = 0,
         UInt32 = 1
     }
-
-    public enum ShadowCastingMode
-    {
-        Off = 0,
-        On = 1,
-        TwoSided = 2,
-        ShadowsOnly = 3
-    }
 }
 
 namespace UnityEngine
@@ -26,10 +18,6 @@ namespace UnityEngine
     public enum MeshTopology
     {
         Triangles = 0,
-        Quads = 2,
-        Lines = 3,
-        LineStrip = 4,
-        Points = 5
     }
 
     public struct CombineInstance
@@ -37,8 +25,6 @@ namespace UnityEngine
         public Mesh mesh { get; set; }
         public int subMeshIndex { get; set; }
         public Matrix4x4 transform { get; set; }
-        public Vector4 lightmapScaleOffset { get; set; }
-        public Vector4 realtimeLightmapScaleOffset { get; set; }
     }
 
     public sealed class Mesh : Object
@@ -74,11 +60,6 @@ namespace UnityEngine
         {
             get { CheckAlive(); return m_IndexFormat; }
             set { CheckAlive(); m_IndexFormat = value; }
-        }
-
-        public bool isReadable
-        {
-            get { return true; }
         }
 
         public Vector3[] vertices
@@ -195,9 +176,6 @@ namespace UnityEngine
         }
 
         public Vector2[] uv { get { return GetUVChannel(0); } set { SetUVChannel(0, value); } }
-        public Vector2[] uv2 { get { return GetUVChannel(1); } set { SetUVChannel(1, value); } }
-        public Vector2[] uv3 { get { return GetUVChannel(2); } set { SetUVChannel(2, value); } }
-        public Vector2[] uv4 { get { return GetUVChannel(3); } set { SetUVChannel(3, value); } }
 
         public Color[] colors
         {
@@ -246,77 +224,14 @@ namespace UnityEngine
             vertices = inVertices == null ? null : inVertices.ToArray();
         }
 
-        public void SetVertices(Vector3[] inVertices)
-        {
-            vertices = inVertices;
-        }
-
-        public void GetVertices(List<Vector3> list)
-        {
-            list.Clear();
-            list.AddRange(m_Vertices);
-        }
-
         public void SetNormals(List<Vector3> inNormals)
         {
             normals = inNormals == null ? null : inNormals.ToArray();
         }
 
-        public void SetNormals(Vector3[] inNormals)
-        {
-            normals = inNormals;
-        }
-
-        public void GetNormals(List<Vector3> list)
-        {
-            list.Clear();
-            list.AddRange(m_Normals);
-        }
-
-        public void SetTangents(List<Vector4> inTangents)
-        {
-            tangents = inTangents == null ? null : inTangents.ToArray();
-        }
-
-        public void SetColors(List<Color> inColors)
-        {
-            colors = inColors == null ? null : inColors.ToArray();
-        }
-
-        public void SetColors(List<Color32> inColors)
-        {
-            colors32 = inColors == null ? null : inColors.ToArray();
-        }
-
-        public void SetColors(Color[] inColors)
-        {
-            colors = inColors;
-        }
-
         public void SetUVs(int channel, List<Vector2> uvs)
         {
             SetUVChannel(channel, uvs == null ? null : uvs.ToArray());
-        }
-
-        public void SetUVs(int channel, Vector2[] uvs)
-        {
-            SetUVChannel(channel, uvs);
-        }
-
-        public void SetUVs(int channel, List<Vector3> uvs)
-        {
-            SetUVChannel(channel, uvs == null ? null : uvs.ConvertAll(v => new Vector2(v.x, v.y)).ToArray());
-        }
-
-        public void SetUVs(int channel, List<Vector4> uvs)
-        {
-            SetUVChannel(channel, uvs == null ? null : uvs.ConvertAll(v => new Vector2(v.x, v.y)).ToArray());
-        }
-
-        public void GetUVs(int channel, List<Vector2> uvs)
-        {
-            uvs.Clear();
-            uvs.AddRange(m_UV[channel]);
         }
 
         // ---------------- submeshes ----------------
@@ -406,39 +321,9 @@ namespace UnityEngine
             SetIndices(triangles, MeshTopology.Triangles, submesh, true, 0);
         }
 
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
-        {
-            SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds, 0);
-        }
-
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds, int baseVertex)
-        {
-            SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds, baseVertex);
-        }
-
         public void SetTriangles(List<int> triangles, int submesh)
         {
             SetIndices(triangles == null ? null : triangles.ToArray(), MeshTopology.Triangles, submesh, true, 0);
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds)
-        {
-            SetIndices(triangles == null ? null : triangles.ToArray(), MeshTopology.Triangles, submesh, calculateBounds, 0);
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds, int baseVertex)
-        {
-            SetIndices(triangles == null ? null : triangles.ToArray(), MeshTopology.Triangles, submesh, calculateBounds, baseVertex);
-        }
-
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh)
-        {
-            SetIndices(indices, topology, submesh, true, 0);
-        }
-
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds)
-        {
-            SetIndices(indices, topology, submesh, calculateBounds, 0);
         }
 
         public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds, int baseVertex)
@@ -462,16 +347,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetIndices(List<int> indices, MeshTopology topology, int submesh)
-        {
-            SetIndices(indices == null ? null : indices.ToArray(), topology, submesh, true, 0);
-        }
-
-        public void SetIndices(List<int> indices, MeshTopology topology, int submesh, bool calculateBounds)
-        {
-            SetIndices(indices == null ? null : indices.ToArray(), topology, submesh, calculateBounds, 0);
-        }
-
         public int[] GetTriangles(int submesh)
         {
             CheckAlive();
@@ -482,35 +357,6 @@ namespace UnityEngine
             }
             SubMesh s = m_SubMeshes[submesh];
             return s.topology == MeshTopology.Triangles ? (int[])s.indices.Clone() : new int[0];
-        }
-
-        public void GetTriangles(List<int> triangles, int submesh)
-        {
-            triangles.Clear();
-            triangles.AddRange(GetTriangles(submesh));
-        }
-
-        public int[] GetIndices(int submesh)
-        {
-            CheckAlive();
-            if (submesh < 0 || submesh >= m_SubMeshes.Count)
-            {
-                Debug.LogError("Failed getting indices. Submesh index is out of bounds.");
-                return new int[0];
-            }
-            return (int[])m_SubMeshes[submesh].indices.Clone();
-        }
-
-        public uint GetIndexCount(int submesh)
-        {
-            CheckAlive();
-            return (uint)m_SubMeshes[submesh].indices.Length;
-        }
-
-        public MeshTopology GetTopology(int submesh)
-        {
-            CheckAlive();
-            return m_SubMeshes[submesh].topology;
         }
 
         // ---------------- derived data ----------------
@@ -571,46 +417,6 @@ namespace UnityEngine
             m_Normals = n;
         }
 
-        /// <summary>Tangents from positions, normals and the first UV set.</summary>
-        public void RecalculateTangents()
-        {
-            CheckAlive();
-            int count = m_Vertices.Length;
-            Vector2[] uvs = m_UV[0];
-            if (uvs.Length != count || m_Normals.Length != count)
-            {
-                return;
-            }
-            Vector3[] tan1 = new Vector3[count];
-            Vector3[] tan2 = new Vector3[count];
-            foreach (int[] t in EnumerateTriangleLists())
-            {
-                for (int i = 0; i + 2 < t.Length; i += 3)
-                {
-                    int i1 = t[i], i2 = t[i + 1], i3 = t[i + 2];
-                    Vector3 e1 = m_Vertices[i2] - m_Vertices[i1];
-                    Vector3 e2 = m_Vertices[i3] - m_Vertices[i1];
-                    Vector2 d1 = uvs[i2] - uvs[i1];
-                    Vector2 d2 = uvs[i3] - uvs[i1];
-                    float r = d1.x * d2.y - d2.x * d1.y;
-                    r = Mathf.Abs(r) < 1e-12f ? 0f : 1f / r;
-                    Vector3 sdir = (e1 * d2.y - e2 * d1.y) * r;
-                    Vector3 tdir = (e2 * d1.x - e1 * d2.x) * r;
-                    tan1[i1] += sdir; tan1[i2] += sdir; tan1[i3] += sdir;
-                    tan2[i1] += tdir; tan2[i2] += tdir; tan2[i3] += tdir;
-                }
-            }
-            Vector4[] result = new Vector4[count];
-            for (int i = 0; i < count; i++)
-            {
-                Vector3 n = m_Normals[i];
-                Vector3 t = (tan1[i] - n * Vector3.Dot(n, tan1[i])).normalized;
-                float w = Vector3.Dot(Vector3.Cross(n, t), tan2[i]) < 0f ? -1f : 1f;
-                result[i] = new Vector4(t.x, t.y, t.z, w);
-            }
-            m_Tangents = result;
-        }
-
         private IEnumerable<int[]> EnumerateTriangleLists()
         {
             foreach (SubMesh s in m_SubMeshes)
@@ -642,28 +448,11 @@ namespace UnityEngine
             m_Bounds = new Bounds(Vector3.zero, Vector3.zero);
         }
 
-        public void MarkDynamic()
-        {
-        }
-
-        public void Optimize()
-        {
-        }
-
-        public void UploadMeshData(bool markNoLongerReadable)
-        {
-        }
-
         // ---------------- combine ----------------
 
         public void CombineMeshes(CombineInstance[] combine)
         {
             CombineMeshes(combine, true, true, false);
-        }
-
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes)
-        {
-            CombineMeshes(combine, mergeSubMeshes, true, false);
         }
 
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)

@@ -6,25 +6,11 @@ namespace UnityEngine
 {
     public enum HideFlags
     {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
     }
 
     public class MissingReferenceException : Exception
     {
         public MissingReferenceException(string message) : base(message) { }
-    }
-
-    public class UnassignedReferenceException : Exception
-    {
-        public UnassignedReferenceException(string message) : base(message) { }
     }
 
     public class Object
@@ -51,11 +37,6 @@ namespace UnityEngine
         {
             get { return m_Name; }
             set { m_Name = value ?? ""; }
-        }
-
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
         }
 
         internal void CheckAlive()
@@ -120,11 +101,6 @@ namespace UnityEngine
             return !CompareBaseObjects(x, y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return !IsNativeNull(exists);
-        }
-
         // ---------------- Instantiate ----------------
 
         public static Object Instantiate(Object original)
@@ -133,27 +109,10 @@ namespace UnityEngine
             return Cloner.Clone(original, null, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Instantiate(original, parent, false);
-        }
-
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             CheckOriginal(original);
             return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            CheckOriginal(original);
-            return Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            CheckOriginal(original);
-            return Cloner.Clone(original, parent, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -164,21 +123,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return (T)Instantiate((Object)original, parent, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
         }
 
         private static void CheckOriginal(Object original)
@@ -225,35 +169,11 @@ namespace UnityEngine
             DestroyImmediate(obj, false);
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject;
-            if (ReferenceEquals(go, null) && target is Component)
-            {
-                go = ((Component)target).gameObject;
-            }
-            if (IsNativeNull(go))
-            {
-                return;
-            }
-            if (go.transform.parent != null)
-            {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
-                return;
-            }
-            go.m_Scene = SceneManagement.SceneManager.DontDestroyScene;
-        }
-
         // ---------------- Find ----------------
 
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T), includeInactive);
         }
 
         public static Object FindObjectOfType(Type type)
@@ -281,21 +201,6 @@ namespace UnityEngine
             foreach (Object o in Engine.EnumerateSceneObjects(typeof(T), includeInactive))
             {
                 list.Add((T)o);
-            }
-            return list.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return FindObjectsOfType(type, false);
-        }
-
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
-        {
-            List<Object> list = new List<Object>();
-            foreach (Object o in Engine.EnumerateSceneObjects(type, includeInactive))
-            {
-                list.Add(o);
             }
             return list.ToArray();
         }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public int triangleIndex { get; internal set; }
         public Vector3 barycentricCoordinate { get; set; }
-        public Vector2 textureCoord { get; internal set; }
 
         public Collider collider
         {
@@ -32,17 +31,6 @@ namespace UnityEngine
         {
             get { return m_Collider == null ? null : m_Collider.transform; }
         }
-
-        public Rigidbody rigidbody
-        {
-            get { return null; }
-        }
-    }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
     }
 
     public class Collider : Component
@@ -61,17 +49,6 @@ namespace UnityEngine
         {
             get { CheckAlive(); return m_Enabled; }
             set { CheckAlive(); m_Enabled = value; }
-        }
-
-        public bool isTrigger
-        {
-            get { return m_IsTrigger; }
-            set { m_IsTrigger = value; }
-        }
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return null; }
         }
 
         public virtual Bounds bounds
@@ -264,11 +241,9 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static bool queriesHitTriggers { get; set; } = true;
         public static bool queriesHitBackfaces { get; set; }
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         internal static Bounds TransformBounds(Bounds b, Matrix4x4 m)
         {
@@ -357,33 +332,10 @@ namespace UnityEngine
             return Collider.s_All.ToArray();
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            RaycastHit h;
-            return Cast(origin, direction, out h, float.PositiveInfinity, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            RaycastHit h;
-            return Cast(origin, direction, out h, maxDistance, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal);
-        }
-
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
         {
             RaycastHit h;
             return Cast(origin, direction, out h, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-        {
-            RaycastHit h;
-            return Cast(origin, direction, out h, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Cast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
@@ -396,44 +348,14 @@ namespace UnityEngine
             return Cast(origin, direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-        {
-            return Cast(origin, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Raycast(Ray ray)
-        {
-            return Raycast(ray.origin, ray.direction);
-        }
-
-        public static bool Raycast(Ray ray, float maxDistance)
-        {
-            return Raycast(ray.origin, ray.direction, maxDistance);
-        }
-
         public static bool Raycast(Ray ray, float maxDistance, int layerMask)
         {
             return Raycast(ray.origin, ray.direction, maxDistance, layerMask);
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
-        {
-            return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
         }
     }
 

@@ -5,20 +5,6 @@ namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public enum Axis
-        {
-            Horizontal = 0,
-            Vertical = 1
-        }
-
-        public enum Edge
-        {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
-        }
-
         [SerializeField] internal Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         [SerializeField] internal Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         [SerializeField] internal Vector2 m_AnchoredPosition = Vector2.zero;
@@ -99,12 +85,6 @@ namespace UnityEngine
             set { CheckAlive(); m_AnchoredPosition = value; }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { CheckAlive(); return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
-            set { CheckAlive(); m_AnchoredPosition = new Vector2(value.x, value.y); m_LocalPosition.z = value.z; }
-        }
-
         public Vector2 sizeDelta
         {
             get { CheckAlive(); return m_SizeDelta; }
@@ -132,21 +112,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 offsetMax
-        {
-            get
-            {
-                return new Vector2(m_AnchoredPosition.x + m_SizeDelta.x * (1f - m_Pivot.x), m_AnchoredPosition.y + m_SizeDelta.y * (1f - m_Pivot.y));
-            }
-            set
-            {
-                Vector2 cur = offsetMax;
-                Vector2 d = new Vector2(value.x - cur.x, value.y - cur.y);
-                m_SizeDelta = new Vector2(m_SizeDelta.x + d.x, m_SizeDelta.y + d.y);
-                m_AnchoredPosition = new Vector2(m_AnchoredPosition.x + d.x * m_Pivot.x, m_AnchoredPosition.y + d.y * m_Pivot.y);
-            }
-        }
-
         /// <summary>The rectangle in local space, relative to the pivot.</summary>
         public Rect rect
         {
@@ -170,42 +135,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 ps = ParentSize;
-            if (axis == Axis.Horizontal)
-            {
-                m_SizeDelta = new Vector2(size - ps.x * (m_AnchorMax.x - m_AnchorMin.x), m_SizeDelta.y);
-            }
-            else
-            {
-                m_SizeDelta = new Vector2(m_SizeDelta.x, size - ps.y * (m_AnchorMax.y - m_AnchorMin.y));
-            }
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            bool vertical = edge == Edge.Top || edge == Edge.Bottom;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float anchor = end ? 1f : 0f;
-            if (vertical)
-            {
-                m_AnchorMin = new Vector2(m_AnchorMin.x, anchor);
-                m_AnchorMax = new Vector2(m_AnchorMax.x, anchor);
-                m_SizeDelta = new Vector2(m_SizeDelta.x, size);
-                float p = end ? -inset - size * (1f - m_Pivot.y) : inset + size * m_Pivot.y;
-                m_AnchoredPosition = new Vector2(m_AnchoredPosition.x, p);
-            }
-            else
-            {
-                m_AnchorMin = new Vector2(anchor, m_AnchorMin.y);
-                m_AnchorMax = new Vector2(anchor, m_AnchorMax.y);
-                m_SizeDelta = new Vector2(size, m_SizeDelta.y);
-                float p = end ? -inset - size * (1f - m_Pivot.x) : inset + size * m_Pivot.x;
-                m_AnchoredPosition = new Vector2(p, m_AnchoredPosition.y);
-            }
-        }
-
         /// <summary>Corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
@@ -219,24 +148,6 @@ namespace UnityEngine
             fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
             fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
             fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-        }
-
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            GetLocalCorners(fourCornersArray);
-            if (fourCornersArray == null || fourCornersArray.Length < 4)
-            {
-                return;
-            }
-            Matrix4x4 m = localToWorldMatrix;
-            for (int i = 0; i < 4; i++)
-            {
-                fourCornersArray[i] = m.MultiplyPoint3x4(fourCornersArray[i]);
-            }
-        }
-
-        public void ForceUpdateRectTransforms()
-        {
         }
     }
 }

@@ -47,42 +47,10 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] internal Material[] m_Materials = new Material[0];
-        [SerializeField] internal bool m_Enabled = true;
-        [SerializeField] internal ShadowCastingMode m_ShadowCastingMode = ShadowCastingMode.On;
-        [SerializeField] internal bool m_ReceiveShadows = true;
         // Which slots already hold this renderer's own instance.
         internal bool[] m_Instanced = new bool[0];
 
-        public bool enabled
-        {
-            get { CheckAlive(); return m_Enabled; }
-            set { CheckAlive(); m_Enabled = value; }
-        }
-
-        public bool isVisible
-        {
-            get { return m_Enabled && m_GameObject.activeInHierarchy; }
-        }
-
-        public ShadowCastingMode shadowCastingMode
-        {
-            get { return m_ShadowCastingMode; }
-            set { m_ShadowCastingMode = value; }
-        }
-
-        public bool receiveShadows
-        {
-            get { return m_ReceiveShadows; }
-            set { m_ReceiveShadows = value; }
-        }
-
         public int sortingOrder { get; set; }
-
-        public int sortingLayerID { get; set; }
-
-        public string sortingLayerName { get; set; } = "Default";
-
-        public int lightmapIndex { get; set; } = -1;
 
         public Material sharedMaterial
         {
@@ -184,12 +152,6 @@ namespace UnityEngine
             }
         }
 
-        public void GetSharedMaterials(List<Material> m)
-        {
-            m.Clear();
-            m.AddRange(m_Materials);
-        }
-
         /// <summary>World-space bounds of the mesh (MeshFilter's shared mesh) moved by the transform.</summary>
         public Bounds bounds
         {
@@ -206,19 +168,9 @@ namespace UnityEngine
                 return Physics.TransformBounds(mesh.bounds, m_GameObject.m_Transform.localToWorldMatrix);
             }
         }
-
-        public Bounds localBounds
-        {
-            get
-            {
-                MeshFilter f = m_GameObject.GetComponent<MeshFilter>();
-                return f != null && f.sharedMesh != null ? f.sharedMesh.bounds : new Bounds();
-            }
-        }
     }
 
     public class MeshRenderer : Renderer
     {
-        public Mesh additionalVertexStreams { get; set; }
     }
 }

@@ -7,56 +7,32 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
         RGB24 = 3,
         RGBA32 = 4,
         ARGB32 = 5,
         RGB565 = 7,
         R16 = 9,
         DXT1 = 10,
-        DXT5 = 12,
-        RGBA4444 = 13,
-        BGRA32 = 14,
-        RFloat = 18,
-        RGBAFloat = 20
     }
 
     public enum RenderTextureFormat
     {
         ARGB32 = 0,
-        Depth = 1,
-        ARGBHalf = 2,
         Default = 7,
-        ARGBFloat = 11,
-        DefaultHDR = 9
-    }
-
-    public enum RenderTextureReadWrite
-    {
-        Default = 0,
-        Linear = 1,
-        sRGB = 2
     }
 
     public enum FilterMode
     {
-        Point = 0,
         Bilinear = 1,
-        Trilinear = 2
     }
 
     public enum TextureWrapMode
     {
         Repeat = 0,
-        Clamp = 1,
-        Mirror = 2,
-        MirrorOnce = 3
     }
 
     public enum SpriteMeshType
     {
-        FullRect = 0,
         Tight = 1
     }
 
@@ -66,13 +42,6 @@ namespace UnityEngine
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-
-        public Vector2 texelSize
-        {
-            get { return new Vector2(width == 0 ? 0 : 1f / width, height == 0 ? 0 : 1f / height); }
-        }
     }
 
     public sealed class Texture2D : Texture
@@ -123,174 +92,7 @@ namespace UnityEngine
             get { return m_Format; }
         }
 
-        public int mipmapCount
-        {
-            get
-            {
-                if (!m_MipChain)
-                {
-                    return 1;
-                }
-                int n = 1, s = Math.Max(m_Width, m_Height);
-                while (s > 1)
-                {
-                    s >>= 1;
-                    n++;
-                }
-                return n;
-            }
-        }
-
-        public bool isReadable
-        {
-            get { return true; }
-        }
-
-        public static Texture2D whiteTexture
-        {
-            get { return Solid(new Color32(255, 255, 255, 255)); }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get { return Solid(new Color32(0, 0, 0, 255)); }
-        }
-
-        private static Texture2D Solid(Color32 c)
-        {
-            Texture2D t = new Texture2D(4, 4, TextureFormat.RGBA32, false);
-            for (int i = 0; i < t.m_Pixels.Length; i++)
-            {
-                t.m_Pixels[i] = c;
-            }
-            return t;
-        }
-
-        private int Wrap(int v, int size)
-        {
-            if (size == 0)
-            {
-                return 0;
-            }
-            if (wrapMode == TextureWrapMode.Repeat)
-            {
-                v %= size;
-                return v < 0 ? v + size : v;
-            }
-            return v < 0 ? 0 : v >= size ? size - 1 : v;
-        }
-
-        /// <summary>x from the left, y from the bottom (Unity's texture space).</summary>
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Pixels.Length == 0)
-            {
-                return Color.clear;
-            }
-            return m_Pixels[Wrap(y, m_Height) * m_Width + Wrap(x, m_Width)];
-        }
-
-        public Color GetPixelBilinear(float u, float v)
-        {
-            float x = u * m_Width - 0.5f;
-            float y = v * m_Height - 0.5f;
-            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
-            float fx = x - x0, fy = y - y0;
-            Color a = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx);
-            Color b = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx);
-            return Color.Lerp(a, b, fy);
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height)
-            {
-                return;
-            }
-            m_Pixels[y * m_Width + x] = color;
-        }
-
-        public Color[] GetPixels()
-        {
-            return GetPixels(0, 0, m_Width, m_Height);
-        }
-
-        public Color[] GetPixels(int miplevel)
-        {
-            return GetPixels();
-        }
-
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            Color[] r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++)
-            {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    r[j * blockWidth + i] = m_Pixels[(y + j) * m_Width + x + i];
-                }
-            }
-            return r;
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            SetPixels(0, 0, m_Width, m_Height, colors);
-        }
-
-        public void SetPixels(Color[] colors, int miplevel)
-        {
-            SetPixels(colors);
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            if (colors == null || colors.Length < blockWidth * blockHeight)
-            {
-                throw new ArgumentException("Array size must be at least width*height");
-            }
-            for (int j = 0; j < blockHeight; j++)
-            {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    m_Pixels[(y + j) * m_Width + x + i] = colors[j * blockWidth + i];
-                }
-            }
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])m_Pixels.Clone();
-        }
-
-        public Color32[] GetPixels32(int miplevel)
-        {
-            return GetPixels32();
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < m_Pixels.Length)
-            {
-                throw new ArgumentException("Array size must be at least width*height");
-            }
-            Array.Copy(colors, m_Pixels, m_Pixels.Length);
-        }
-
-        public void SetPixels32(Color32[] colors, int miplevel)
-        {
-            SetPixels32(colors);
-        }
-
         public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
         }
 
@@ -372,19 +174,6 @@ namespace UnityEngine
             return Png.Encode(m_Width, m_Height, m_Pixels, alpha);
         }
 
-        public byte[] GetRawTextureData()
-        {
-            byte[] b = new byte[m_Pixels.Length * 4];
-            for (int i = 0; i < m_Pixels.Length; i++)
-            {
-                b[i * 4] = m_Pixels[i].r;
-                b[i * 4 + 1] = m_Pixels[i].g;
-                b[i * 4 + 2] = m_Pixels[i].b;
-                b[i * 4 + 3] = m_Pixels[i].a;
-            }
-            return b;
-        }
-
         internal Texture2D Copy()
         {
             Texture2D t = new Texture2D(m_Width, m_Height, m_Format, m_MipChain);
@@ -404,12 +193,7 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
         private bool m_Created;
-
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default)
-        {
-        }
 
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
@@ -424,26 +208,6 @@ namespace UnityEngine
         {
             m_Created = true;
             return true;
-        }
-
-        public void Release()
-        {
-            m_Created = false;
-        }
-
-        public bool IsCreated()
-        {
-            return m_Created;
-        }
-
-        public static RenderTexture GetTemporary(int width, int height)
-        {
-            return GetTemporary(width, height, 0, RenderTextureFormat.Default);
-        }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
-        {
-            return GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
@@ -461,11 +225,6 @@ namespace UnityEngine
             r.RawName = "TempBuffer";
             r.Create();
             return r;
-        }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format, RenderTextureReadWrite readWrite)
-        {
-            return GetTemporary(width, height, depthBuffer, format);
         }
 
         public static void ReleaseTemporary(RenderTexture temp)
@@ -499,11 +258,6 @@ namespace UnityEngine
             get { return m_Rect; }
         }
 
-        public Rect textureRect
-        {
-            get { return m_Rect; }
-        }
-
         /// <summary>The pivot in pixels from the rect's bottom-left corner.</summary>
         public Vector2 pivot
         {
@@ -530,24 +284,9 @@ namespace UnityEngine
             }
         }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, Vector4.zero);
-        }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, extrude, SpriteMeshType.Tight, Vector4.zero);
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit, extrude, meshType, Vector4.zero);
         }
 
         /// <summary>pivot is relative to the rect (0..1), as in Unity.</summary>
@@ -582,16 +321,6 @@ namespace UnityEngine
             Texture2D t = new Texture2D(Screen.width, Screen.height, TextureFormat.RGBA32, false);
             t.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
             return t;
-        }
-
-        public static Texture2D CaptureScreenshotAsTexture(int superSize)
-        {
-            return CaptureScreenshotAsTexture();
-        }
-
-        public static void CaptureScreenshot(string filename)
-        {
-            System.IO.File.WriteAllBytes(filename, CaptureScreenshotAsTexture().EncodeToPNG());
         }
     }
 }

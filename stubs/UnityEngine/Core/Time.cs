@@ -19,26 +19,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
 
-        public static float fixedTime
-        {
-            get { return time; }
-        }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)s_Clock.Elapsed.TotalSeconds; }
-        }
-
-        public static double realtimeSinceStartupAsDouble
-        {
-            get { return s_Clock.Elapsed.TotalSeconds; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return time - s_LevelLoadTime; }
-        }
-
         /// <summary>step &lt; 0 takes the real time since the previous frame.</summary>
         internal static void BeginFrame(float step)
         {

@@ -64,8 +64,6 @@ namespace UnityEngine
             extents += new Vector3(amount, amount, amount);
         }
 
-        public void Expand(Vector3 amount) { extents += amount * .5f; }
-
         public bool Intersects(Bounds bounds)
         {
             return (min.x <= bounds.max.x) && (max.x >= bounds.min.x) &&
@@ -80,20 +78,6 @@ namespace UnityEngine
             return point.x >= lo.x && point.x <= hi.x
                 && point.y >= lo.y && point.y <= hi.y
                 && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public float SqrDistance(Vector3 point)
-        {
-            Vector3 d = point - ClosestPoint(point);
-            return d.sqrMagnitude;
-        }
-
-        public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
-
-        public bool IntersectRay(Ray ray)
-        {
-            float distance;
-            return IntersectRay(ray, out distance);
         }
 
         // Slab test; distance is where the ray enters the box (negative when it starts inside).
@@ -138,9 +122,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
-        public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
-
         public override bool Equals(object other)
         {
             if (!(other is Bounds))
@@ -153,7 +134,5 @@ namespace UnityEngine
         public override int GetHashCode() { return center.GetHashCode() ^ (extents.GetHashCode() << 2); }
 
         public override string ToString() { return "Center: " + m_Center.ToString() + ", Extents: " + m_Extents.ToString(); }
-
-        public string ToString(string format) { return "Center: " + m_Center.ToString(format) + ", Extents: " + m_Extents.ToString(format); }
     }
 }

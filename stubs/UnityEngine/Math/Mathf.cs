@@ -6,8 +6,6 @@ namespace UnityEngine
     public struct Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI * 2F / 360F;
         public const float Rad2Deg = 1F / Deg2Rad;
         // Unity on desktop: the smallest denormal float.
@@ -19,80 +17,16 @@ namespace UnityEngine
         public static float Asin(float f) { return (float)Math.Asin(f); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int value) { return Math.Abs(value); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Exp(float power) { return (float)Math.Exp(power); }
         public static float Log(float f, float p) { return (float)Math.Log(f, p); }
-        public static float Log(float f) { return (float)Math.Log(f); }
-        public static float Log10(float f) { return (float)Math.Log10(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         // Math.Round rounds halves to even, as Unity's does.
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f); }
-        public static float Sign(float f) { return f >= 0F ? 1F : -1F; }
 
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Min(params float[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-                return 0;
-            float m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] < m)
-                    m = values[i];
-            }
-            return m;
-        }
-        public static int Min(int a, int b) { return a < b ? a : b; }
-        public static int Min(params int[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-                return 0;
-            int m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] < m)
-                    m = values[i];
-            }
-            return m;
-        }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static float Max(params float[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-                return 0;
-            float m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] > m)
-                    m = values[i];
-            }
-            return m;
-        }
-        public static int Max(int a, int b) { return a > b ? a : b; }
-        public static int Max(params int[] values)
-        {
-            int len = values.Length;
-            if (len == 0)
-                return 0;
-            int m = values[0];
-            for (int i = 1; i < len; i++)
-            {
-                if (values[i] > m)
-                    m = values[i];
-            }
-            return m;
-        }
 
         public static float Clamp(float value, float min, float max)
         {
@@ -122,29 +56,6 @@ namespace UnityEngine
         }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float delta = Repeat(b - a, 360);
-            if (delta > 180)
-                delta -= 360;
-            return a + delta * Clamp01(t);
-        }
-
-        public static float MoveTowards(float current, float target, float maxDelta)
-        {
-            if (Abs(target - current) <= maxDelta)
-                return target;
-            return current + Sign(target - current) * maxDelta;
-        }
-
-        public static float InverseLerp(float a, float b, float value)
-        {
-            if (a != b)
-                return Clamp01((value - a) / (b - a));
-            return 0.0f;
-        }
 
         public static bool Approximately(float a, float b)
         {
@@ -154,20 +65,6 @@ namespace UnityEngine
         public static float Repeat(float t, float length)
         {
             return Clamp(t - Floor(t / length) * length, 0.0f, length);
-        }
-
-        public static float PingPong(float t, float length)
-        {
-            t = Repeat(t, length * 2F);
-            return length - Abs(t - length);
-        }
-
-        public static float DeltaAngle(float current, float target)
-        {
-            float delta = Repeat(target - current, 360.0F);
-            if (delta > 180.0F)
-                delta -= 360.0F;
-            return delta;
         }
     }
 }

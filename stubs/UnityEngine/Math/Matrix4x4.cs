@@ -103,13 +103,9 @@ namespace UnityEngine
             }
         }
 
-        public bool isIdentity { get { return this == identity; } }
-
         public Matrix4x4 transpose { get { return Transpose(this); } }
 
         public Matrix4x4 inverse { get { return Inverse(this); } }
-
-        public float determinant { get { return Determinant(this); } }
 
         // The rotation part, with the scale taken out of the columns.
         public Quaternion rotation
@@ -125,21 +121,6 @@ namespace UnityEngine
             }
         }
 
-        // Lengths of the three axis columns (x negative when the matrix mirrors).
-        public Vector3 lossyScale
-        {
-            get
-            {
-                Vector3 s = new Vector3(
-                    new Vector3(m00, m10, m20).magnitude,
-                    new Vector3(m01, m11, m21).magnitude,
-                    new Vector3(m02, m12, m22).magnitude);
-                if (Determinant(this) < 0F)
-                    s.x = -s.x;
-                return s;
-            }
-        }
-
         public Vector4 GetColumn(int index)
         {
             switch (index)
@@ -152,32 +133,12 @@ namespace UnityEngine
             }
         }
 
-        public Vector4 GetRow(int index)
-        {
-            switch (index)
-            {
-                case 0: return new Vector4(m00, m01, m02, m03);
-                case 1: return new Vector4(m10, m11, m12, m13);
-                case 2: return new Vector4(m20, m21, m22, m23);
-                case 3: return new Vector4(m30, m31, m32, m33);
-                default: throw new IndexOutOfRangeException("Invalid row index!");
-            }
-        }
-
         public void SetColumn(int index, Vector4 column)
         {
             this[0, index] = column.x;
             this[1, index] = column.y;
             this[2, index] = column.z;
             this[3, index] = column.w;
-        }
-
-        public void SetRow(int index, Vector4 row)
-        {
-            this[index, 0] = row.x;
-            this[index, 1] = row.y;
-            this[index, 2] = row.z;
-            this[index, 3] = row.w;
         }
 
         // Full transform of a point, with the projective divide.
@@ -216,8 +177,6 @@ namespace UnityEngine
             return res;
         }
 
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             Matrix4x4 r = Rotate(q);
@@ -228,15 +187,6 @@ namespace UnityEngine
             r.m13 = pos.y;
             r.m23 = pos.z;
             return r;
-        }
-
-        public static Matrix4x4 Translate(Vector3 vector)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = vector.x;
-            m.m13 = vector.y;
-            m.m23 = vector.z;
-            return m;
         }
 
         public static Matrix4x4 Scale(Vector3 vector)
@@ -298,12 +248,6 @@ namespace UnityEngine
             m.m22 = -2.0F / deltaz;
             m.m23 = -(zFar + zNear) / deltaz;
             return m;
-        }
-
-        // Object-to-world matrix of an object at from looking at to.
-        public static Matrix4x4 LookAt(Vector3 from, Vector3 to, Vector3 up)
-        {
-            return TRS(from, Quaternion.LookRotation(to - from, up), Vector3.one);
         }
 
         public static Matrix4x4 Transpose(Matrix4x4 m)
@@ -420,16 +364,6 @@ namespace UnityEngine
             res.w = lhs.m30 * vector.x + lhs.m31 * vector.y + lhs.m32 * vector.z + lhs.m33 * vector.w;
             return res;
         }
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs)
-        {
-            return lhs.GetColumn(0) == rhs.GetColumn(0)
-                && lhs.GetColumn(1) == rhs.GetColumn(1)
-                && lhs.GetColumn(2) == rhs.GetColumn(2)
-                && lhs.GetColumn(3) == rhs.GetColumn(3);
-        }
-
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) { return !(lhs == rhs); }
 
         public override bool Equals(object other)
         {

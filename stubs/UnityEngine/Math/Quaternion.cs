@@ -7,8 +7,6 @@ namespace UnityEngine
     [Serializable]
     public struct Quaternion : IEquatable<Quaternion>
     {
-        public const float kEpsilon = 0.000001F;
-
         public float x;
         public float y;
         public float z;
@@ -22,51 +20,13 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity { get { return new Quaternion(0F, 0F, 0F, 1F); } }
-
-        public void Set(float newX, float newY, float newZ, float newW)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
-            w = newW;
-        }
 
         public Vector3 eulerAngles
         {
             get { return MakePositive(ToEulerRad(this) * Mathf.Rad2Deg); }
             set { this = Euler(value); }
         }
-
-        public Quaternion normalized { get { return Normalize(this); } }
-
-        public void Normalize() { this = Normalize(this); }
 
         public static Quaternion Normalize(Quaternion q)
         {
@@ -81,12 +41,6 @@ namespace UnityEngine
         // Unity's Inverse is the conjugate (rotations are unit quaternions).
         public static Quaternion Inverse(Quaternion rotation) { return new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w); }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1.0F);
-            return IsEqualUsingDot(dot) ? 0.0f : (float)Math.Acos(dot) * 2.0F * Mathf.Rad2Deg;
-        }
-
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             float mag = axis.magnitude;
@@ -96,19 +50,6 @@ namespace UnityEngine
             double half = angle * Mathf.Deg2Rad * 0.5;
             float s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
-        }
-
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            if (q.w < 0F)
-                q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-            angle = 2.0F * (float)Math.Acos(Math.Min(q.w, 1F)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(Math.Max(0.0, 1.0 - q.w * q.w));
-            if (s > 0.00001F)
-                axis = new Vector3(q.x / s, q.y / s, q.z / s);
-            else
-                axis = new Vector3(1F, 0F, 0F);
         }
 
         // Rotation by z degrees about z, then x about x, then y about y.
@@ -154,8 +95,6 @@ namespace UnityEngine
             return AngleAxis((float)Math.Acos(dot) * Mathf.Rad2Deg, axis);
         }
 
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
-
         // The rotation whose forward (z) is forward and whose up (y) is as near upwards as it can be.
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
@@ -173,9 +112,6 @@ namespace UnityEngine
         }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view, Vector3.up); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
@@ -210,28 +146,6 @@ namespace UnityEngine
             return Normalize(r);
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            float sign = Dot(a, b) < 0F ? -1F : 1F;
-            float s = 1F - t;
-            Quaternion r = new Quaternion(
-                s * a.x + sign * t * b.x,
-                s * a.y + sign * t * b.y,
-                s * a.z + sign * t * b.z,
-                s * a.w + sign * t * b.w);
-            return Normalize(r);
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0.0f)
-                return to;
-            return SlerpUnclamped(from, to, Math.Min(1.0f, maxDegreesDelta / angle));
-        }
-
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
         {
             return new Quaternion(
@@ -260,11 +174,6 @@ namespace UnityEngine
                 (xy + wz) * point.x + (1F - (xx + zz)) * point.y + (yz - wx) * point.z,
                 (xz - wy) * point.x + (yz + wx) * point.y + (1F - (xx + yy)) * point.z);
         }
-
-        private static bool IsEqualUsingDot(float dot) { return dot > 1.0f - kEpsilon; }
-
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) { return IsEqualUsingDot(Dot(lhs, rhs)); }
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
 
         // Quaternion of the rotation whose matrix has the columns xAxis, yAxis, zAxis (orthonormal).
         internal static Quaternion FromBasis(Vector3 xAxis, Vector3 yAxis, Vector3 zAxis)

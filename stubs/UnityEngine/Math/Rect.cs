@@ -20,37 +20,6 @@ namespace UnityEngine
             m_Height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-        {
-            m_XMin = position.x;
-            m_YMin = position.y;
-            m_Width = size.x;
-            m_Height = size.y;
-        }
-
-        public Rect(Rect source)
-        {
-            m_XMin = source.m_XMin;
-            m_YMin = source.m_YMin;
-            m_Width = source.m_Width;
-            m_Height = source.m_Height;
-        }
-
-        public static Rect zero { get { return new Rect(0.0f, 0.0f, 0.0f, 0.0f); } }
-
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
-        {
-            return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-        }
-
-        public void Set(float x, float y, float width, float height)
-        {
-            m_XMin = x;
-            m_YMin = y;
-            m_Width = width;
-            m_Height = height;
-        }
-
         public float x
         {
             get { return m_XMin; }
@@ -105,26 +74,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector2 min
-        {
-            get { return new Vector2(xMin, yMin); }
-            set
-            {
-                xMin = value.x;
-                yMin = value.y;
-            }
-        }
-
-        public Vector2 max
-        {
-            get { return new Vector2(xMax, yMax); }
-            set
-            {
-                xMax = value.x;
-                yMax = value.y;
-            }
-        }
-
         // Setting a min side keeps the opposite side where it is.
         public float xMin
         {
@@ -159,28 +108,6 @@ namespace UnityEngine
             get { return m_Height + m_YMin; }
             set { m_Height = value - m_YMin; }
         }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-        }
-
-        public static bool operator ==(Rect lhs, Rect rhs)
-        {
-            return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-        }
-
-        public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
 
         public override bool Equals(object other)
         {

@@ -60,26 +60,10 @@ namespace UnityEngine
         public static Vector3 right { get { return new Vector3(1F, 0F, 0F); } }
         public static Vector3 forward { get { return new Vector3(0F, 0F, 1F); } }
         public static Vector3 back { get { return new Vector3(0F, 0F, -1F); } }
-        public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
-        public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public Vector3 normalized { get { return Normalize(this); } }
-
-        public void Set(float newX, float newY, float newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
-        }
-
-        public void Scale(Vector3 scale)
-        {
-            x *= scale.x;
-            y *= scale.y;
-            z *= scale.z;
-        }
 
         public void Normalize()
         {
@@ -97,11 +81,6 @@ namespace UnityEngine
                 return value / mag;
             return zero;
         }
-
-        public static float Magnitude(Vector3 vector) { return vector.magnitude; }
-        public static float SqrMagnitude(Vector3 vector) { return vector.sqrMagnitude; }
-
-        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
         public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
         {
@@ -131,15 +110,6 @@ namespace UnityEngine
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
         }
 
-        // Angle in degrees from -> to, positive when Cross(from, to) points along axis.
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float unsignedAngle = Angle(from, to);
-            Vector3 c = Cross(from, to);
-            float sign = Mathf.Sign(axis.x * c.x + axis.y * c.y + axis.z * c.z);
-            return unsignedAngle * sign;
-        }
-
         public static Vector3 Project(Vector3 vector, Vector3 onNormal)
         {
             float sqrMag = Dot(onNormal, onNormal);
@@ -154,12 +124,6 @@ namespace UnityEngine
             if (sqrMag < Mathf.Epsilon)
                 return vector;
             return vector - planeNormal * (Dot(vector, planeNormal) / sqrMag);
-        }
-
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-        {
-            float factor = -2F * Dot(inNormal, inDirection);
-            return new Vector3(factor * inNormal.x + inDirection.x, factor * inNormal.y + inDirection.y, factor * inNormal.z + inDirection.z);
         }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
@@ -207,29 +171,6 @@ namespace UnityEngine
             float theta = (float)Math.Acos(dot) * t;
             Vector3 dir = da * (float)Math.Cos(theta) + ortho * (float)Math.Sin(theta);
             return dir * length;
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            float toX = target.x - current.x;
-            float toY = target.y - current.y;
-            float toZ = target.z - current.z;
-            float sqdist = toX * toX + toY * toY + toZ * toZ;
-            if (sqdist == 0 || (maxDistanceDelta >= 0 && sqdist <= maxDistanceDelta * maxDistanceDelta))
-                return target;
-            float dist = (float)Math.Sqrt(sqdist);
-            return new Vector3(current.x + toX / dist * maxDistanceDelta, current.y + toY / dist * maxDistanceDelta, current.z + toZ / dist * maxDistanceDelta);
-        }
-
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sqrmag = vector.sqrMagnitude;
-            if (sqrmag > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sqrmag);
-                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
-            }
-            return vector;
         }
 
         public static Vector3 Min(Vector3 lhs, Vector3 rhs)

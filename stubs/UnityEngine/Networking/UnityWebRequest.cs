@@ -31,7 +31,6 @@ namespace UnityEngine.Networking
         public const string kHttpVerbHEAD = "HEAD";
         public const string kHttpVerbPOST = "POST";
         public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbDELETE = "DELETE";
 
         private static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler
         {
@@ -66,11 +65,6 @@ namespace UnityEngine.Networking
         {
         }
 
-        public UnityWebRequest(string url)
-        {
-            m_Url = url;
-        }
-
         public UnityWebRequest(string url, string method)
         {
             m_Url = url;
@@ -88,38 +82,6 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri)
         {
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        }
-
-        /// <summary>Sends the string URL-encoded as application/x-www-form-urlencoded, as Unity does.</summary>
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            UnityWebRequest request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), null);
-            if (!string.IsNullOrEmpty(postData))
-            {
-                UploadHandlerRaw upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData)));
-                upload.contentType = "application/x-www-form-urlencoded";
-                request.uploadHandler = upload;
-            }
-            return request;
-        }
-
-        /// <summary>Sends the fields as an application/x-www-form-urlencoded form.</summary>
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, string> field in formFields)
-            {
-                if (sb.Length > 0)
-                {
-                    sb.Append('&');
-                }
-                sb.Append(Uri.EscapeDataString(field.Key)).Append('=').Append(Uri.EscapeDataString(field.Value ?? ""));
-            }
-            UnityWebRequest request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), null);
-            UploadHandlerRaw upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(sb.ToString()));
-            upload.contentType = "application/x-www-form-urlencoded";
-            request.uploadHandler = upload;
-            return request;
         }
 
         public string url
@@ -193,11 +155,6 @@ namespace UnityEngine.Networking
             get { lock (m_Lock) { return m_ResponseCode; } }
         }
 
-        public ulong downloadedBytes
-        {
-            get { return (ulong)Interlocked.Read(ref m_DownloadedBytes); }
-        }
-
         public float downloadProgress
         {
             get
@@ -219,22 +176,6 @@ namespace UnityEngine.Networking
             }
         }
 
-        public float uploadProgress
-        {
-            get
-            {
-                if (!m_Sent)
-                {
-                    return -1f;
-                }
-                if (m_IsDone)
-                {
-                    return 1f;
-                }
-                return m_UploadHandler != null ? m_UploadHandler.progress : 0f;
-            }
-        }
-
         public void SetRequestHeader(string name, string value)
         {
             CheckNotSent();
@@ -243,30 +184,6 @@ namespace UnityEngine.Networking
                 throw new ArgumentException("Cannot set a Request Header with a null or empty name");
             }
             m_RequestHeaders[name] = value ?? "";
-        }
-
-        public string GetRequestHeader(string name)
-        {
-            string value;
-            return m_RequestHeaders.TryGetValue(name, out value) ? value : null;
-        }
-
-        /// <summary>A response header by name (any case), or null.</summary>
-        public string GetResponseHeader(string name)
-        {
-            lock (m_Lock)
-            {
-                string value;
-                return m_ResponseHeaders != null && m_ResponseHeaders.TryGetValue(name, out value) ? value : null;
-            }
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            lock (m_Lock)
-            {
-                return m_ResponseHeaders == null ? null : new Dictionary<string, string>(m_ResponseHeaders, StringComparer.OrdinalIgnoreCase);
-            }
         }
 
         /// <summary>Starts the transfer; yield the operation in a coroutine to wait for it.</summary>
@@ -605,11 +522,6 @@ namespace UnityEngine.Networking
         internal UnityWebRequestAsyncOperation(UnityWebRequest request)
         {
             m_Request = request;
-        }
-
-        public UnityWebRequest webRequest
-        {
-            get { return m_Request; }
         }
 
         /// <summary>Polled by the coroutine loop on the main thread, which also raises completed there.</summary>

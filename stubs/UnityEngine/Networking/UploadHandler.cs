@@ -24,11 +24,6 @@ namespace UnityEngine.Networking
             set { m_ContentType = value; }
         }
 
-        public float progress
-        {
-            get { return m_Progress; }
-        }
-
         internal void SetProgress(float value)
         {
             m_Progress = value;

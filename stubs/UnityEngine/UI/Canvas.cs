@@ -4,7 +4,6 @@ namespace UnityEngine
     public enum RenderMode
     {
         ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
         WorldSpace = 2
     }
 
@@ -13,7 +12,6 @@ namespace UnityEngine
         [SerializeField] private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
         [SerializeField] private Camera m_Camera;
         [SerializeField] private int m_SortingOrder;
-        [SerializeField] private bool m_OverrideSorting;
         private float m_ScaleFactor = 1f;
 
         public RenderMode renderMode
@@ -32,12 +30,6 @@ namespace UnityEngine
         {
             get { return m_SortingOrder; }
             set { m_SortingOrder = value; }
-        }
-
-        public bool overrideSorting
-        {
-            get { return m_OverrideSorting; }
-            set { m_OverrideSorting = value; }
         }
 
         /// <summary>Set by the CanvasScaler on a root canvas; a nested canvas uses its root's.</summary>

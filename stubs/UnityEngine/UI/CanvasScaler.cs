@@ -10,7 +10,6 @@ namespace UnityEngine.UI
         {
             ConstantPixelSize,
             ScaleWithScreenSize,
-            ConstantPhysicalSize
         }
 
         public enum ScreenMatchMode
@@ -25,7 +24,6 @@ namespace UnityEngine.UI
         [SerializeField] private Vector2 m_ReferenceResolution = new Vector2(800, 600);
         [SerializeField] private ScreenMatchMode m_ScreenMatchMode = ScreenMatchMode.MatchWidthOrHeight;
         [SerializeField] private float m_MatchWidthOrHeight;
-        [SerializeField] private float m_ReferencePixelsPerUnit = 100f;
 
         public ScaleMode uiScaleMode
         {
@@ -44,24 +42,6 @@ namespace UnityEngine.UI
         {
             get { return m_ReferenceResolution; }
             set { m_ReferenceResolution = value; }
-        }
-
-        public ScreenMatchMode screenMatchMode
-        {
-            get { return m_ScreenMatchMode; }
-            set { m_ScreenMatchMode = value; }
-        }
-
-        public float matchWidthOrHeight
-        {
-            get { return m_MatchWidthOrHeight; }
-            set { m_MatchWidthOrHeight = value; }
-        }
-
-        public float referencePixelsPerUnit
-        {
-            get { return m_ReferencePixelsPerUnit; }
-            set { m_ReferencePixelsPerUnit = value; }
         }
 
         protected override void OnEnable()

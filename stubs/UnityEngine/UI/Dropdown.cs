@@ -22,17 +22,6 @@ namespace UnityEngine.UI
                 m_Text = text;
             }
 
-            public OptionData(Sprite image)
-            {
-                m_Image = image;
-            }
-
-            public OptionData(string text, Sprite image)
-            {
-                m_Text = text;
-                m_Image = image;
-            }
-
             public string text
             {
                 get { return m_Text; }
@@ -80,12 +69,6 @@ namespace UnityEngine.UI
         {
             get { return m_CaptionText; }
             set { m_CaptionText = value; RefreshShownValue(); }
-        }
-
-        public Image captionImage
-        {
-            get { return m_CaptionImage; }
-            set { m_CaptionImage = value; RefreshShownValue(); }
         }
 
         public List<OptionData> options
@@ -138,24 +121,9 @@ namespace UnityEngine.UI
             }
         }
 
-        public void AddOptions(List<OptionData> options)
-        {
-            this.options.AddRange(options);
-            RefreshShownValue();
-        }
-
         public void AddOptions(List<string> options)
         {
             foreach (string s in options)
-            {
-                this.options.Add(new OptionData(s));
-            }
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (Sprite s in options)
             {
                 this.options.Add(new OptionData(s));
             }

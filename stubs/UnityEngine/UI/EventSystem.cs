@@ -67,17 +67,6 @@ namespace UnityEngine.EventSystems
             SetSelectedGameObject(selected, new BaseEventData(this));
         }
 
-        /// <summary>True while the pointer is over an active UI object.</summary>
-        public bool IsPointerOverGameObject()
-        {
-            return pointerOver != null && pointerOver.activeInHierarchy;
-        }
-
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            return IsPointerOverGameObject();
-        }
-
         protected override void OnEnable()
         {
             base.OnEnable();

@@ -56,23 +56,6 @@ namespace UnityEngine.EventSystems
         {
             m_Used = true;
         }
-
-        public void Reset()
-        {
-            m_Used = false;
-        }
-
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set
-            {
-                if (m_EventSystem != null)
-                {
-                    m_EventSystem.SetSelectedGameObject(value, this);
-                }
-            }
-        }
     }
 
     public class PointerEventData : BaseEventData
@@ -80,8 +63,6 @@ namespace UnityEngine.EventSystems
         public enum InputButton
         {
             Left = 0,
-            Right = 1,
-            Middle = 2
         }
 
         public Vector2 position;

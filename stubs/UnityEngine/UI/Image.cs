@@ -11,20 +11,9 @@ namespace UnityEngine.UI
             Filled
         }
 
-        public enum FillMethod
-        {
-            Horizontal,
-            Vertical,
-            Radial90,
-            Radial180,
-            Radial360
-        }
-
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] private float m_FillAmount = 1f;
-        [SerializeField] private bool m_PreserveAspect;
 
         public Sprite sprite
         {
@@ -38,23 +27,11 @@ namespace UnityEngine.UI
             set { m_Type = value; }
         }
 
-        public FillMethod fillMethod
-        {
-            get { return m_FillMethod; }
-            set { m_FillMethod = value; }
-        }
-
         /// <summary>Clamped to 0..1, as in Unity.</summary>
         public float fillAmount
         {
             get { return m_FillAmount; }
             set { m_FillAmount = Mathf.Clamp01(value); }
-        }
-
-        public bool preserveAspect
-        {
-            get { return m_PreserveAspect; }
-            set { m_PreserveAspect = value; }
         }
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine.UI
             EmailAddress,
             Password,
             Pin,
-            Custom
         }
 
         public enum CharacterValidation
@@ -63,79 +62,16 @@ namespace UnityEngine.UI
             set { m_OnEndEdit = value; }
         }
 
-        public OnChangeEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
         public Text textComponent
         {
             get { return m_TextComponent; }
             set { m_TextComponent = value; UpdateLabel(); }
         }
 
-        public Graphic placeholder
-        {
-            get { return m_Placeholder; }
-            set { m_Placeholder = value; UpdateLabel(); }
-        }
-
-        /// <summary>Setting the content type sets the matching character validation, as in Unity.</summary>
-        public ContentType contentType
-        {
-            get { return m_ContentType; }
-            set
-            {
-                m_ContentType = value;
-                switch (value)
-                {
-                    case ContentType.IntegerNumber:
-                    case ContentType.Pin:
-                        m_CharacterValidation = CharacterValidation.Integer;
-                        break;
-                    case ContentType.DecimalNumber:
-                        m_CharacterValidation = CharacterValidation.Decimal;
-                        break;
-                    case ContentType.Alphanumeric:
-                        m_CharacterValidation = CharacterValidation.Alphanumeric;
-                        break;
-                    case ContentType.Name:
-                        m_CharacterValidation = CharacterValidation.Name;
-                        break;
-                    case ContentType.EmailAddress:
-                        m_CharacterValidation = CharacterValidation.EmailAddress;
-                        break;
-                    case ContentType.Custom:
-                        break;
-                    default:
-                        m_CharacterValidation = CharacterValidation.None;
-                        break;
-                }
-            }
-        }
-
-        public CharacterValidation characterValidation
-        {
-            get { return m_CharacterValidation; }
-            set { m_CharacterValidation = value; }
-        }
-
-        public int characterLimit
-        {
-            get { return m_CharacterLimit; }
-            set { m_CharacterLimit = Math.Max(0, value); }
-        }
-
         public bool readOnly
         {
             get { return m_ReadOnly; }
             set { m_ReadOnly = value; }
-        }
-
-        public bool isFocused
-        {
-            get { return m_Focused; }
         }
 
         /// <summary>

@@ -5,16 +5,7 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-        public enum Transition
-        {
-            None,
-            ColorTint,
-            SpriteSwap,
-            Animation
-        }
-
         [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private Transition m_Transition = Transition.ColorTint;
         [SerializeField] private Graphic m_TargetGraphic;
 
         private bool m_PointerInside;
@@ -39,18 +30,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public Transition transition
-        {
-            get { return m_Transition; }
-            set { m_Transition = value; }
-        }
-
-        public Graphic targetGraphic
-        {
-            get { return m_TargetGraphic; }
-            set { m_TargetGraphic = value; }
-        }
-
         /// <summary>The target graphic as an Image.</summary>
         public Image image
         {
@@ -61,21 +40,6 @@ namespace UnityEngine.UI
         public virtual bool IsInteractable()
         {
             return m_Interactable;
-        }
-
-        protected bool isPointerInside
-        {
-            get { return m_PointerInside; }
-        }
-
-        protected bool isPointerDown
-        {
-            get { return m_PointerDown; }
-        }
-
-        protected bool hasSelection
-        {
-            get { return m_HasSelection; }
         }
 
         protected override void Awake()

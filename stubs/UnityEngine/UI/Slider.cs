@@ -16,24 +16,6 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
-        }
-
         /// <summary>Clamped to minValue..maxValue; a change fires onValueChanged.</summary>
         public float value
         {

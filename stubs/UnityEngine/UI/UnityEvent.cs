@@ -23,25 +23,11 @@ namespace UnityEngine.Events
             get { return m_Listeners ?? (m_Listeners = new List<Delegate>()); }
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         protected void AddDelegate(Delegate call)
         {
             if (call != null)
             {
                 listeners.Add(call);
-            }
-        }
-
-        protected void RemoveDelegate(Delegate call)
-        {
-            int index = listeners.LastIndexOf(call);
-            if (index >= 0)
-            {
-                listeners.RemoveAt(index);
             }
         }
 
@@ -63,11 +49,6 @@ namespace UnityEngine.Events
             AddDelegate(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveDelegate(call);
-        }
-
         public void Invoke()
         {
             InvokeAll(d => ((UnityAction)d)());
@@ -80,11 +61,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             AddDelegate(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveDelegate(call);
         }
 
         public void Invoke(T0 arg0)
