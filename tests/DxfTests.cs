@@ -68,10 +68,10 @@ namespace Bim.Tests
         public void SpaceRegeneratesTheSheetsFromEmptyDocumentsRatherThanAddingToTheLastOnes()
         {
             string shown = Host.Scenes.GameType;
-            Host.Scenes.GameType = "ZhenDun2Model";
+            Host.Scenes.GameType = "JiJingModel";
             TestHost.Start(Host.Scenes.Game);
             Host.Scenes.GameType = shown;
-            string file = Path.Combine(Dir(), "ZhenDun2Model(Clone)-I-I.dxf");
+            string file = Path.Combine(Dir(), "JiJingModel(Clone)-主视图.dxf");
             Assert.True(TestHost.RunUntil(() => File.Exists(file), 300));
             List<string> first = Dxf.Read(file).Entities.Select(e => e.Type).ToList();
 

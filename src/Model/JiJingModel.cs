@@ -888,6 +888,7 @@ namespace Bim.Model
 
             complete = false;
             lstComponents.Clear();
+            jiaoGangComponentList.Clear();
             LstMaterials.Clear();
             LstMats.Clear();
             this.ModelType = ModelType.BUILD;
