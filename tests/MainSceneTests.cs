@@ -81,6 +81,29 @@ namespace Bim.Tests
         }
 
         // J5, J6
+        // J3 for every structure type the loader knows: each is shown from the start with a mesh,
+        // and no frame throws.
+        [Theory]
+        [InlineData("build-kaicssz")] [InlineData("build-yuanxxsc")] [InlineData("build-juxxsc")] [InlineData("build-quansh")]
+        [InlineData("build-tongjqsh")] [InlineData("build-kaicsdkj")] [InlineData("build-diesh")] [InlineData("build-dilsxlc")]
+        [InlineData("build-haim")] [InlineData("build-ganggdc")] [InlineData("build-pug")] [InlineData("build-guf")]
+        [InlineData("build-guanj")] [InlineData("build-jieshld")] [InlineData("build-jianchj")] [InlineData("build-pinzhjchj")]
+        [InlineData("build-shuibj")] [InlineData("build-pinzhshbj")] [InlineData("build-fenshj")] [InlineData("build-pinzhfshj")]
+        [InlineData("build-jianyj")] [InlineData("build-fangkj")] [InlineData("build-gongshj")] [InlineData("build-doup")]
+        [InlineData("build-jianych")] [InlineData("build-jjing")] [InlineData("build-prxsszhend")] [InlineData("build-prxxszhend")]
+        [InlineData("build-pxlcszhend")] [InlineData("build-pxcqszhend")] [InlineData("build-paij")]
+        public void EveryStructureTypeIsShownFromTheStart(string id)
+        {
+            string log = TestHost.Capture(() =>
+            {
+                Show(id);
+                TestHost.RunUntil(() => false, 30);
+            });
+            Assert.Equal(id, CommonUtils.UiDisplayModel.id);
+            Assert.Contains(CommonUtils.UiDisplayModel.GetComponentsInChildren<MeshFilter>(), f => f.sharedMesh != null && f.sharedMesh.vertexCount > 0);
+            Assert.DoesNotContain("[exception]", log);
+        }
+
         [Fact]
         public void EditSaveWritesTheServerRecordAndTheModelIsRebuiltFromIt()
         {

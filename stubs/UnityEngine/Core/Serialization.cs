@@ -161,7 +161,8 @@ namespace UnityEngine
         {
             if (value == null)
             {
-                return null;
+                // Unity's serializer writes a null string as an empty one.
+                return type == typeof(string) ? "" : null;
             }
             Object uo = value as Object;
             if (uo != null)
