@@ -3,9 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bim;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Bim;
 using UnityEngine;
 
 namespace Host
@@ -15,11 +15,6 @@ namespace Host
         // Prefab fields are named ...Prefabs, ...Prefab, ...Prafabs, ...Preabs, ...Prefabd, ...Prefabas.
         static readonly Regex prefabName = new Regex("Pr[ae]f?ab");
         static readonly Dictionary<Type, UnityEngine.Object> templates = new Dictionary<Type, UnityEngine.Object>();
-
-        public static T Template<T>() where T : UnityEngine.Component
-        {
-            return (T)Template(typeof(T));
-        }
 
         public static UnityEngine.Object Template(Type type)
         {
@@ -37,9 +32,9 @@ namespace Host
             Component component = Engine.CreateTemplate(type.Name, type).GetComponent(type);
             templates[type] = component;
             Wire(component);
-            if (component is Bim.BaseObject)
+            if (component is BaseObject)
             {
-                Materials((Bim.BaseObject)component);
+                Materials((BaseObject)component);
             }
             return component;
         }
@@ -62,10 +57,10 @@ namespace Host
         /// inspector would hold them (server data, where there is any, sets them again), from the
         /// MaterialsFactory prefab's materials.
         /// </summary>
-        static void Materials(Bim.BaseObject model)
+        static void Materials(BaseObject model)
         {
             List<MaterialsFactory.MaterialsData> materials = Resources.Load<MaterialsFactory>("Prefabs/MaterialsFactory").allMaterials;
-            foreach (System.Reflection.FieldInfo field in model.GetType().GetFields())
+            foreach (FieldInfo field in model.GetType().GetFields())
             {
                 bool isMaterial = field.FieldType == typeof(Material);
                 bool isName = field.FieldType == typeof(string) && field.Name.EndsWith("Mat");
