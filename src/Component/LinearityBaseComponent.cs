@@ -231,8 +231,14 @@ namespace Bim.Component
 
             if ((!capStart && !capEnd) || number_cross < 3 || !IsSimple(lstCrossSection))
                 return;
-            List<int> cap = Triangulate(lstCrossSection);
-            int endOffset = (number_corner - 1) * number_cross;
+            AddCaps(triangles, Triangulate(lstCrossSection), (number_corner - 1) * number_cross, capStart, capEnd);
+        }
+
+        /// <summary>
+        /// The cap triangles (section indices) at the route's start, and turned round at its end.
+        /// </summary>
+        private static void AddCaps(List<int> triangles, IList<int> cap, int endOffset, bool capStart, bool capEnd)
+        {
             for (int k = 0; k < cap.Count; k += 3)
             {
                 if (capStart)
@@ -277,22 +283,7 @@ namespace Bim.Component
                 List<int> quad = new List<int> { j, j1, half + j1, half + j };
                 if (Cross2(lstCrossSection[j], lstCrossSection[j1], lstCrossSection[half + j1]) + Cross2(lstCrossSection[j], lstCrossSection[half + j1], lstCrossSection[half + j]) < 0)
                     quad.Reverse();
-                int[] cap = { quad[0], quad[1], quad[2], quad[0], quad[2], quad[3] };
-                for (int k = 0; k < cap.Length; k += 3)
-                {
-                    if (capStart)
-                    {
-                        triangles.Add(cap[k]);
-                        triangles.Add(cap[k + 1]);
-                        triangles.Add(cap[k + 2]);
-                    }
-                    if (capEnd)
-                    {
-                        triangles.Add(cap[k + 2] + endOffset);
-                        triangles.Add(cap[k + 1] + endOffset);
-                        triangles.Add(cap[k] + endOffset);
-                    }
-                }
+                AddCaps(triangles, new[] { quad[0], quad[1], quad[2], quad[0], quad[2], quad[3] }, endOffset, capStart, capEnd);
             }
         }
 
