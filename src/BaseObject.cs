@@ -60,8 +60,13 @@ namespace Bim
         public LineObject CreateLineObject(DrawlineStyleEnum style, Vector3 positionStart, Vector3 positionEnd, Vector3 originORdirection, string describe, string describeOther = null)
         {
             GameObject go = new GameObject("LineObject");
+            // Activated once both components are set, so DynamicScreenObject.OnEnable registers
+            // the line's widths with the screen controller.
+            go.SetActive(false);
             go.transform.SetParent(transform, false);
             LineObject lineObject = go.AddComponent<LineObject>();
+            go.AddComponent<DynamicScreenObject>().type = DynamicScreenObject.Type.LineOnject;
+            go.SetActive(true);
             lineObject.Create(style, positionStart, positionEnd, originORdirection, describe, describeOther);
             lineObjects.Add(lineObject);
             return lineObject;

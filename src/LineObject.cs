@@ -327,9 +327,8 @@ namespace Bim
             }
             else if (drawlineStyleEnum == DrawlineStyleEnum.altitudeLine)
             {
-                // Altitude arrows are kept if already present. DestroyLine does not clear
-                // arrowPos1 or arrowPos2, so without this return a second pair would be added on
-                // each redraw.
+                // Altitude arrows are kept if already present. DestroyLine clears arrowPos1 and
+                // arrowPos2, so each redraw makes one new pair.
                 if (arrowPos1 != null || arrowPos2 != null)
                 {
                     return;
@@ -582,11 +581,14 @@ namespace Bim
             VectorLine.Destroy(ref arrowLine2);
             VectorLine.Destroy(ref arrowCricle);
             VectorLine.Destroy(ref positionArrow);
+            VectorLine.Destroy(ref arrowPos1);
+            VectorLine.Destroy(ref arrowPos2);
             // Destroying a null GameObject reference does nothing, so styles that never made a
             // given label are fine here.
             GameObject.Destroy(textObj);
             GameObject.Destroy(textObjAngle);
             GameObject.Destroy(textobjPos);
+            GameObject.Destroy(textobjCenter);
         }
 
         /// <summary>
@@ -721,14 +723,14 @@ namespace Bim
             {
                 #region 更新脚部高程文本位置
                 // The end marker only follows the camera. It is never hidden by occlusion.
-                if (textobjCenter != null)
+                if (textobjCenter != null && arrowPos1 != null)
                 {
                     RectTransform istextobjCenter = textobjCenter.GetComponent<RectTransform>().Find("Text").GetComponent<RectTransform>();
                     istextobjCenter.anchoredPosition = WorldToScreenPoint(textobjCenter, arrowPos1.GetPoint3D01(1f));
                 }
                 #endregion
 
-                if (textobjPos == null)
+                if (textobjPos == null || arrowPos1 == null)
                 {
                     return;
                 }

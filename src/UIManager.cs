@@ -517,6 +517,11 @@ namespace Bim
         }
         private void UpdateCameraViewButton()
         {
+            string viewType = Camera.main.GetComponent<ModelCamera>().ViewType;
+            view3D.GetComponent<Image>().sprite = viewType == ModelCamera.VIEW_3D ? view3DWhite : view3DBlack;
+            viewFront.GetComponent<Image>().sprite = viewType == ModelCamera.VIEW_FRONT ? viewFrontWhite : viewFrontBlack;
+            viewSide.GetComponent<Image>().sprite = viewType == ModelCamera.VIEW_SIDE ? viewSideWhite : viewSideBlack;
+            viewTop.GetComponent<Image>().sprite = viewType == ModelCamera.VIEW_TOP ? viewTopWhite : viewTopBlack;
         }
         private void SetInfoPanel(bool b,string gjmc,string tm,string th,string sjdw,string sjsj)
         {
@@ -529,6 +534,12 @@ namespace Bim
         }
         private void OpenCameraViewPanel(bool b)
         {
+            view3D.transform.parent.gameObject.SetActive(b);
+            viewFront.transform.parent.gameObject.SetActive(b);
+            viewSide.transform.parent.gameObject.SetActive(b);
+            viewTop.transform.parent.gameObject.SetActive(b);
+            if (b)
+                UpdateCameraViewButton();
         }
         /// <summary>
         /// Clicks the button of the last visible section, which toggles that section's arrow and

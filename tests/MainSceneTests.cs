@@ -75,6 +75,8 @@ namespace Bim.Tests
             Assert.Equal("49.84", UiText("背景/Panel/坐标/TextScript/Input4"));
             // 覆土深 is held in metres and shown in millimetres.
             Assert.Equal("2400", UiText("背景/Panel/控制尺寸/TextScript/覆土深"));
+            // The last section starts closed: ShowLastBeijing toggles it when the panel is filled.
+            UIDriver.Click("背景/Panel/构件/Button");
             Assert.Equal("C25砼", UIDriver.Find("构件/TextScript/井壁/Layout/DropdownMat").GetComponent<Dropdown>().captionText.text);
             List<string> labels = GameObject.FindObjectsOfType<Text>().Select(t => t.text).ToList();
             Assert.Contains("覆土深:2.4m", labels);
@@ -145,6 +147,7 @@ namespace Bim.Tests
         public void ComponentModeOpensTheInfoPanelWithTheCostMaterialAndCode()
         {
             Show("build-prxxszhend");
+            UIDriver.Click("背景/Panel/构件/Button");
             // Outside component mode a row click selects nothing.
             UIDriver.Click("构件/TextScript/镇墩");
             TestHost.RunUntil(() => false, 2);
@@ -196,6 +199,9 @@ namespace Bim.Tests
             Transform canvas = GameObject.Find("UICanvas(Clone)").transform;
             Assert.False(canvas.Find("背景/模型选择").gameObject.activeSelf);
             Assert.False(canvas.Find("Blocker").gameObject.activeSelf);
+            // A route's model mode has no view buttons.
+            UIDriver.Click("背景/切换/模型键/Button");
+            Assert.False(canvas.Find("视图/三维视图").gameObject.activeSelf);
         }
 
         // J9, J10, J12
@@ -204,10 +210,14 @@ namespace Bim.Tests
         {
             Show("build-jianchj");
             ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
+            string[] views = { "三维视图", "主视图", "侧视图", "顶视图" };
             foreach (string view in new[] { "顶视图", "主视图", "侧视图", "三维视图" })
             {
                 UIDriver.Click("视图/" + view + "/Button");
                 TestHost.RunUntil(() => false, 1);
+                // Only the button of the current view is white.
+                Assert.Equal(views.Select(v => v == view ? '白' : '黑'),
+                    views.Select(v => UIDriver.Find("视图/" + v + "/Button").GetComponent<Image>().sprite.name.Last()));
                 Assert.Equal(view == "三维视图" ? ModelCamera.VIEW_3D : view == "顶视图" ? ModelCamera.VIEW_TOP
                     : view == "主视图" ? ModelCamera.VIEW_FRONT : ModelCamera.VIEW_SIDE, camera.ViewType);
                 Assert.Equal(view != "三维视图", Camera.main.orthographic);
@@ -226,10 +236,31 @@ namespace Bim.Tests
             Assert.True(GameObject.Find("UICanvas(Clone)").transform.Find("图标集").gameObject.activeSelf);
             UIDriver.Click("图标集/收缩/Button");
             Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("图标集").gameObject.activeSelf);
-            UIDriver.Click("背景/Panel/构件/Button");
-            Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("背景/Panel/构件/TextScript").gameObject.activeSelf);
-            UIDriver.Click("背景/Panel/构件/Button");
-            Assert.True(UIDriver.Find("背景/Panel/构件/TextScript").activeSelf);
+            // A section starts open with its arrow down; the first click closes it.
+            UIDriver.Click("背景/Panel/坐标/Button");
+            Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("背景/Panel/坐标/TextScript").gameObject.activeSelf);
+            UIDriver.Click("背景/Panel/坐标/Button");
+            Assert.True(UIDriver.Find("背景/Panel/坐标/TextScript").activeSelf);
+
+            // The view buttons are hidden outside model mode.
+            UIDriver.Click("背景/切换/构件键/Button");
+            Assert.False(GameObject.Find("UICanvas(Clone)").transform.Find("视图/三维视图").gameObject.activeSelf);
+            UIDriver.Click("背景/切换/模型键/Button");
+            Assert.True(UIDriver.Find("视图/三维视图").activeSelf);
+        }
+
+        // J19
+        [Fact]
+        public void ElevationLabelIsRemovedInComponentModeAndDrawnOnceBackInModelMode()
+        {
+            Show("build-jianchj");
+            UIDriver.Click("背景/切换/构件键/Button");
+            TestHost.RunUntil(() => false, 2);
+            Assert.DoesNotContain(GameObject.FindObjectsOfType<Text>(), t => t.text == "▼" || t.text.StartsWith("▽"));
+            UIDriver.Click("背景/切换/模型键/Button");
+            TestHost.RunUntil(() => false, 2);
+            Assert.Single(GameObject.FindObjectsOfType<Text>(), t => t.text == "▽ 49.84");
+            Assert.Single(GameObject.FindObjectsOfType<Text>(), t => t.text == "▼");
         }
 
         // J20
@@ -241,9 +272,14 @@ namespace Bim.Tests
             Screen.SetResolution(1920, 1080, false);
             TestHost.RunUntil(() => false, 2);
             Assert.Equal(1080 / 576f, scaler.scaleFactor, 3);
+            List<Vectrosity.VectorLine> lines = CommonUtils.UiDisplayModel.lineObjects.SelectMany(l => l.GetLineList()).ToList();
+            List<float> widths = lines.Select(l => l.lineWidth).ToList();
             Screen.SetResolution(1024, 500, false);
             TestHost.RunUntil(() => false, 2);
             Assert.Equal(1f, scaler.scaleFactor);
+            // Dimension lines keep their width times the scale factor.
+            Assert.NotEmpty(lines);
+            Assert.Equal(widths.Select(w => Math.Round(w / (1080 / 576f), 3)), lines.Select(l => Math.Round(l.lineWidth, 3)));
             Screen.SetResolution(1920, 1080, false);
         }
     }

@@ -324,7 +324,9 @@ namespace UnityEngine.UI
                 }
                 else if (c is Button)
                 {
-                    yield return "Button" + Flags((Button)c);
+                    // The button's sprite stands for how it looks (white or black view and mode icons).
+                    Image image = c.GetComponent<Image>();
+                    yield return "Button" + Flags((Button)c) + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : "");
                 }
                 else if (c is Image && ((Image)c).type == Image.Type.Filled)
                 {
