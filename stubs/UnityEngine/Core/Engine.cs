@@ -14,13 +14,14 @@
 //   Engine.CreateTemplate(name, components...)        a GameObject outside any scene (a prefab to Instantiate).
 //   Engine.SetLayerName(int layer, string name)       a named layer for LayerMask.NameToLayer/GetMask.
 //   Input feed: Engine.PressKey/ReleaseKey(KeyCode), SetMousePosition(Vector3), PressMouseButton/ReleaseMouseButton(int),
-//               Scroll(float), SetAxis(string, float), SetTouches(params Touch[]).
+//               Scroll(float) (the wheel for the next frame), PressGuiButton(string) (GUI.Button of that text
+//               answers true in the next frame's OnGUI).
 //   Application.dataPath, persistentDataPath, absoluteURL and Screen.width/height are settable through
 //   Application.SetDataPath/SetPersistentDataPath/SetAbsoluteURL and Screen.SetResolution.
 //
 // Frame order: scene load requested last frame, mouse messages (OnMouseDown/Up/UpAsButton/Drag), Start of new
 // behaviours, FixedUpdate (fixed steps), Update, coroutines (null, WaitForSeconds, nested, AsyncOperation),
-// Invoke, LateUpdate, Destroy queue, WaitForEndOfFrame coroutines, Destroy queue, end of input frame.
+// Invoke, LateUpdate, OnGUI, Destroy queue, WaitForEndOfFrame coroutines, Destroy queue, end of input frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,7 +68,7 @@ namespace UnityEngine
         private class MessageTable
         {
             public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy;
-            public MethodInfo OnMouseDown, OnMouseUp, OnMouseUpAsButton, OnMouseDrag, OnApplicationQuit;
+            public MethodInfo OnMouseDown, OnMouseUp, OnMouseUpAsButton, OnMouseDrag, OnApplicationQuit, OnGUI;
         }
 
         // ---------------- host API ----------------
@@ -123,6 +124,8 @@ namespace UnityEngine
                 ProcessInvokes();
                 RunPendingStarts();
                 CallOnAll(t => t.LateUpdate);
+                CallOnAll(t => t.OnGUI);
+                GUI.s_Pressed = null;
                 ProcessDestroyQueue();
                 Coroutines.Process(true);
                 ProcessDestroyQueue();
@@ -173,6 +176,8 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
         public static void PressMouseButton(int button) { Input.Press(KeyCode.Mouse0 + button); }
         public static void ReleaseMouseButton(int button) { Input.Release(KeyCode.Mouse0 + button); }
+        public static void Scroll(float amount) { Input.Scroll(amount); }
+        public static void PressGuiButton(string text) { GUI.s_Pressed = text; }
 
         // ---------------- scenes ----------------
 
@@ -675,7 +680,8 @@ namespace UnityEngine
                     OnMouseUp = FindMethod(type, "OnMouseUp", 0),
                     OnMouseUpAsButton = FindMethod(type, "OnMouseUpAsButton", 0),
                     OnMouseDrag = FindMethod(type, "OnMouseDrag", 0),
-                    OnApplicationQuit = FindMethod(type, "OnApplicationQuit", 0)
+                    OnApplicationQuit = FindMethod(type, "OnApplicationQuit", 0),
+                    OnGUI = FindMethod(type, "OnGUI", 0)
                 };
                 s_Tables[type] = t;
             }

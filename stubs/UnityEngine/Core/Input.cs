@@ -119,8 +119,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-        private static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
-        private static readonly Dictionary<string, float> s_FrameAxes = new Dictionary<string, float>();
         private static Vector3 s_MousePosition;
         private static Vector3 s_LastFrameMouse;
         private static Vector2 s_MouseDelta;
@@ -158,15 +156,6 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName)
         {
-            float v;
-            if (s_FrameAxes.TryGetValue(axisName, out v))
-            {
-                return v;
-            }
-            if (s_Axes.TryGetValue(axisName, out v))
-            {
-                return v;
-            }
             switch (axisName)
             {
                 case "Mouse X": return s_MouseDelta.x * MouseSensitivity;
@@ -210,21 +199,18 @@ namespace UnityEngine
             s_MousePosition = position;
         }
 
-        private static readonly Dictionary<string, float> s_PendingFrameAxes = new Dictionary<string, float>();
+        internal static void Scroll(float amount)
+        {
+            s_Scroll += amount;
+        }
 
-        /// <summary>Start of a frame: the mouse delta since the previous frame and the pending scroll/axes.</summary>
+        /// <summary>Start of a frame: the mouse delta since the previous frame and the pending scroll.</summary>
         internal static void UpdateAxes()
         {
             s_MouseDelta = new Vector2(s_MousePosition.x - s_LastFrameMouse.x, s_MousePosition.y - s_LastFrameMouse.y);
             s_LastFrameMouse = s_MousePosition;
             s_FrameScroll = s_Scroll;
             s_Scroll = 0f;
-            s_FrameAxes.Clear();
-            foreach (KeyValuePair<string, float> kv in s_PendingFrameAxes)
-            {
-                s_FrameAxes[kv.Key] = kv.Value;
-            }
-            s_PendingFrameAxes.Clear();
         }
 
         /// <summary>End of a frame: key and button down/up states last one frame.</summary>
@@ -233,7 +219,6 @@ namespace UnityEngine
             s_Down.Clear();
             s_Up.Clear();
             inputString = "";
-            s_FrameAxes.Clear();
             s_FrameScroll = 0f;
             s_MouseDelta = Vector2.zero;
         }

@@ -1,4 +1,5 @@
-// Stand-in for small UnityEngine types: LayerMask, Gizmos, GUI (immediate-mode UI is never drawn here),
+// Stand-in for small UnityEngine types: LayerMask, Gizmos, GUI (immediate-mode UI is never drawn here; the host
+// presses a button by its text),
 // AndroidJavaClass/AndroidJavaObject (no Java VM: calls throw, as on a non-Android player).
 using System;
 
@@ -31,10 +32,13 @@ namespace UnityEngine
 
     public static class GUI
     {
-        /// <summary>No immediate-mode GUI is drawn or clicked here: never pressed.</summary>
+        // The text of the button the host pressed for this frame (Engine.PressGuiButton).
+        internal static string s_Pressed;
+
+        /// <summary>Nothing is drawn; true in the frame the host pressed a button of this text.</summary>
         public static bool Button(Rect position, string text)
         {
-            return false;
+            return text == s_Pressed;
         }
     }
 
