@@ -41,6 +41,8 @@ namespace Bim.Component
         private float y;
         private float z;
         private VectorLine coorLine;
+        private VectorLine coorRay1;
+        private VectorLine coorRay2;
 
         /// <summary>
         /// Duct centre sits lp in from the far end and hp below the top; its z on each face follows
@@ -255,6 +257,8 @@ namespace Bim.Component
             VectorLine l2 = VectorLine.SetRay3D(Color.green, 0, widthCoorPoints[1], forward * 1);
             l1.Draw3DAuto();
             l2.Draw3DAuto();
+            coorRay1 = l1;
+            coorRay2 = l2;
             // The end cap must be registered before a line names it as endCap.
             VectorLine.SetEndCap("Arrow", EndCap.Both, -4, -4, 4, 4, lineTex, forntTex);
             List<Vector3> coorPoints = new List<Vector3>();
@@ -266,8 +270,18 @@ namespace Bim.Component
             coorLine.Draw3DAuto();
         }
 
+        /// <summary>
+        /// Removes the two marker rays and the arrow line that DrawWidthCoor drew, and empties the
+        /// label that FixedUpdate keeps beside them.
+        /// </summary>
         private void ClearWidthCoor()
         {
+            VectorLine.Destroy(ref coorRay1);
+            VectorLine.Destroy(ref coorRay2);
+            VectorLine.Destroy(ref coorLine);
+            Text text = uiTransform.GetComponent<Text>();
+            if (text != null)
+                text.text = "";
         }
 
         /// <summary>
