@@ -61,13 +61,13 @@ namespace Host
         static void BuildGame(string gameType)
         {
             Cameras();
-            Type type = FindType(gameType);
-            if (type == null)
-            {
-                throw new ArgumentException("no model or part type named " + gameType);
-            }
             GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
-            manager.objectPrefabs = (BaseObject)Prefabs.Template(type);
+            manager.objectPrefabs = (BaseObject)Prefabs.Template(FindType(gameType));
+            if (manager.objectPrefabs is Bim.Component.LineYuanChuanFangComponent duct)
+            {
+                // The label its thickness marks place on screen, on the scene's canvas.
+                duct.uiTransform = (RectTransform)Child<Text>(new GameObject("Canvas", typeof(RectTransform), typeof(Canvas)), "Text").transform;
+            }
         }
 
         static void BuildGroup()
@@ -156,7 +156,10 @@ namespace Host
             return child.AddComponent<T>();
         }
 
-        static Type FindType(string name)
+        /// <summary>
+        /// The model or part type of that name, or null.
+        /// </summary>
+        public static Type FindType(string name)
         {
             return typeof(BaseObject).Assembly.GetTypes()
                 .FirstOrDefault(t => typeof(BaseObject).IsAssignableFrom(t) && !t.IsAbstract && (t.Name == name || t.FullName == name));

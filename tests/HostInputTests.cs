@@ -1,0 +1,105 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Bim.Tests
+{
+    /// <summary>
+    /// The jobs that only the mouse, the window, the page, the inspector or an immediate-mode button
+    /// reach (issue 11), fed as the host's own input lines.
+    /// </summary>
+    public class HostInputTests
+    {
+        static void Feed(params string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                for (int n = Host.Program.Execute(line); n > 0; n--)
+                {
+                    Host.Program.Frame();
+                }
+            }
+        }
+
+        static void Show()
+        {
+            TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=build-jianchj&type=BUILD");
+            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null && !CommonUtils.UiNeedRebuild, 600));
+        }
+
+        // J9: once the camera has come to the well, 975,600 is on its cover.
+        [Fact]
+        public void LeftDragPansRightDragOrbitsTheWheelZoomsAndOnlyAClickSelects()
+        {
+            Show();
+            ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
+            Feed("click 背景/切换/构件键/Button", "frames 60", "mouse 975 600", "frames 1");
+            Assert.Equal("盖板", CommonUtils.objSelectName);
+            CommonUtils.objSelect = null;
+            Vector3 target = camera.m_TargetNewPos;
+            // Pressed and released on the cover, 10 pixels apart: a pan, not a click.
+            Feed("drag 0 975 600 985 600 5");
+            Assert.True(camera.m_TargetNewPos.x > target.x);
+            Assert.Null(CommonUtils.objSelect);
+            float yaw = camera.m_Yaw;
+            Feed("drag 1 975 600 1015 600 5");
+            Assert.Equal(yaw + 60, camera.m_Yaw, 2);
+            float distance = camera.GetDistance();
+            Feed("wheel 0.5");
+            Assert.True(camera.GetDistance() < distance);
+        }
+
+        // J20
+        [Fact]
+        public void AResizeRescalesTheMainCanvas()
+        {
+            Show();
+            CanvasScaler scaler = GameObject.Find("UICanvas(Clone)").GetComponent<CanvasScaler>();
+            try
+            {
+                Feed("resize 1280 720");
+                Assert.Equal(720 / 576f, scaler.scaleFactor, 3);
+            }
+            finally
+            {
+                Screen.SetResolution(1920, 1080, false);
+            }
+        }
+
+        // J21
+        [Fact]
+        public void APageMessageReachesOnWebMessage()
+        {
+            Show();
+            Assert.Contains("web消息: {\"cmd\":\"hello\"}", TestHost.Capture(() => Feed("page {\"cmd\":\"hello\"}")));
+        }
+
+        // J18
+        [Fact]
+        public void SettingTheHubSizesAndFlagRebuildsTheHubWithThem()
+        {
+            TestHost.Start(Host.Scenes.Group);
+            ModelGroupManager manager = Object.FindObjectOfType<ModelGroupManager>();
+            Feed("frames 2");
+            ModelGroup.HubGroup hub = manager.hubGroup;
+            Feed("set ModelGroupManager ModelGroupManager.lstparameter[1] 8000", "set ModelGroupManager ModelGroupManager.flag true", "frames 1");
+            Assert.NotSame(hub, manager.hubGroup);
+            Assert.Equal(8f, manager.hubGroup.width_kong);
+        }
+
+        // The immediate-mode buttons of LineYuanChuanFangComponent.
+        [Fact]
+        public void GuiButtonsDrawAndRemoveTheThicknessMarks()
+        {
+            string shown = Host.Scenes.GameType;
+            Host.Scenes.GameType = "LineYuanChuanFangComponent";
+            TestHost.Start(Host.Scenes.Game);
+            Host.Scenes.GameType = shown;
+            Feed("frames 30", "gui 显示厚度刻度");
+            Transform lines = GameObject.Find("VectorCanvas").transform;
+            Assert.Equal(new[] { "Ray", "Ray", "CoorLine" }, new[] { lines.GetChild(0).name, lines.GetChild(1).name, lines.GetChild(2).name });
+            Feed("gui 取消厚度刻度");
+            Assert.Equal(0, lines.childCount);
+        }
+    }
+}
