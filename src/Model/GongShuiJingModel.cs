@@ -23,9 +23,6 @@ namespace Bim.Model
         [Header("底板外伸")]
         public float edge_diBan = 0.1f;
 
-        public float chuShuiLiang;
-        public float diJiYingLi;
-
         private float positionY;
         private float positionY_diBan;
         private bool complete;

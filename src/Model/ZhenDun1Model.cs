@@ -15,13 +15,6 @@ namespace Bim.Model
         private string dianCengCond;        // 垫层
         private string zhiTuiHuanCode;      // 止锚环编码
 
-        // 工程量计算
-        public float volume_kaiWai3Ji;
-        public float volume_huiTianHangShi;
-        public float volume_yuanJiHangShi;
-        private float weight_zhiTuiHuan;
-        private float weight_jinAn;
-
         #region 材质/混凝土耐久性
         private string zhenDunW = "W6";
         private string zhenDunF = "F200";
@@ -34,10 +27,6 @@ namespace Bim.Model
         private string zhenDunCode = "40251";     // 自锚式镇墩
         private string dianCengCode = "40298";    // 垫层
         private string huanJiCode = "30002";    // 混凝土
-        public string kaiWai3JiCode = "10087";     // 人工开挖
-        public string huiTianHangShiCode = "10891";     // 回填砖砌
-        public string yuanJiHangShiCode = "10885*3";  // 浆砌石
-        private string jinAnZhiZuoCode = "40358";     // 制作钢材
         #endregion
 
         // 参数
@@ -121,18 +110,9 @@ namespace Bim.Model
             huanJi.materialsObj = mObj;
         }
 
-        /// <summary>  计算止推环重量并设置编码  </summary>
+        /// <summary>  设置止推环编码  </summary>
         private void SetToZhiTuiHuanCost()
         {
-            // Ring outer radius is the pipe radius plus 15% of the diameter in metres; for
-            // diameter 1000 that is 0.5 + 0.15 = 0.65 m.
-            float right_r = diameter * 0.15f / 1000 + radius;
-            // Annulus area times 0.01 gives the ring volume for a 0.01 m plate; with radius 0.5
-            // and outer 0.65 that is π·(0.4225 − 0.25)·0.01 ≈ 0.00542 m³.
-            float area_zhiTuiHuan = Mathf.PI * (right_r * right_r - radius * radius) * 0.01f;
-            // The ring volume is multiplied by metal density and then by 5, so the weight counts
-            // five rings of the same size.
-            weight_zhiTuiHuan = area_zhiTuiHuan * CommonUtils.metalDensity * 5;
             // The cost code comes from the material standard entry for a stiffening ring in steel.
             zhiTuiHuanCode = CommonUtils.materialsStandardFactory.GetComponentMats("加劲环", "钢").code;
         }
