@@ -72,7 +72,7 @@ namespace Bim.Tests
             Show("build-jianchj");
             Assert.Equal("检查井模型", UiText("背景/Panel/模型/Text"));
             Assert.Equal("113.2996", UiText("背景/Panel/坐标/TextScript/Input2"));
-            Assert.Equal("49.84", UiText("背景/Panel/坐标/TextScript/Input4"));
+            Assert.Equal("49.03", UiText("背景/Panel/坐标/TextScript/Input4"));
             // 覆土深 is held in metres and shown in millimetres.
             Assert.Equal("2400", UiText("背景/Panel/控制尺寸/TextScript/覆土深"));
             Assert.Equal("C25砼", UIDriver.Find("构件/TextScript/井壁/Layout/DropdownMat").GetComponent<Dropdown>().captionText.text);
@@ -140,27 +140,30 @@ namespace Bim.Tests
             Assert.Equal("", saved["diJiYingLi"].ToString());
         }
 
-        // J7, J14
-        [Fact]
-        public void ComponentModeOpensTheInfoPanelWithTheCostMaterialAndCode()
+        // J7, J14: the code each model holds for the part (the 排架 hands its own over in
+        // GenerateCost), as the server's schema repeats it.
+        [Theory]
+        [InlineData("build-prxxszhend", "镇墩", "40251")]
+        [InlineData("build-paij", "支墩", "40271")]
+        public void ComponentModeOpensTheInfoPanelWithTheCostMaterialAndCode(string id, string part, string code)
         {
-            Show("build-prxxszhend");
+            Show(id);
             // Outside component mode a row click selects nothing.
-            UIDriver.Click("构件/TextScript/镇墩");
+            UIDriver.Click("构件/TextScript/" + part);
             TestHost.RunUntil(() => false, 2);
             Assert.Null(GameObject.Find("ComponentPanel(Clone)"));
 
             UIDriver.Click("背景/切换/构件键/Button");
-            UIDriver.Click("构件/TextScript/镇墩");
+            UIDriver.Click("构件/TextScript/" + part);
             TestHost.RunUntil(() => false, 2);
             Assert.Equal(DisplayStatusEnum.COMPONENT, CommonUtils.displayStatysEnum);
-            Assert.Equal("镇墩", CommonUtils.objSelectName);
-            Assert.Equal("镇墩构件", UiText("ComponentPanel(Clone)/构件/TitleText"));
+            Assert.Equal(part, CommonUtils.objSelectName);
+            Assert.Equal(part + "构件", UiText("ComponentPanel(Clone)/构件/TitleText"));
             List<string> rows = UIDriver.Find("ComponentPanel(Clone)/Image/Panel/材质").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
-            // The code comes from the server's schema, the grades from GenerateCost.
-            Assert.Equal(new[] { "材质", "材质：C25砼", "定额编码：20101", "抗冻标号：F200", "抗渗标号：W6" }, rows);
-            BaseMultiComponent zhenDun = CommonUtils.UiDisplayModel.transform.Find("镇墩").GetComponent<BaseMultiComponent>();
-            Assert.Equal("20101", zhenDun.materialsObj.Code);
+            // The grades come from GenerateCost.
+            Assert.Equal(new[] { "材质", "材质：C25砼", "定额编码：" + code, "抗冻标号：F200", "抗渗标号：W6" }, rows);
+            BaseMultiComponent component = CommonUtils.UiDisplayModel.transform.Find(part).GetComponent<BaseMultiComponent>();
+            Assert.Equal(code, component.materialsObj.Code);
 
             UIDriver.Click("ComponentPanel(Clone)/构件/ButtonClose");
             TestHost.RunUntil(() => false, 2);

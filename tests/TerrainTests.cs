@@ -74,6 +74,8 @@ namespace Bim.Tests
             // position (113.2996, 23.0992) on the map, at the raster's height there.
             double hitLng, hitLat;
             Assert.Equal(GroundUnder(hit.point, out hitLng, out hitLat), hit.point.y, 0.01);
+            // The model's base (its designElevation) stands on that ground.
+            Assert.Equal(hit.point.y, model.y, 0.03);
             TerrainEntity under = hit.collider.GetComponent<TerrainEntity>();
             Assert.Equal(new[] { 427148, 227553 }, new[] { under.tileX, under.tileY });
         }
@@ -85,6 +87,11 @@ namespace Bim.Tests
             Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null && CommonUtils.UiDisplayModel.ModelType == ModelType.LINEARITY));
             ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
             Assert.True(TestHost.RunUntil(() => LoadedTerrain().Any(e => e.level == 19), 1500));
+            // The route's first point (its ele) lies on the ground under it.
+            Vector3 first = CommonUtils.UiDisplayModel.lstPositions[0];
+            RaycastHit ground;
+            Assert.True(Physics.Raycast(new Ray(new Vector3(first.x, 1000, first.z), Vector3.down), out ground, 2000, 1 << TerrainConfig.layer));
+            Assert.Equal(ground.point.y, first.y, 0.03);
 
             // Sinks the orbit target 100 m: the camera would go under the ground, and the downward
             // ray on the terrain layer lifts it to 0.5 m above the ground under it.

@@ -2,6 +2,7 @@
 # section type the client knows. Field names are read from the model classes in src/Model.
 # Run: python3 stubs/server/gen_data.py   (rewrites data/records and data/schemas)
 import json
+import math
 import os
 import re
 
@@ -43,8 +44,28 @@ MATERIALS = CONCRETE + ['M10浆砌石', '砂砾石', '黏土', '沥青', '土工
 
 
 def ground(lng, lat):
-    """Terrain height (m) of the server's raster: a gentle plane, see Program.cs Ground()."""
+    """Terrain height (m) of the server's raster at a WGS-84 point: a gentle plane, see Program.cs Ground()."""
     return 20.0 + 200.0 * (lng - 113.2) + 100.0 * (lat - 23.0)
+
+
+def ground_under(lng, lat):
+    """The height the program finds under a record's GCJ-02 point: it looks the raster up at the
+    point's WGS-84 conversion (src/Terrain/TerrainUtils.cs GCJ02_To_WGS84, ported here)."""
+    a, ee = 6378245.0, 0.00669342162296594323
+    x, y = lng - 105.0, lat - 35.0
+    d_lat = -100.0 + 2.0 * x + 3.0 * y + 0.2 * y * y + 0.1 * x * y + 0.2 * math.sqrt(abs(x))
+    d_lat += (20.0 * math.sin(6.0 * x * math.pi) + 20.0 * math.sin(2.0 * x * math.pi)) * 2.0 / 3.0
+    d_lat += (20.0 * math.sin(y * math.pi) + 40.0 * math.sin(y / 3.0 * math.pi)) * 2.0 / 3.0
+    d_lat += (160.0 * math.sin(y / 12.0 * math.pi) + 320 * math.sin(y * math.pi / 30.0)) * 2.0 / 3.0
+    d_lng = 300.0 + x + 2.0 * y + 0.1 * x * x + 0.1 * x * y + 0.1 * math.sqrt(abs(x))
+    d_lng += (20.0 * math.sin(6.0 * x * math.pi) + 20.0 * math.sin(2.0 * x * math.pi)) * 2.0 / 3.0
+    d_lng += (20.0 * math.sin(x * math.pi) + 40.0 * math.sin(x / 3.0 * math.pi)) * 2.0 / 3.0
+    d_lng += (150.0 * math.sin(x / 12.0 * math.pi) + 300.0 * math.sin(x / 30.0 * math.pi)) * 2.0 / 3.0
+    rad_lat = lat / 180.0 * math.pi
+    magic = 1 - ee * math.sin(rad_lat) ** 2
+    d_lat = (d_lat * 180.0) / ((a * (1 - ee)) / (magic * math.sqrt(magic)) * math.pi)
+    d_lng = (d_lng * 180.0) / (a / math.sqrt(magic) * math.cos(rad_lat) * math.pi)
+    return ground(lng - d_lng, lat - d_lat)
 
 
 def fmt(v):
@@ -61,50 +82,95 @@ def read_model(cls):
     if not os.path.exists(path):
         return None
     fields = []      # (access, type, name, default, note)
-    children = []    # (child name, material field, code field)
-    depth = 0
+    members = set()  # every field name, of any type
+    children = []    # [child name, material field, code field, variable, line, blocks]
+    sets = []        # (variable, 1 material | 2 code, field, line, blocks): what a part is given
+    objs = {}        # MaterialsObj variable -> the code field put in it
+    lookups = []     # (code field, line, blocks): codes the model looks up in the catalogue
+    blocks = []      # the lines of the braces open at this line: namespace, class, method, ...
     header = None
-    current = None
-    named, costs, cost_code = {}, {}, None   # child variable -> its entry / its cost-method code
-    for line in open(path, encoding='utf-8-sig'):
+    for i, line in enumerate(open(path, encoding='utf-8-sig')):
         code = re.sub(r'"[^"]*"', '""', line.split('//')[0])
+        at = tuple(blocks)
         m = re.search(r'\[Header\("([^"]*)"\)\]', line)
         if m:
             header = m.group(1)
-        if depth == 2:
+        if len(at) == 2:
             d = DECL.match(line)
             if d and '=>' not in line:
-                for part in d.group(3).split(','):
+                for part in re.split(r',(?=(?:[^"]*"[^"]*")*[^"]*$)', d.group(3)):
                     nm = part.split('=')[0].strip()
-                    default = part.split('=')[1].strip() if '=' in part else ''
+                    default = part.split('=', 1)[1].strip() if '=' in part else ''
                     if re.match(r'^\w+$', nm):
                         fields.append((d.group(1) or 'private', d.group(2), nm, default, header or (d.group(4) or '').strip()))
                 header = None
             elif line.strip() and not line.strip().startswith('['):
                 header = None
-        n = re.search(r'(\w+)\.name = "([^"]+)";', line)
-        if n and depth >= 3:
-            current = [n.group(2), None, None]
-            children.append(current)
-            named[n.group(1)] = current
-        elif current is not None:
-            a = re.search(r'(?:material|mat_cache)\s*=\s*(?:\w+\.mat_cache\s*=\s*)?(?:this\.)?(\w+);', line)
-            if a and current[1] is None:
-                current[1] = a.group(1)
-            c = re.search(r'materialCode\s*=\s*(\w+);', line)
-            if c and current[2] is None:
-                current[2] = c.group(1)
-        # GenerateCost overrides: "mObj.Code = xCode;" ... "child.materialsObj = mObj;"
-        c = re.search(r'mObj\.Code\s*=\s*(\w+);', line)
+            f = re.match(r'^\s*(?:\[[^\]]*\]\s*)*(?:\w+\s+)*[\w.]+(?:<[^>]*>)?(?:\[\])?\s+(\w+)\s*(?:=[^;]*)?;', code)
+            if f:
+                members.add(f.group(1))
+        n = re.search(r'(\w+)\.name\s*=\s*"([^"]+)";', line)
+        if n and len(at) >= 3:
+            children.append([n.group(2), None, None, n.group(1), i, at])
+        c = re.search(r'(\w+)\.(?:material|mat_cache)\s*=\s*(?:(?:this\.)?\w+\.(?:material|mat_cache)\s*=\s*)*(?:this\.)?(\w+);', code)
         if c:
-            cost_code = c.group(1)
-        c = re.search(r'(\w+)\.materialsObj\s*=\s*mObj;', line)
+            sets.append((c.group(1), 1, c.group(2), i, at))
+        # A part's code: "part.materialCode = f;", or "o.Code = f;" with "part.materialsObj = o;".
+        c = re.search(r'(\w+)\.Code\s*=\s*(?:this\.)?(\w+);', code)
         if c:
-            costs.setdefault(c.group(1), cost_code)
-        depth += code.count('{') - code.count('}')
-    for var, code_field in costs.items():
-        if var in named and named[var][2] is None:
-            named[var][2] = code_field
+            objs[c.group(1)] = c.group(2)
+        c = re.search(r'(\w+)\.materialsObj\s*=\s*(\w+);', code)
+        if c and c.group(2) in objs:
+            sets.append((c.group(1), 2, objs[c.group(2)], i, at))
+        c = re.search(r'(\w+)\.materialCode\s*=\s*(?:this\.)?(\w+);', code)
+        if c:
+            sets.append((c.group(1), 2, c.group(2), i, at))
+        c = re.search(r'(?:this\.)?(\w+)\s*=\s*CommonUtils\.materialsStandardFactory\.GetComponentMats\(.*\)\.code\s*;', code)
+        if c:
+            lookups.append((c.group(1), i, at))
+        for ch in code:
+            if ch == '{':
+                blocks.append(i)
+            elif ch == '}':
+                blocks.pop()
+
+    def parts_of(cands, line, at):
+        # Of the parts named in the same method: the one named in the same block (the last before
+        # the line, else the first after it), else the last named before it in an enclosing block,
+        # else those named after it in the blocks inside its own (branches that all share it).
+        cands = [ch for ch in cands if ch[5][:3] == at[:3]]
+        same = [ch for ch in cands if ch[5] == at]
+        before = [ch for ch in same if ch[4] < line] or [ch for ch in cands if ch[4] < line and at == ch[5][:len(at)]]
+        if before or same:
+            return [before[-1] if before else same[0]]
+        return [ch for ch in cands if ch[4] > line and ch[5][:len(at)] == at]
+
+    # What a part is given goes to that variable's part, or, for a part the model keeps in a field,
+    # to that part wherever it is named.
+    for var, k, field, line, at in sets:
+        found = parts_of([ch for ch in children if ch[3] == var], line, at)
+        if not found and var in members:
+            found = [ch for ch in children if ch[3] == var][-1:]
+        for child in found:
+            if child[k] is None:
+                child[k] = field
+    # A code the model looks up in the catalogue and gives to no part belongs to the part built
+    # before it whose variable its name ends with ("chuShuiWanTouCode": wanTou), else to the part it
+    # follows, as the first code looked up after that part is named.
+    handed = {ch[2] for ch in children}
+    free = []
+    for field, line, at in lookups:
+        before = [ch for ch in children if ch[5][:3] == at[:3] and ch[4] < line]
+        child = next((ch for ch in reversed(before) if field.lower().endswith(ch[3].lower() + 'code')), None)
+        if field in handed or child is not None and child[2] is not None:
+            continue
+        if child is not None:
+            child[2] = field
+        elif before:
+            free.append((field, before[-1]))
+    for field, child in free:
+        if child[2] is None and field not in {ch[2] for ch in children}:
+            child[2] = field
     return fields, children
 
 
@@ -219,19 +285,22 @@ def make_schema(code, cls, title, overrides=None, max_dim=6):
     if struct:
         schema['structure'] = {'key': 'structure', 'objName': '', 'remark': '地基处理', 'attribute': struct}
 
-    # Components: one group per child the model names, with its material and rating code.
+    # Components: one group per child the model names, with its material and its rating code: the
+    # value the class gives the code field, empty where it gives none.
     known = {f[2]: f for f in fields}
-    groups, used, seen, field_values = [], set(), set(), {}
-    for child, matField, codeField in children:
-        if child in seen or matField not in known or known[matField][1] != 'Material':
+    groups, used, field_values = [], set(), {}
+    for child in dict.fromkeys(ch[0] for ch in children):
+        same = [ch for ch in children if ch[0] == child]
+        matField = next((ch[1] for ch in same if ch[1] in known and known[ch[1]][1] == 'Material'), None)
+        codeField = next((ch[2] for ch in same if ch[2] in known and known[ch[2]][1] == 'string'), None)
+        if matField is None:
             continue
-        seen.add(child)
         mat = field_values.setdefault(matField, material_for(child + known[matField][4]))
         rows = [attr(matField, '材质', mat, select=select_for(mat), typ='select' if select_for(mat) else 'text')]
         used.add(matField)
-        if codeField in known and known[codeField][1] == 'string':
-            code_value = field_values.setdefault(codeField, '2%02d01' % (len(groups) + 1))
-            rows.append(attr(codeField, '定额编号', code_value, revise='true', typ='text'))
+        if codeField:
+            code_value = re.match(r'^"([^"]*)"$', known[codeField][3])
+            rows.append(attr(codeField, '定额编号', code_value.group(1) if code_value else '', revise='true', typ='text'))
             used.add(codeField)
         groups.append({'key': 'componentName', 'objName': child, 'remark': child, 'attribute': rows})
     hidden = []
@@ -304,6 +373,7 @@ def shape_extra(code, schema):
         attr('guanDaoMat', '型号', 'PE', select=','.join(PIPES), revise='false', typ='select'),
         attr('guanDaoConnect', '连接方式', '热熔连接', select='热熔连接,法兰连接', typ='select'),
         attr('guanDaoConditions', '压力等级', '1.0MPa', select='0.6MPa,1.0MPa,1.6MPa', typ='select'),
+        attr('guanDaoCode', '定额编号', '', typ='text'),
     ]}]
     comp['attribute'] = [a for a in comp['attribute'] if a['name'] not in ('guanDaoConnect', 'guanDaoConditions')]
     if not comp['attribute']:
@@ -341,7 +411,7 @@ def main():
 
     for i, (code, cls, title) in enumerate(BUILD):
         lng, lat = on_route.get(code, (113.3000 + 0.0005 * (i % 6), 23.1000 + 0.0005 * (i // 6)))
-        elev = round(ground(lng, lat), 2)
+        elev = round(ground_under(lng, lat), 2)
         rid = 'build-' + code.lower()
         record = {'id': rid, 'buildId': rid, 'sectionType': code, 'name': title,
                   'center': '%s,%s,%s' % (fmt(lng), fmt(lat), fmt(elev)),
@@ -358,7 +428,7 @@ def main():
             pts = [(113.2990 + 0.0006 * j, lat0 + (0.0002 if j % 2 else 0.0)) for j in range(4)]
         coords = []
         for j, (lng, lat) in enumerate(pts):
-            ele = ground(lng, lat) - (1.5 if code == 'YUANXING' else 0.0)
+            ele = ground_under(lng, lat) - (1.5 if code == 'YUANXING' else 0.0)
             p = {'lng': fmt(lng), 'lat': fmt(lat), 'ele': fmt(round(ele, 2))}
             if code == 'YUANXING' and j == 1:
                 p['buildId'] = 'build-jianchj'
