@@ -27,22 +27,23 @@ namespace Bim.Tests
             Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null && !CommonUtils.UiNeedRebuild, 600));
         }
 
-        // J9: once the camera has come to the well, 975,600 is on its cover.
+        // J9: once the camera has come to the well, 980-990,632 is on the lid of its shaft, which
+        // stands just above the ground.
         [Fact]
         public void LeftDragPansRightDragOrbitsTheWheelZoomsAndOnlyAClickSelects()
         {
             Show();
             ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
-            Feed("click 背景/切换/构件键/Button", "frames 60", "mouse 975 600", "frames 1");
-            Assert.Equal("盖板", CommonUtils.objSelectName);
+            Feed("click 背景/切换/构件键/Button", "frames 60", "mouse 985 632", "frames 1");
+            Assert.Equal("筒盖", CommonUtils.objSelectName);
             CommonUtils.objSelect = null;
             Vector3 target = camera.m_TargetNewPos;
-            // Pressed and released on the cover, 10 pixels apart: a pan, not a click.
-            Feed("drag 0 975 600 985 600 5");
+            // Pressed and released on the lid, 10 pixels apart: a pan, not a click.
+            Feed("drag 0 980 632 990 632 5");
             Assert.True(camera.m_TargetNewPos.x > target.x);
             Assert.Null(CommonUtils.objSelect);
             float yaw = camera.m_Yaw;
-            Feed("drag 1 975 600 1015 600 5");
+            Feed("drag 1 980 632 1020 632 5");
             Assert.Equal(yaw + 60, camera.m_Yaw, 2);
             float distance = camera.GetDistance();
             Feed("wheel 0.5");
