@@ -89,8 +89,8 @@ namespace Bim.Tests
             // Sinks the orbit target 100 m: the camera would go under the ground, and the downward
             // ray on the terrain layer lifts it to 0.5 m above the ground under it.
             camera.m_TargetPos = camera.m_TargetNewPos = camera.m_TargetPos - Vector3.up * 100;
-            // This build defines no UNITY_STANDALONE, so LateUpdate takes the touch path; the
-            // desktop path holds the terrain check.
+            // The build defines UNITY_STANDALONE (Bim.csproj), so LateUpdate takes this desktop
+            // path, which holds the terrain check.
             camera.LateUpdate_PC();
             Vector3 position = camera.transform.position;
             double lng, lat;

@@ -590,8 +590,8 @@ namespace Bim.Model
                 return;
             }
 
-            // Outside material view, the first frame only resets the wall material. The distance
-            // test starts on the next frame, once matIsChangeFlag is set.
+            // Outside the component view, the first frame only resets the wall material. The
+            // distance test starts on the next frame, once matIsChangeFlag is set.
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = this.mat6;

@@ -437,7 +437,7 @@ namespace Bim.Model
             }
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
-                // Outside the drawing display the shaft is reset to its solid material every frame
+                // Outside the component view the shaft is reset to its solid material every frame
                 // before the distance check, so the glass material only stays while the camera is
                 // within cameraDistance.
                 lstComponents[touMingId].meshRenderer.material = jingBiMat;

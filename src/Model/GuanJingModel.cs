@@ -572,7 +572,7 @@ namespace Bim.Model
                 return;
             }
 
-            // Outside the square cut-off view, every frame first restores the opaque materials and
+            // Outside the component view, every frame first restores the opaque materials and
             // colliders. Closeness is then re-applied, so leaving close range always reverts.
             if ( CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT )
             {
@@ -586,7 +586,7 @@ namespace Bim.Model
                     LstMaterials[lstTouMingFengBiId[i]].mat = mat5;
                     lstFengBiCeng[i].GetComponent<MeshCollider>().enabled = true;
                 }
-                // matIsChangeFlag is false until the first frame outside the cut-off view has
+                // matIsChangeFlag is false until the first frame outside the component view has
                 // passed. On that frame the layers are only restored.
                 if ( matIsChangeFlag )
                 {
@@ -639,7 +639,7 @@ namespace Bim.Model
                 }
             }
 
-            // Runs every frame, including frames in the cut-off view.
+            // Runs every frame, including frames in the component view.
             DestroyModelLine();//销毁投影
         }
     }

@@ -688,8 +688,8 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            // In every mode except TM_BUZZ the wall is reset to mat6 each frame before the
-            // distance check. This undoes any glass left over from the previous frame.
+            // In every view except the component view the wall is reset to mat6 each frame
+            // before the distance check. This undoes any glass left over from the previous frame.
             if ((int)CommonUtils.displayStatysEnum != (int)DisplayStatusEnum.COMPONENT)//2005018是否可透明
             {
                 lstComponents[touMingId].meshRenderer.material = mat6;//恢复井壁材质

@@ -94,7 +94,7 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            // In the non-Normal state the shaft is reset to its own material every frame before
+            // Outside the component view the shaft is reset to its own material every frame before
             // the distance test picks glass again.
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {

@@ -446,8 +446,9 @@ namespace Bim.Model
             }
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)//模型是否为透明状态
             {
-                // The first see-through frame only sets the flag. The cover switches to
-                // transparent from the next frame on, once the camera is within cameraDistance.
+                // The first frame outside the component view only sets the flag. The cover
+                // switches to transparent from the next frame on, once the camera is within
+                // cameraDistance.
                 lstComponents[touMingId].meshRenderer.material = mat2;
                 if(matIsChangeFlag == true)
                 {

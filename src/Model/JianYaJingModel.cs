@@ -701,9 +701,9 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            // In any non-normal display state the wall becomes the glass material when the camera
-            // is closer than cameraDistance, with its collider turned off so clicks reach the
-            // parts inside.
+            // In any view but the component view the wall becomes the glass material when the
+            // camera is closer than cameraDistance, with its collider turned off so clicks reach
+            // the parts inside.
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = mat6;

@@ -1237,10 +1237,10 @@ namespace Bim.Model
                 Debug.Log("主摄像头未找到");
                 return;
             }
-            // Outside model-change mode, the wall turns transparent and its collider is switched
+            // Outside the component view, the wall turns transparent and its collider is switched
             // off when the camera is closer than cameraDistance (20), so the interior can be seen
-            // and clicked. matIsChangeFlag makes this start only on the frame after the mode is
-            // entered.
+            // and clicked. matIsChangeFlag makes this start only on the frame after the view is
+            // left.
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
                 lstComponents[touMingId].meshRenderer.material = chiBiMat;

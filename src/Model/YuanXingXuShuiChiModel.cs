@@ -1582,9 +1582,9 @@ namespace Bim.Model
             }
             if (CommonUtils.displayStatysEnum != DisplayStatusEnum.COMPONENT)
             {
-                // Outside ENTRY, the roof is first reset to its normal material each frame and
-                // then switched to glass when the camera is close. Its collider is disabled while
-                // it is glass, so raycasts reach the parts beneath it.
+                // Outside the component view, the roof is first reset to its normal material each
+                // frame and then switched to glass when the camera is close. Its collider is
+                // disabled while it is glass, so raycasts reach the parts beneath it.
                 lstComponents[touMingId].meshRenderer.material = mat3;
                 if (matIsChangeFlag)
                 {
