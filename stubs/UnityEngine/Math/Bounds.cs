@@ -3,15 +3,16 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         private Vector3 m_Center;
         private Vector3 m_Extents;
 
+        // size is the whole box; the struct keeps half of it.
         public Bounds(Vector3 center, Vector3 size)
         {
             m_Center = center;
-            m_Extents = size * 0.5F;
+            m_Extents = new Vector3(size.x / 2F, size.y / 2F, size.z / 2F);
         }
 
         public Vector3 center
@@ -46,29 +47,24 @@ namespace UnityEngine
 
         public void SetMinMax(Vector3 min, Vector3 max)
         {
-            extents = (max - min) * 0.5F;
-            center = min + extents;
+            m_Center = (min + max) / 2F;
+            m_Extents = (max - min) / 2F;
         }
 
-        public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
+        // The smallest box holding this one and the other (a point is a box of size zero).
+        public void Encapsulate(Bounds other) { SetMinMax(Vector3.Min(min, other.min), Vector3.Max(max, other.max)); }
 
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
+        public void Encapsulate(Vector3 point) { Encapsulate(new Bounds(point, Vector3.zero)); }
 
-        public void Expand(float amount)
-        {
-            amount *= .5f;
-            extents += new Vector3(amount, amount, amount);
-        }
+        // amount is added to the whole size on every axis.
+        public void Expand(float amount) { size += Vector3.one * amount; }
 
-        public bool Intersects(Bounds bounds)
+        // Boxes that only touch count as meeting.
+        public bool Intersects(Bounds other)
         {
-            return (min.x <= bounds.max.x) && (max.x >= bounds.min.x) &&
-                (min.y <= bounds.max.y) && (max.y >= bounds.min.y) &&
-                (min.z <= bounds.max.z) && (max.z >= bounds.min.z);
+            Vector3 gap = other.m_Center - m_Center;
+            Vector3 reach = m_Extents + other.m_Extents;
+            return Math.Abs(gap.x) <= reach.x && Math.Abs(gap.y) <= reach.y && Math.Abs(gap.z) <= reach.z;
         }
 
         public bool Contains(Vector3 point)
@@ -121,18 +117,5 @@ namespace UnityEngine
             distance = tmin;
             return true;
         }
-
-        public override bool Equals(object other)
-        {
-            if (!(other is Bounds))
-                return false;
-            return Equals((Bounds)other);
-        }
-
-        public bool Equals(Bounds other) { return center.Equals(other.center) && extents.Equals(other.extents); }
-
-        public override int GetHashCode() { return center.GetHashCode() ^ (extents.GetHashCode() << 2); }
-
-        public override string ToString() { return "Center: " + m_Center.ToString() + ", Extents: " + m_Extents.ToString(); }
     }
 }

@@ -21,50 +21,24 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Log(float f, float p) { return (float)Math.Log(f, p); }
-        public static float Floor(float f) { return (float)Math.Floor(f); }
         // Math.Round rounds halves to even, as Unity's does.
         public static float Round(float f) { return (float)Math.Round(f); }
 
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
 
-        public static float Clamp(float value, float min, float max)
-        {
-            if (value < min)
-                value = min;
-            else if (value > max)
-                value = max;
-            return value;
-        }
+        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 
-        public static int Clamp(int value, int min, int max)
-        {
-            if (value < min)
-                value = min;
-            else if (value > max)
-                value = max;
-            return value;
-        }
-
-        public static float Clamp01(float value)
-        {
-            if (value < 0F)
-                return 0F;
-            if (value > 1F)
-                return 1F;
-            return value;
-        }
+        public static float Clamp01(float value) { return Clamp(value, 0F, 1F); }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8);
-        }
-
+        // t brought into 0..length by whole lengths (angles into one turn).
         public static float Repeat(float t, float length)
         {
-            return Clamp(t - Floor(t / length) * length, 0.0f, length);
+            float r = t % length;
+            return r < 0F ? r + length : r;
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Globalization;
 namespace UnityEngine
 {
     [Serializable]
-    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    public struct Matrix4x4
     {
         // mRowColumn
         public float m00;
@@ -65,7 +65,7 @@ namespace UnityEngine
                     case 13: return m13;
                     case 14: return m23;
                     case 15: return m33;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("a Matrix4x4 has elements 0 to 15, not " + index);
                 }
             }
             set
@@ -88,7 +88,7 @@ namespace UnityEngine
                     case 13: m13 = value; break;
                     case 14: m23 = value; break;
                     case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                    default: throw new IndexOutOfRangeException("a Matrix4x4 has elements 0 to 15, not " + index);
                 }
             }
         }
@@ -106,32 +106,6 @@ namespace UnityEngine
         public Matrix4x4 transpose { get { return Transpose(this); } }
 
         public Matrix4x4 inverse { get { return Inverse(this); } }
-
-        // The rotation part, with the scale taken out of the columns.
-        public Quaternion rotation
-        {
-            get
-            {
-                Vector3 c0 = new Vector3(m00, m10, m20).normalized;
-                Vector3 c1 = new Vector3(m01, m11, m21).normalized;
-                Vector3 c2 = new Vector3(m02, m12, m22).normalized;
-                if (Determinant(this) < 0F)
-                    c0 = -c0;
-                return Quaternion.FromBasis(c0, c1, c2);
-            }
-        }
-
-        public Vector4 GetColumn(int index)
-        {
-            switch (index)
-            {
-                case 0: return new Vector4(m00, m10, m20, m30);
-                case 1: return new Vector4(m01, m11, m21, m31);
-                case 2: return new Vector4(m02, m12, m22, m32);
-                case 3: return new Vector4(m03, m13, m23, m33);
-                default: throw new IndexOutOfRangeException("Invalid column index!");
-            }
-        }
 
         public void SetColumn(int index, Vector4 column)
         {
@@ -198,27 +172,11 @@ namespace UnityEngine
             return m;
         }
 
+        // The columns are the three axes turned by q.
         public static Matrix4x4 Rotate(Quaternion q)
         {
-            float x = q.x * 2.0F;
-            float y = q.y * 2.0F;
-            float z = q.z * 2.0F;
-            float xx = q.x * x;
-            float yy = q.y * y;
-            float zz = q.z * z;
-            float xy = q.x * y;
-            float xz = q.x * z;
-            float yz = q.y * z;
-            float wx = q.w * x;
-            float wy = q.w * y;
-            float wz = q.w * z;
-
-            Matrix4x4 m;
-            m.m00 = 1.0f - (yy + zz); m.m10 = xy + wz; m.m20 = xz - wy; m.m30 = 0.0F;
-            m.m01 = xy - wz; m.m11 = 1.0f - (xx + zz); m.m21 = yz + wx; m.m31 = 0.0F;
-            m.m02 = xz + wy; m.m12 = yz - wx; m.m22 = 1.0f - (xx + yy); m.m32 = 0.0F;
-            m.m03 = 0.0F; m.m13 = 0.0F; m.m23 = 0.0F; m.m33 = 1.0F;
-            return m;
+            Vector3 x = q * Vector3.right, y = q * Vector3.up, z = q * Vector3.forward;
+            return new Matrix4x4(new Vector4(x.x, x.y, x.z, 0F), new Vector4(y.x, y.y, y.z, 0F), new Vector4(z.x, z.y, z.z, 0F), new Vector4(0F, 0F, 0F, 1F));
         }
 
         // Camera-style matrices (OpenGL clip space, as Unity's are).
@@ -258,24 +216,6 @@ namespace UnityEngine
             r.m20 = m.m02; r.m21 = m.m12; r.m22 = m.m22; r.m23 = m.m32;
             r.m30 = m.m03; r.m31 = m.m13; r.m32 = m.m23; r.m33 = m.m33;
             return r;
-        }
-
-        public static float Determinant(Matrix4x4 m)
-        {
-            double[] a = ToArray(m);
-            double s0 = a[0] * a[5] - a[4] * a[1];
-            double s1 = a[0] * a[9] - a[8] * a[1];
-            double s2 = a[0] * a[13] - a[12] * a[1];
-            double s3 = a[4] * a[9] - a[8] * a[5];
-            double s4 = a[4] * a[13] - a[12] * a[5];
-            double s5 = a[8] * a[13] - a[12] * a[9];
-            double c5 = a[10] * a[15] - a[14] * a[11];
-            double c4 = a[6] * a[15] - a[14] * a[7];
-            double c3 = a[6] * a[11] - a[10] * a[7];
-            double c2 = a[2] * a[15] - a[14] * a[3];
-            double c1 = a[2] * a[11] - a[10] * a[3];
-            double c0 = a[2] * a[7] - a[6] * a[3];
-            return (float)(s0 * c5 - s1 * c4 + s2 * c3 + s3 * c2 - s4 * c1 + s5 * c0);
         }
 
         // General inverse; a singular matrix gives the zero matrix.
@@ -363,26 +303,6 @@ namespace UnityEngine
             res.z = lhs.m20 * vector.x + lhs.m21 * vector.y + lhs.m22 * vector.z + lhs.m23 * vector.w;
             res.w = lhs.m30 * vector.x + lhs.m31 * vector.y + lhs.m32 * vector.z + lhs.m33 * vector.w;
             return res;
-        }
-
-        public override bool Equals(object other)
-        {
-            if (!(other is Matrix4x4))
-                return false;
-            return Equals((Matrix4x4)other);
-        }
-
-        public bool Equals(Matrix4x4 other)
-        {
-            return GetColumn(0).Equals(other.GetColumn(0))
-                && GetColumn(1).Equals(other.GetColumn(1))
-                && GetColumn(2).Equals(other.GetColumn(2))
-                && GetColumn(3).Equals(other.GetColumn(3));
-        }
-
-        public override int GetHashCode()
-        {
-            return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
         }
 
         public override string ToString() { return ToString("F5"); }

@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get { return MakePositive(ToEulerRad(this) * Mathf.Rad2Deg); }
+            get { Vector3 e = ToEulerRad(this) * Mathf.Rad2Deg; return new Vector3(Wrap360(e.x), Wrap360(e.y), Wrap360(e.z)); }
             set { this = Euler(value); }
         }
 
@@ -240,18 +240,12 @@ namespace UnityEngine
             return new Vector3((float)ex, (float)ey, (float)ez);
         }
 
-        private static Vector3 MakePositive(Vector3 euler)
+        // An angle into 0..360 as Unity's eulerAngles gives it; rounding noise just under 0 stays a
+        // tiny negative rather than coming out as 360.
+        private static float Wrap360(float degrees)
         {
-            float negativeFlip = -0.0001f * Mathf.Rad2Deg;
-            float positiveFlip = 360.0f + negativeFlip;
-            for (int i = 0; i < 3; i++)
-            {
-                if (euler[i] < negativeFlip)
-                    euler[i] += 360.0f;
-                else if (euler[i] > positiveFlip)
-                    euler[i] -= 360.0f;
-            }
-            return euler;
+            float r = Mathf.Repeat(degrees, 360F);
+            return r > 360F - 1e-3F ? r - 360F : r;
         }
 
         public override bool Equals(object other)
@@ -265,7 +259,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+            return HashCode.Combine(x, y, z, w);
         }
 
         public override string ToString() { return ToString("F1"); }

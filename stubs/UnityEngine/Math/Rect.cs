@@ -44,16 +44,6 @@ namespace UnityEngine
             set { m_Height = value; }
         }
 
-        public Vector2 position
-        {
-            get { return new Vector2(m_XMin, m_YMin); }
-            set
-            {
-                m_XMin = value.x;
-                m_YMin = value.y;
-            }
-        }
-
         public Vector2 size
         {
             get { return new Vector2(m_Width, m_Height); }
@@ -61,16 +51,6 @@ namespace UnityEngine
             {
                 m_Width = value.x;
                 m_Height = value.y;
-            }
-        }
-
-        public Vector2 center
-        {
-            get { return new Vector2(x + m_Width / 2f, y + m_Height / 2f); }
-            set
-            {
-                m_XMin = value.x - m_Width / 2f;
-                m_YMin = value.y - m_Height / 2f;
             }
         }
 
@@ -123,7 +103,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
+            return HashCode.Combine(x, y, width, height);
         }
 
         public override string ToString() { return ToString("F2"); }

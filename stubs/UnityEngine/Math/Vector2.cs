@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public bool Equals(Vector2 other) { return x == other.x && y == other.y; }
 
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+        public override int GetHashCode() { return HashCode.Combine(x, y); }
 
         public override string ToString() { return ToString("F1"); }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
     public struct Vector3 : IEquatable<Vector3>
     {
         public const float kEpsilon = 0.00001F;
-        public const float kEpsilonNormalSqrt = 1e-15F;
 
         public float x;
         public float y;
@@ -37,7 +36,7 @@ namespace UnityEngine
                     case 0: return x;
                     case 1: return y;
                     case 2: return z;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+                    default: throw new IndexOutOfRangeException("a Vector3 has components 0, 1 and 2, not " + index);
                 }
             }
             set
@@ -47,7 +46,7 @@ namespace UnityEngine
                     case 0: x = value; break;
                     case 1: y = value; break;
                     case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
+                    default: throw new IndexOutOfRangeException("a Vector3 has components 0, 1 and 2, not " + index);
                 }
             }
         }
@@ -100,14 +99,12 @@ namespace UnityEngine
             return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
-        // Unsigned angle in degrees, 0..180.
+        // Unsigned angle in degrees, 0..180; 0 when either vector is zero.
         public static float Angle(Vector3 from, Vector3 to)
         {
-            float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < kEpsilonNormalSqrt)
-                return 0F;
-            float dot = Mathf.Clamp(Dot(from, to) / denominator, -1F, 1F);
-            return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+            double sin = Cross(from, to).magnitude;
+            double cos = Dot(from, to);
+            return (float)(Math.Atan2(sin, cos) * (180.0 / Math.PI));
         }
 
         public static Vector3 Project(Vector3 vector, Vector3 onNormal)
@@ -190,14 +187,8 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-        public static bool operator ==(Vector3 lhs, Vector3 rhs)
-        {
-            float diffX = lhs.x - rhs.x;
-            float diffY = lhs.y - rhs.y;
-            float diffZ = lhs.z - rhs.z;
-            float sqrmag = diffX * diffX + diffY * diffY + diffZ * diffZ;
-            return sqrmag < kEpsilon * kEpsilon;
-        }
+        // Unity's equality: the points lie closer than kEpsilon.
+        public static bool operator ==(Vector3 lhs, Vector3 rhs) { return Distance(lhs, rhs) < kEpsilon; }
 
         public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
@@ -210,7 +201,7 @@ namespace UnityEngine
 
         public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
 
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         public override string ToString() { return ToString("F1"); }
 

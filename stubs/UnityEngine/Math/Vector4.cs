@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+            return HashCode.Combine(x, y, z, w);
         }
 
         public override string ToString() { return ToString("F1"); }
