@@ -20,12 +20,4 @@ public class HighlightableObject : MonoBehaviour
     {
         constantly = false;
     }
-
-    /// <summary>
-    /// Turns every highlight off.
-    /// </summary>
-    public void Off()
-    {
-        constantly = false;
-    }
 }

@@ -26,8 +26,5 @@ namespace MIConvexHull
         where TVertex : IVertex
         where TCell : TriangulationCell<TVertex, TCell>
     {
-        public TVertex[] Vertices { get; set; }
-
-        public TCell[] Adjacency { get; set; }
     }
 }

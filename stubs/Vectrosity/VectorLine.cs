@@ -54,12 +54,6 @@ namespace Vectrosity
             vectorObject.transform.SetParent(vectorCanvas.transform, false);
         }
 
-        public List<Vector3> points3
-        {
-            get { return m_points3; }
-            set { m_points3 = value; }
-        }
-
         public RectTransform rectTransform
         {
             get { return vectorObject != null ? (RectTransform)vectorObject.transform : null; }

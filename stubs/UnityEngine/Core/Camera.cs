@@ -13,7 +13,6 @@ namespace UnityEngine
         [SerializeField] internal float m_NearClipPlane = 0.3f;
         [SerializeField] internal float m_FarClipPlane = 1000f;
         [SerializeField] internal int m_CullingMask = -1;
-        [SerializeField] internal float m_Depth;
         [SerializeField] internal Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         [SerializeField] internal RenderTexture m_TargetTexture;
         private float m_Aspect = -1f;
@@ -49,8 +48,6 @@ namespace UnityEngine
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
-        public float depth { get { return m_Depth; } set { m_Depth = value; } }
-        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
 
         public int pixelWidth

@@ -35,12 +35,6 @@ namespace UnityEngine
             set { CheckAlive(); m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -89,7 +83,7 @@ namespace UnityEngine
             }
             if (!m_GameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + m_GameObject.RawName + "' is inactive!");
+                Debug.LogError("StartCoroutine on '" + m_GameObject.RawName + "', which is inactive: the coroutine does not run");
                 return null;
             }
             return Coroutines.Start(this, routine, null);

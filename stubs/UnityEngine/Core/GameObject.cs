@@ -132,11 +132,6 @@ namespace UnityEngine
             get { CheckAlive(); return !m_Destroyed && SceneOfRoot != null && ActiveInTree; }
         }
 
-        public Scene scene
-        {
-            get { CheckAlive(); return new Scene(SceneOfRoot); }
-        }
-
         public bool isStatic { get; set; }
 
         public void SetActive(bool value)
@@ -330,7 +325,7 @@ namespace UnityEngine
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("no component on '" + RawName + "' has a method " + methodName);
             }
         }
 

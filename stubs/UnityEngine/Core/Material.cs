@@ -97,12 +97,6 @@ namespace UnityEngine
             }
         }
 
-        public Shader shader
-        {
-            get { return m_Shader; }
-            set { m_Shader = value; }
-        }
-
         public int renderQueue
         {
             get { return m_RenderQueue >= 0 ? m_RenderQueue : m_Shader != null ? m_Shader.renderQueue : 2000; }

@@ -72,13 +72,13 @@ namespace UnityEngine
         {
             if (m_IndexFormat == IndexFormat.UInt16 && v.Length > 65535)
             {
-                Debug.LogError("Mesh.vertices is too large. A mesh may not have more than 65535 vertices with 16-bit indices (set Mesh.indexFormat to UInt32).");
+                Debug.LogError("mesh '" + RawName + "': " + v.Length + " vertices need 32-bit indices (indexFormat UInt32); the vertices are not set");
                 return;
             }
             int maxIndex = MaxIndex();
             if (maxIndex >= v.Length)
             {
-                Debug.LogError("Mesh.vertices is too small. The supplied vertex array has less vertices than are referenced by the triangles array.");
+                Debug.LogError("mesh '" + RawName + "': the triangles use vertex " + maxIndex + " but only " + v.Length + " vertices are given; they are not set");
                 return;
             }
             if (v.Length != m_Vertices.Length)
@@ -125,7 +125,7 @@ namespace UnityEngine
         {
             if (length != 0 && length != m_Vertices.Length)
             {
-                Debug.LogError("Mesh." + channel + " is out of bounds. The supplied array needs to be the same size as the Mesh.vertices array.");
+                Debug.LogError("mesh '" + RawName + "': " + length + " " + channel + " for " + m_Vertices.Length + " vertices; one each is needed, they are not set");
                 return false;
             }
             return true;
@@ -244,7 +244,7 @@ namespace UnityEngine
                 CheckAlive();
                 if (value < 0)
                 {
-                    Debug.LogError("Mesh.subMeshCount can't be negative.");
+                    Debug.LogError("mesh '" + RawName + "': subMeshCount " + value + " is below zero");
                     return;
                 }
                 while (m_SubMeshes.Count > value)
@@ -291,7 +291,7 @@ namespace UnityEngine
         {
             if (topology == MeshTopology.Triangles && indices.Length % 3 != 0)
             {
-                Debug.LogError("Failed setting triangles. The number of supplied triangle indices must be a multiple of 3.");
+                Debug.LogError("mesh '" + RawName + "': " + indices.Length + " triangle indices is no whole number of triangles; not set");
                 return false;
             }
             foreach (int i in indices)
@@ -299,7 +299,7 @@ namespace UnityEngine
                 int v = i + baseVertex;
                 if (v < 0 || v >= m_Vertices.Length)
                 {
-                    Debug.LogError("Failed setting triangles. Some indices are referencing out of bounds vertices. IndexCount: " + indices.Length + ", VertexCount: " + m_Vertices.Length);
+                    Debug.LogError("mesh '" + RawName + "': a triangle uses vertex " + v + ", but there are " + m_Vertices.Length + " vertices; not set");
                     return false;
                 }
             }
@@ -310,7 +310,7 @@ namespace UnityEngine
         {
             if (submesh < 0 || submesh >= m_SubMeshes.Count)
             {
-                Debug.LogError("Failed setting triangles. Submesh index is out of bounds.");
+                Debug.LogError("mesh '" + RawName + "' has no submesh " + submesh + " to set triangles of");
                 return false;
             }
             return true;
@@ -352,7 +352,7 @@ namespace UnityEngine
             CheckAlive();
             if (submesh < 0 || submesh >= m_SubMeshes.Count)
             {
-                Debug.LogError("Failed getting triangles. Submesh index is out of bounds.");
+                Debug.LogError("mesh '" + RawName + "' has no submesh " + submesh + " to read triangles of");
                 return new int[0];
             }
             SubMesh s = m_SubMeshes[submesh];
@@ -486,7 +486,7 @@ namespace UnityEngine
                 Mesh m = combine[k].mesh;
                 if (ReferenceEquals(m, null) || m.m_Destroyed)
                 {
-                    Debug.LogError("Combine mesh instance " + k + " is null.");
+                    Debug.LogError("CombineMeshes: entry " + k + " has no mesh");
                     continue;
                 }
                 hasNormals |= m.m_Normals.Length > 0;
@@ -507,7 +507,7 @@ namespace UnityEngine
                 int sub = combine[k].subMeshIndex;
                 if (sub < 0 || sub >= m.m_SubMeshes.Count)
                 {
-                    Debug.LogError("Submesh index " + sub + " is invalid for mesh " + m.RawName + ".");
+                    Debug.LogError("CombineMeshes: entry " + k + " names submesh " + sub + ", which mesh '" + m.RawName + "' lacks");
                     continue;
                 }
                 Matrix4x4 mat = combine[k].transform;

@@ -43,7 +43,7 @@ namespace UnityEngine
         {
             if (m_Destroyed)
             {
-                throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+                throw new MissingReferenceException("this " + GetType().Name + " was destroyed and is used again");
             }
         }
 
@@ -129,11 +129,11 @@ namespace UnityEngine
         {
             if (ReferenceEquals(original, null))
             {
-                throw new ArgumentException("The Object you want to instantiate is null.");
+                throw new ArgumentException("Instantiate of null", nameof(original));
             }
             if (original.m_Destroyed)
             {
-                throw new MissingReferenceException("The Object you want to instantiate has been destroyed.");
+                throw new MissingReferenceException("Instantiate of a destroyed " + original.GetType().Name);
             }
         }
 

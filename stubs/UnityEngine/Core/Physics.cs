@@ -51,20 +51,9 @@ namespace UnityEngine
             set { CheckAlive(); m_Enabled = value; }
         }
 
-        public virtual Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
-        }
-
         internal override void OnEngineDestroy()
         {
             s_All.Remove(this);
-        }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            return !m_Destroyed && RaycastInternal(ray.origin, ray.direction.normalized, maxDistance, ref hitInfo);
         }
 
         /// <summary>World-space test; fills hit (distance, point, normal) with the nearest hit closer than maxDistance.</summary>
@@ -89,18 +78,6 @@ namespace UnityEngine
         {
             get { CheckAlive(); return m_Convex; }
             set { CheckAlive(); m_Convex = value; }
-        }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                if (m_Mesh == null)
-                {
-                    return new Bounds(transform.position, Vector3.zero);
-                }
-                return Physics.TransformBounds(m_Mesh.bounds, transform.localToWorldMatrix);
-            }
         }
 
         internal override bool RaycastInternal(Vector3 origin, Vector3 dir, float maxDistance, ref RaycastHit hit)
@@ -157,23 +134,6 @@ namespace UnityEngine
     {
         [SerializeField] internal Vector3 m_Center = Vector3.zero;
         [SerializeField] internal Vector3 m_Size = Vector3.one;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public Vector3 size
-        {
-            get { return m_Size; }
-            set { m_Size = value; }
-        }
-
-        public override Bounds bounds
-        {
-            get { return Physics.TransformBounds(new Bounds(m_Center, m_Size), transform.localToWorldMatrix); }
-        }
 
         internal override bool RaycastInternal(Vector3 origin, Vector3 dir, float maxDistance, ref RaycastHit hit)
         {

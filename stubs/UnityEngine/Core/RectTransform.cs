@@ -134,20 +134,5 @@ namespace UnityEngine
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
         }
-
-        /// <summary>Corners in local space: bottom-left, top-left, top-right, bottom-right.</summary>
-        public void GetLocalCorners(Vector3[] fourCornersArray)
-        {
-            if (fourCornersArray == null || fourCornersArray.Length < 4)
-            {
-                Debug.LogError("Calling GetLocalCorners with an array that is null or has less than 4 elements.");
-                return;
-            }
-            Rect r = rect;
-            fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
-            fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
-            fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
-            fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-        }
     }
 }

@@ -7,40 +7,11 @@ namespace UnityEngine
     public sealed class MeshFilter : Component
     {
         [SerializeField] internal Mesh m_Mesh;
-        internal bool m_MeshIsInstance;
 
         public Mesh sharedMesh
         {
             get { CheckAlive(); return m_Mesh; }
-            set { CheckAlive(); m_Mesh = value; m_MeshIsInstance = false; }
-        }
-
-        /// <summary>The first read makes an instance copy of the shared mesh owned by this filter (as in Unity).</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                CheckAlive();
-                if (m_Mesh == null)
-                {
-                    m_Mesh = new Mesh();
-                    m_MeshIsInstance = true;
-                }
-                else if (!m_MeshIsInstance)
-                {
-                    Mesh copy = m_Mesh.Copy();
-                    copy.RawName = m_Mesh.RawName + " Instance";
-                    m_Mesh = copy;
-                    m_MeshIsInstance = true;
-                }
-                return m_Mesh;
-            }
-            set
-            {
-                CheckAlive();
-                m_Mesh = value;
-                m_MeshIsInstance = true;
-            }
+            set { CheckAlive(); m_Mesh = value; }
         }
     }
 
@@ -49,8 +20,6 @@ namespace UnityEngine
         [SerializeField] internal Material[] m_Materials = new Material[0];
         // Which slots already hold this renderer's own instance.
         internal bool[] m_Instanced = new bool[0];
-
-        public int sortingOrder { get; set; }
 
         public Material sharedMaterial
         {

@@ -27,16 +27,6 @@ namespace UnityEngine.SceneManagement
             m_Data = data;
         }
 
-        public string name
-        {
-            get { return m_Data == null ? null : m_Data.name; }
-        }
-
-        public string path
-        {
-            get { return m_Data == null ? null : "Assets/Scenes/" + m_Data.name + ".unity"; }
-        }
-
         public int handle
         {
             get { return m_Data == null ? 0 : m_Data.handle; }

@@ -78,41 +78,17 @@ namespace UnityEngine
         public override int width
         {
             get { return m_Width; }
-            set { throw new NotSupportedException("Texture2D.width can't be set; use Resize or Reinitialize."); }
+            set { throw new NotSupportedException("a Texture2D keeps the width it was made with"); }
         }
 
         public override int height
         {
             get { return m_Height; }
-            set { throw new NotSupportedException("Texture2D.height can't be set; use Resize or Reinitialize."); }
-        }
-
-        public TextureFormat format
-        {
-            get { return m_Format; }
+            set { throw new NotSupportedException("a Texture2D keeps the height it was made with"); }
         }
 
         public void Apply()
         {
-        }
-
-        public bool Resize(int width, int height)
-        {
-            m_Width = width;
-            m_Height = height;
-            m_Pixels = new Color32[width * height];
-            return true;
-        }
-
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            m_Format = format;
-            return Resize(width, height);
-        }
-
-        public bool Reinitialize(int width, int height)
-        {
-            return Resize(width, height);
         }
 
         /// <summary>Reads pixels of the active render target: nothing is rendered here, so the area becomes opaque black.</summary>
@@ -274,16 +250,6 @@ namespace UnityEngine
             get { return m_Border; }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(m_Rect.width / m_PixelsPerUnit, m_Rect.height / m_PixelsPerUnit, 0f);
-                Vector3 center = new Vector3((m_Rect.width * 0.5f - m_Pivot.x) / m_PixelsPerUnit, (m_Rect.height * 0.5f - m_Pivot.y) / m_PixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             return Create(texture, rect, pivot, pixelsPerUnit, 0, SpriteMeshType.Tight, Vector4.zero);
@@ -299,7 +265,7 @@ namespace UnityEngine
             }
             if (rect.xMin < 0 || rect.yMin < 0 || rect.xMax > texture.width || rect.yMax > texture.height)
             {
-                Debug.LogError("Could not create sprite: the rect is outside the texture.");
+                Debug.LogError("Sprite.Create: the rect reaches past the texture");
                 return null;
             }
             Sprite s = new Sprite();

@@ -55,7 +55,7 @@ namespace UnityEngine
             {
                 if (t == this)
                 {
-                    Debug.LogError("Cannot make a GameObject a child of itself.");
+                    Debug.LogError("'" + m_GameObject.RawName + "' cannot go under itself or its own child");
                     return;
                 }
             }
@@ -112,7 +112,7 @@ namespace UnityEngine
             CheckAlive();
             if (index < 0 || index >= m_Children.Count)
             {
-                throw new UnityException("Transform child out of bounds");
+                throw new UnityException("'" + m_GameObject.RawName + "' has " + m_Children.Count + " children, no child " + index);
             }
             return m_Children[index];
         }
@@ -149,7 +149,7 @@ namespace UnityEngine
             CheckAlive();
             if (n == null)
             {
-                throw new ArgumentNullException("Name cannot be null");
+                throw new ArgumentNullException(nameof(n));
             }
             Transform current = this;
             foreach (string part in n.Split('/'))
@@ -334,7 +334,6 @@ namespace UnityEngine
 
     public class UnityException : Exception
     {
-        public UnityException() { }
         public UnityException(string message) : base(message) { }
     }
 }

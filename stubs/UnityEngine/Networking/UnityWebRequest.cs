@@ -61,10 +61,6 @@ namespace UnityEngine.Networking
         private long m_DownloadedBytes;
         private long m_ContentLength = -1;
 
-        public UnityWebRequest()
-        {
-        }
-
         public UnityWebRequest(string url, string method)
         {
             m_Url = url;
@@ -84,12 +80,6 @@ namespace UnityEngine.Networking
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
         }
 
-        public string url
-        {
-            get { return m_Url; }
-            set { CheckNotSent(); m_Url = value; }
-        }
-
         public string method
         {
             get { return m_Method; }
@@ -98,7 +88,7 @@ namespace UnityEngine.Networking
                 CheckNotSent();
                 if (string.IsNullOrEmpty(value))
                 {
-                    throw new ArgumentException("Cannot set a UnityWebRequest's method to an empty or null string");
+                    throw new ArgumentException("a request needs a method (GET, POST ...)");
                 }
                 m_Method = value.ToUpperInvariant();
             }
@@ -181,7 +171,7 @@ namespace UnityEngine.Networking
             CheckNotSent();
             if (string.IsNullOrEmpty(name))
             {
-                throw new ArgumentException("Cannot set a Request Header with a null or empty name");
+                throw new ArgumentException("a request header needs a name");
             }
             m_RequestHeaders[name] = value ?? "";
         }
@@ -195,11 +185,11 @@ namespace UnityEngine.Networking
             }
             if (m_Sent)
             {
-                throw new InvalidOperationException("UnityWebRequest has already been sent; its request cannot be sent again.");
+                throw new InvalidOperationException("this request went out already; make a new one to send again");
             }
             if (string.IsNullOrEmpty(m_Url))
             {
-                throw new InvalidOperationException("UnityWebRequest has no URL.");
+                throw new InvalidOperationException("the request has no address");
             }
             m_Sent = true;
             m_Cancel = new CancellationTokenSource();
@@ -252,7 +242,7 @@ namespace UnityEngine.Networking
         {
             if (m_Sent)
             {
-                throw new InvalidOperationException("UnityWebRequest has already been sent; its properties cannot be changed.");
+                throw new InvalidOperationException("this request went out already; it can no longer be changed");
             }
         }
 

@@ -59,12 +59,6 @@ namespace UnityEngine.UI
         [SerializeField] private OptionDataList m_Options = new OptionDataList();
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
-        public RectTransform template
-        {
-            get { return m_Template; }
-            set { m_Template = value; }
-        }
-
         public Text captionText
         {
             get { return m_CaptionText; }

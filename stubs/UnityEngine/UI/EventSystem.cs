@@ -8,7 +8,8 @@ namespace UnityEngine.EventSystems
         private static readonly List<EventSystem> s_Systems = new List<EventSystem>();
 
         private GameObject m_CurrentSelected;
-        private bool m_SelectionGuard;
+        // True while the deselect and select handlers run.
+        private bool m_Switching;
 
         /// <summary>The object the pointer is over; set by UIDriver while it clicks.</summary>
         internal GameObject pointerOver;
@@ -32,34 +33,26 @@ namespace UnityEngine.EventSystems
             get { return m_CurrentSelected; }
         }
 
-        public bool alreadySelecting
-        {
-            get { return m_SelectionGuard; }
-        }
-
-        /// <summary>Sends OnDeselect to the old selection and OnSelect to the new one.</summary>
+        /// <summary>
+        /// Sends OnDeselect to the old selection and OnSelect to the new one. A handler that asks
+        /// for yet another selection while these run is refused (ExecuteEvents logs what they throw).
+        /// </summary>
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
         {
-            if (m_SelectionGuard)
+            if (selected == m_CurrentSelected)
             {
-                Debug.LogError("Attempting to select " + selected + " while already selecting an object.");
                 return;
             }
-            m_SelectionGuard = true;
-            try
+            if (m_Switching)
             {
-                if (selected == m_CurrentSelected)
-                {
-                    return;
-                }
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
-                m_CurrentSelected = selected;
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
+                Debug.LogError("selecting " + selected + " refused: the selection is changing already");
+                return;
             }
-            finally
-            {
-                m_SelectionGuard = false;
-            }
+            m_Switching = true;
+            ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
+            m_CurrentSelected = selected;
+            ExecuteEvents.Execute(selected, pointer, ExecuteEvents.selectHandler);
+            m_Switching = false;
         }
 
         public void SetSelectedGameObject(GameObject selected)

@@ -40,22 +40,12 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         private readonly EventSystem m_EventSystem;
-        private bool m_Used;
 
         public BaseEventData(EventSystem eventSystem)
         {
             m_EventSystem = eventSystem;
         }
 
-        public bool used
-        {
-            get { return m_Used; }
-        }
-
-        public void Use()
-        {
-            m_Used = true;
-        }
     }
 
     public class PointerEventData : BaseEventData

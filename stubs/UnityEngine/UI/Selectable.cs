@@ -30,13 +30,6 @@ namespace UnityEngine.UI
             }
         }
 
-        /// <summary>The target graphic as an Image.</summary>
-        public Image image
-        {
-            get { return m_TargetGraphic as Image; }
-            set { m_TargetGraphic = value; }
-        }
-
         public virtual bool IsInteractable()
         {
             return m_Interactable;
@@ -57,16 +50,6 @@ namespace UnityEngine.UI
             m_PointerDown = false;
             m_HasSelection = false;
             base.OnDisable();
-        }
-
-        public virtual void Select()
-        {
-            EventSystem es = EventSystem.current;
-            if (es == null || es.alreadySelecting)
-            {
-                return;
-            }
-            es.SetSelectedGameObject(gameObject);
         }
 
         public virtual void OnPointerDown(PointerEventData eventData)
