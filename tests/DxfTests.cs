@@ -24,14 +24,11 @@ namespace Bim.Tests
         [InlineData("ZhenDun2Model", "俯视图|I-I|Ⅱ-Ⅱ")]
         public void GameManagerSceneWritesEachSheetOfTheModelAsADxfThatReadsBack(string type, string views)
         {
-            string shown = Host.Scenes.GameType;
-            Host.Scenes.GameType = type;
             string log = TestHost.Capture(() =>
             {
-                TestHost.Start(Host.Scenes.Game);
+                TestHost.StartGame(type);
                 Assert.True(TestHost.RunUntil(() => Directory.Exists(Dir()), 300));
             });
-            Host.Scenes.GameType = shown;
             Assert.DoesNotContain("[exception]", log);
 
             foreach (string view in views.Split('|'))
@@ -67,10 +64,7 @@ namespace Bim.Tests
         [Fact]
         public void SpaceRegeneratesTheSheetsFromEmptyDocumentsRatherThanAddingToTheLastOnes()
         {
-            string shown = Host.Scenes.GameType;
-            Host.Scenes.GameType = "JiJingModel";
-            TestHost.Start(Host.Scenes.Game);
-            Host.Scenes.GameType = shown;
+            TestHost.StartGame("JiJingModel");
             string file = Path.Combine(Dir(), "JiJingModel(Clone)-主视图.dxf");
             Assert.True(TestHost.RunUntil(() => File.Exists(file), 300));
             List<string> first = Dxf.Read(file).Entities.Select(e => e.Type).ToList();

@@ -21,18 +21,12 @@ namespace Bim.Tests
             }
         }
 
-        static void Show()
-        {
-            TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=build-jianchj&type=BUILD");
-            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null && !CommonUtils.UiNeedRebuild, 600));
-        }
-
         // J9: once the camera has come to the well, 980-990,632 is on the lid of its shaft, which
         // stands just above the ground.
         [Fact]
         public void LeftDragPansRightDragOrbitsTheWheelZoomsAndOnlyAClickSelects()
         {
-            Show();
+            MainSceneTests.Show("build-jianchj");
             ModelCamera camera = Camera.main.GetComponent<ModelCamera>();
             Feed("click 背景/切换/构件键/Button", "frames 60", "mouse 985 632", "frames 1");
             Assert.Equal("筒盖", CommonUtils.objSelectName);
@@ -54,7 +48,7 @@ namespace Bim.Tests
         [Fact]
         public void AResizeRescalesTheMainCanvas()
         {
-            Show();
+            MainSceneTests.Show("build-jianchj");
             CanvasScaler scaler = GameObject.Find("UICanvas(Clone)").GetComponent<CanvasScaler>();
             try
             {
@@ -71,7 +65,7 @@ namespace Bim.Tests
         [Fact]
         public void APageMessageReachesOnWebMessage()
         {
-            Show();
+            MainSceneTests.Show("build-jianchj");
             Assert.Contains("web消息: {\"cmd\":\"hello\"}", TestHost.Capture(() => Feed("page {\"cmd\":\"hello\"}")));
         }
 
@@ -92,10 +86,7 @@ namespace Bim.Tests
         [Fact]
         public void GuiButtonsDrawAndRemoveTheThicknessMarks()
         {
-            string shown = Host.Scenes.GameType;
-            Host.Scenes.GameType = "LineYuanChuanFangComponent";
-            TestHost.Start(Host.Scenes.Game);
-            Host.Scenes.GameType = shown;
+            TestHost.StartGame("LineYuanChuanFangComponent");
             Feed("frames 30", "gui 显示厚度刻度");
             Transform lines = GameObject.Find("VectorCanvas").transform;
             Assert.Equal(new[] { "Ray", "Ray", "CoorLine" }, new[] { lines.GetChild(0).name, lines.GetChild(1).name, lines.GetChild(2).name });

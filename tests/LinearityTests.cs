@@ -145,8 +145,7 @@ namespace Bim.Tests
         /// </summary>
         static T OnRoute<T>(List<Vector3> route) where T : BaseModel
         {
-            Host.Scenes.GameType = typeof(T).Name;
-            TestHost.Start(Host.Scenes.Game);
+            TestHost.StartGame(typeof(T).Name);
             Assert.True(TestHost.RunUntil(() => CommonUtils.materialsStandardFactory != null, 50));
             GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
             T model = (T)UnityEngine.Object.Instantiate(manager.objectPrefabs);

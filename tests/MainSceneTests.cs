@@ -18,7 +18,7 @@ namespace Bim.Tests
     /// </summary>
     public class MainSceneTests
     {
-        static string Show(string id, string type = "BUILD")
+        internal static string Show(string id, string type = "BUILD")
         {
             TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=" + id + "&type=" + type);
             // The side panel is filled the frame after the model is shown.

@@ -51,10 +51,7 @@ namespace Bim.Tests
         [Fact]
         public void GameManagerBuildsAndPricesTheNamedTypeAndRebuildsOnSpace()
         {
-            string shown = Host.Scenes.GameType;
-            Host.Scenes.GameType = "ZhiDunModel";
-            TestHost.Start(Host.Scenes.Game);
-            Host.Scenes.GameType = shown;
+            TestHost.StartGame("ZhiDunModel");
             Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<ZhiDunModel>()?.zhiDun != null, 60));
             ZhiDunModel model = Object.FindObjectOfType<ZhiDunModel>();
             Bim.Component.ZhiDunComponent first = model.zhiDun;

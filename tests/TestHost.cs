@@ -52,6 +52,18 @@ namespace Bim.Tests
         }
 
         /// <summary>
+        /// Loads the GameManager scene with that model or part type, as "--scene GameManager --type"
+        /// does.
+        /// </summary>
+        public static void StartGame(string type)
+        {
+            string shown = Host.Scenes.GameType;
+            Host.Scenes.GameType = type;
+            Start(Host.Scenes.Game);
+            Host.Scenes.GameType = shown;
+        }
+
+        /// <summary>
         /// Runs frames until the condition holds; false when it never does within the frames.
         /// </summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames = 3000)
