@@ -78,8 +78,20 @@ namespace Bim.Tests
             // The last section starts closed: ShowLastBeijing toggles it when the panel is filled.
             UIDriver.Click("背景/Panel/构件/Button");
             Assert.Equal("C25砼", UIDriver.Find("构件/TextScript/井壁/Layout/DropdownMat").GetComponent<Dropdown>().captionText.text);
-            List<string> labels = GameObject.FindObjectsOfType<Text>().Select(t => t.text).ToList();
-            Assert.Contains("覆土深:2.4m", labels);
+            RectTransform label = (RectTransform)GameObject.FindObjectsOfType<Text>().Single(t => t.text == "覆土深:2.4m").transform;
+            // The label stands at the screen point of its line's midpoint, and moves with the view.
+            Vectrosity.VectorLine line = CommonUtils.UiDisplayModel.lineObjects.SelectMany(l => l.GetLineList())
+                .Single(l => l.rectTransform == label.parent.parent);
+            Vector2 before = label.anchoredPosition;
+            foreach (string view in new[] { "三维视图", "顶视图" })
+            {
+                UIDriver.Click("视图/" + view + "/Button");
+                TestHost.RunUntil(() => false, 2);
+                Vector3 screen = Camera.main.WorldToScreenPoint(line.GetPoint3D01(0.5f));
+                Assert.Equal(screen.x - Screen.width / 2f, label.anchoredPosition.x, 1);
+                Assert.Equal(screen.y - Screen.height / 2f, label.anchoredPosition.y, 1);
+            }
+            Assert.NotEqual(before, label.anchoredPosition);
         }
 
         // J5, J6
