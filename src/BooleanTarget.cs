@@ -243,6 +243,7 @@ public class BooleanTarget : MonoBehaviour
 
         int validCount = 0;
         int idx = 0;
+        List<Material> usedMaterials = new List<Material>();
         // Empty ids are skipped and later ones move down. For example, ids 0 and 2 land in
         // submeshes 0 and 1.
         for (int i = 0; i < submeshes.Length; i++)
@@ -261,6 +262,7 @@ public class BooleanTarget : MonoBehaviour
             if (sub != null && sub.Count > 0)
             {
                 m.SetTriangles(sub.ToArray(), idx);
+                usedMaterials.Add(i < materials.Count ? materials[i] : null);
                 idx++;
             }
         }
@@ -269,7 +271,7 @@ public class BooleanTarget : MonoBehaviour
         m.RecalculateBounds();
         filter.sharedMesh = m;
 
-        filter.GetComponent<Renderer>().sharedMaterials = materials.ToArray();
+        filter.GetComponent<Renderer>().sharedMaterials = usedMaterials.ToArray();
 
         MeshCollider co = filter.gameObject.GetComponent<MeshCollider>();
 
