@@ -21,8 +21,9 @@ namespace Bim
             Active(false);
             if (OnClick != null)
             {
-                OnClick.Invoke();
+                System.Action callback = OnClick;
                 OnClick = null;
+                callback.Invoke();
             }
         }
 
@@ -48,8 +49,9 @@ namespace Bim
             Active(false);
             if (OnClick != null)
             {
-                OnClick.Invoke();
+                System.Action callback = OnClick;
                 OnClick = null;
+                callback.Invoke();
             }
         }
     }
