@@ -158,7 +158,7 @@ namespace Bim
         #region 经纬海拔坐标转换
         public static Vector3 LatLngConvertToTransform(string lng, string ele, string lat)
         {
-            return LatLngConvertToTransform(Convert.ToSingle(lng), Convert.ToSingle(ele), Convert.ToSingle(lat));
+            return LatLngConvertToTransform(Convert.ToDouble(lng), Convert.ToDouble(ele), Convert.ToDouble(lat));
         }
         public static Vector3 LatLngConvertToTransform(double lng, double ele, double lat)
         {
@@ -254,9 +254,9 @@ namespace Bim
         public static Vector3 linearTransformation(float angle, Vector3 position)
         {
             Vector3 outputPosition;
-            // Rotating about down rather than up reverses the sign, so passing GetLineAngle's
+            // Rotating about up by GetLineAngle's
             // result turns that direction back onto +X.
-            outputPosition = Quaternion.AngleAxis(angle, Vector3.down) * position;
+            outputPosition = Quaternion.AngleAxis(angle, Vector3.up) * position;
             return outputPosition;
         }
         #endregion
