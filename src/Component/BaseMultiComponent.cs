@@ -141,9 +141,9 @@ namespace Bim.Component
 
                 CombineInstance c1 = new CombineInstance();
                 c1.mesh = item.sharedMesh;
-                // Only localToWorldMatrix is applied here, so the merged vertices are in world
-                // space, unlike the path that uses isCombineMaterial.
-                c1.transform = item.transform.localToWorldMatrix;
+                // Moves each child into this object's local space, matching the path that uses
+                // isCombineMaterial.
+                c1.transform = transform.worldToLocalMatrix * item.transform.localToWorldMatrix;
                 list.Add(c1);
             }
 
