@@ -53,10 +53,14 @@ namespace Bim.Component
                 else if (i == 1)
                 {
                     // posL is the horizontal shift of the bottom-left corner, high_ti/tan(angle1).
-                    // It keeps its last value when angle1 is 90.
+                    // It is zero when angle1 is 90.
                     if (angle1 != 90)
                     {
                         posL = high_ti / Mathf.Tan(angle1 * CommonUtils.DEGREE);
+                    }
+                    else
+                    {
+                        posL = 0;
                     }
                     // The leg length is the slant over the height high_ti. For example, high_ti 5
                     // and angle1 60 give about 5.77.
@@ -72,6 +76,10 @@ namespace Bim.Component
                     if (angle2 != 90)
                     {
                         posR = high_ti / Mathf.Tan((180 - angle2) * CommonUtils.DEGREE);
+                    }
+                    else
+                    {
+                        posR = 0;
                     }
                     chiQiang.width = high_ti / Mathf.Sin((180 - angle2) * CommonUtils.DEGREE);
                     chiQiang.angle6 = (180 - angle2) / 2;
