@@ -118,8 +118,9 @@ namespace Bim.Component
             angle3 = Mathf.Atan(1 / ratio_beiShuiXia) * CommonUtils.DU;
 
             // Only HengTalrolioShi has a lower step. Every other style builds a single piece, and its
-            // platform width and lower height are zeroed in the public fields, so those values are
-            // lost once this runs.
+            // platform width and lower height are treated as zero for this build only.
+            float width_tai = this.width_tai, high_xia = this.high_xia;
+            count = 2;
             if(dangQiangStyleEnum!= DangQiangStyleEnum.HengTalrolioShi)
             {
                 count = 1;
@@ -171,7 +172,7 @@ namespace Bim.Component
 
 
             CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(positionX1, high_xia + high_shang, 0f), new Vector3(positionX1 + width_ding, high_xia + high_shang, 0f), new Vector3(0, 0.5f, 0), "顶宽:" +width_ding.ToString()+"m");
-            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(positionX1, high_xia + high_shang, 0f), new Vector3(positionX1, high_shang, 0f), new Vector3(0, 0, -0.3f), "高:" + high_shang.ToString() + "m");
+            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(positionX1, high_xia + high_shang, 0f), new Vector3(positionX1, high_xia, 0f), new Vector3(0, 0, -0.3f), "高:" + high_shang.ToString() + "m");
             CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(positionX1, high_xia + high_shang, 0f), new Vector3(positionX1, high_xia + high_shang, length), new Vector3(0, 0.3f, 0), "长:" + length.ToString() + "m");
 
             
