@@ -55,7 +55,10 @@ namespace Bim.Component
             }
             angle_taiJie = Mathf.Atan(1/ratio_taiJie3) * CommonUtils.DU;
 
-            // ratio_po has no such guard; zero makes 1/ratio_po infinite and the angle 90.
+            // ratio_po is guarded the same way.
+            if (ratio_po == 0) {
+                ratio_po = 0.0001f;
+            }
             angle_po = Mathf.Atan(1 / ratio_po) * CommonUtils.DU;
             for (int i = 0; i < 3; i++)
             {
