@@ -29,9 +29,9 @@ namespace Bim.Component
             //孔径
             ss.radius = diameter / 2;
               //左侧孔径
-            ss.radius1 = diameterL / 2;
+            ss.radius2 = diameterL / 2;
         //右侧孔径
-            ss.radius2 = diameterR/2;
+            ss.radius1 = diameterR/2;
               //厚度赋值
             ss.high = thickness;
             
