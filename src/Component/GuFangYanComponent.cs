@@ -156,9 +156,9 @@ namespace Bim.Component
                 // + 1*0.5*2 = 3.
                 _length1 = length_yiKou + high_yiKou * ratio_yiKou * 2;//洞口长拓宽长度
                 // Top length left over at each end. For example, (10 - 3)/2 = 3.5, then shifted by
-                // offset.
-                _length1 = (length_qiang - _length1) / 2 - offset;//左端头差距
-                _length3 = _length1 + 2 * offset;
+                // offset and by half the difference between the end widenings.
+                _length1 = (length_qiang - _length1) / 2 - offset + high_qiang * (ratio_leftPo - ratio_rightPo) / 2;//左端头差距
+                _length3 = _length1 + 2 * offset + high_qiang * (ratio_rightPo - ratio_leftPo);
                 length_left = _length1;
 // length_left and length_right are used only for the top-length labels drawn below.
 length_right = _length3;
