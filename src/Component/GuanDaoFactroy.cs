@@ -397,6 +397,14 @@ namespace Bim.Component
                 {
                     arr = zhaFa200_100;
                 }
+                else if (diameter > 200 && diameter <= 250)
+                {
+                    arr = zhaFa250_100;
+                }
+                else if (diameter > 250 && diameter <= 300)
+                {
+                    arr = zhaFa300_100;
+                }
                 else
                 {
                     arr = zhaFa15_100;
