@@ -65,11 +65,11 @@ namespace Bim.Component
             }
 
 
-            // The line runs from the centre to the inner radius, but its label shows the outer
+            // The line runs from the centre to the outer radius, and its label shows the outer
             // radius in millimetres, e.g. 1.7 gives 1700mm.
             this.CreateLineObject(DrawlineStyleEnum.scaleLine,
                 new Vector3(0, 0, 0),
-                new Vector3(radius_N, 0, 0),
+                new Vector3(radius_W, 0, 0),
                 new Vector3(0, 0, 0.2f), "半径r:" + (radius_W * 1000).ToString() + "mm");
                 
         }
