@@ -175,12 +175,12 @@ scaleOffset = 0.5f;
 
             this.CreateLineObject(DrawlineStyleEnum.scaleLine,
                 new Vector3(offset2, high + highBase, offset2),
-                new Vector3(offset2 + length, high + highBase, offset2),
+                new Vector3(offset2, high + highBase, offset2 + width),
                 new Vector3(0, scaleOffset, 0), "外宽d1:" + (width * 1000).ToString() + "mm");
             
             this.CreateLineObject(DrawlineStyleEnum.scaleLine,
-                new Vector3(offset2+thickness, high + highBase, offset2),
-                new Vector3(offset2 + length-thickness, high + highBase, offset2),
+                new Vector3(offset2, high + highBase, offset2+thickness),
+                new Vector3(offset2, high + highBase, offset2 + width-thickness),
                 new Vector3(0, scaleOffset/2, 0), "内宽d2:" + ((width-thickness*2) * 1000).ToString() + "mm");
         }
     }
