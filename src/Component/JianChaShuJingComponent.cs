@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using static Bim.Component.JuXingComponent;
 
@@ -83,6 +84,7 @@ namespace Bim.Component
         private JuXingComponent jingKou;
 
         private JuXingComponent paTi;
+        private List<JuXingComponent> paTiList = new List<JuXingComponent>();
         private DuoBianTiXingTaiComponent diBan;
         private DuoBianTiXingTaiComponent laGan;
         private DuoBianTiXingTaiComponent dingBan;
@@ -91,7 +93,7 @@ namespace Bim.Component
 
         /// <summary>
         /// Existing parts are reused on later calls, but new rungs are instantiated each time and
-        /// the old ones are not removed.
+        /// the old ones are removed first.
         /// </summary>
         public override void Generate(Vector3 position)
         {
@@ -189,10 +191,18 @@ namespace Bim.Component
             // gives 13 rungs.
             int number = (int)((high1_shuJing + high2_shuJing + high_chenShaChi) / 0.3f);
 
+            foreach (JuXingComponent old in paTiList)
+            {
+                if (old == null) continue;
+                Destroy(old.gameObject);
+            }
+            paTiList.Clear();
+
             for (int i = 0; i < number; i++)
             {
                 paTi = Instantiate<JuXingComponent>(juXingPrefabs);
                 paTi.transform.SetParent(this.transform);
+                paTiList.Add(paTi);
 
                 paTi.width = 0.03f;
 
