@@ -253,8 +253,8 @@ namespace Bim.Component
             // both bottom corners; the arrow line spans their tips.
             Vector3 forward = this.transform.forward;
             forward = Quaternion.Euler(0, -90, 0) * forward;
-            VectorLine l1 = VectorLine.SetRay3D(Color.green, 0, widthCoorPoints[0], forward * 1);
-            VectorLine l2 = VectorLine.SetRay3D(Color.green, 0, widthCoorPoints[1], forward * 1);
+            VectorLine l1 = VectorLine.SetRay3D(Color.green, 0, transform.TransformPoint(widthCoorPoints[0]), forward * 1);
+            VectorLine l2 = VectorLine.SetRay3D(Color.green, 0, transform.TransformPoint(widthCoorPoints[1]), forward * 1);
             l1.Draw3DAuto();
             l2.Draw3DAuto();
             coorRay1 = l1;
@@ -304,7 +304,7 @@ namespace Bim.Component
             {
                 if (camera.GetDistance() < 20)
                 {
-                    text.text = "宽度：3m";
+                    text.text = "宽度：" + width + "m";
                 }
                 else
                 {
