@@ -77,7 +77,7 @@ namespace Bim.Component
                 lstCrossSection.Add(new Vector3(-offsetX, 0, 0));
                 lstCrossSection.Add(new Vector3(-offsetX, -h, 0));
                 lstCrossSection.Add(new Vector3(-offsetX - tmpR, high, 0));
-                lstCrossSection.Add(new Vector3(-offsetX + tmpL, high, 0));
+                lstCrossSection.Add(new Vector3(-offsetX - tmpL, high, 0));
             }
             // Each segment is swept separately. From the second one on, it receives the previous
             // segment's end position and end section so the pieces join. Only the last segment is
@@ -192,6 +192,7 @@ namespace Bim.Component
             float range = diameter / 2000f;
             // 360 / amount is integer division, so with 12 points the step is exactly 30 degrees.
             angleOffset = 360 / amount * CommonUtils.DEGREE;
+            lstCrossSection = new List<Vector3>();
             //内径的一圈点
             for (int i = 0; i < amount; i++)
             {
