@@ -185,7 +185,7 @@ namespace Bim.Component
 			}
 			SetTriangle(25,24,26,27);
 			SetTriangle(43,42,22,23);
-			SetTriangle(23,24,34,35);
+			SetTriangle(24,23,34,35);
 			for (int i=27; i<34; i++) {
 				SetTriangle(24,i,i+1,24);
 			}
