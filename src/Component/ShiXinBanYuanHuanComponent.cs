@@ -106,7 +106,7 @@ namespace Bim.Component {
             // These are the two centre vertices for the end caps, at index number1 * number2 and
             // number1 * number2 + 1.
             SetVertice(radius_huan + radius_gangJing, 0, 0);
-            SetVertice((radius_huan + radius_gangJing) * Mathf.Cos((number2 - 1) * changetion1), high1 + (radius_huan + radius_gangJing) * Mathf.Sin((number2 - 1) * changetion1), 0);
+            SetVertice((this.angle == 90 ? -length1 : 0) + (radius_huan + radius_gangJing) * Mathf.Cos((number2 - 1) * changetion1), high1 + (radius_huan + radius_gangJing) * Mathf.Sin((number2 - 1) * changetion1), 0);
         }
 
         protected override void CreateTriangles()
