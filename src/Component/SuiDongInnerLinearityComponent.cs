@@ -191,7 +191,7 @@ namespace Bim.Component
                 if (i == 0)
                 {
                     close_front_face = true;
-                    close_back_face = false;
+                    close_back_face = lstThreePositions.Count == 1;
                 }
                 else if (i == lstThreePositions.Count - 1)
                 {
@@ -264,21 +264,21 @@ namespace Bim.Component
 
             if (draw_db)
             {
-                // The blade dimensions use the unmirrored p13/p14, so they are drawn on the
-                // opposite side from the mirrored mesh.
-                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(p14.x, p13.y, 0),
-                q * p13,
+                // The blade dimensions mirror p13/p14 in x, so they are drawn on the same side as
+                // the mirrored mesh.
+                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(-p14.x, p13.y, 0),
+                q * new Vector3(-p13.x, p13.y, 0),
                 q * new Vector3(0, -0.05f, 0), "刃角宽度:" + psg_ren_width + "m");
 
-                CreateLineObject(DrawlineStyleEnum.scaleLine, q * p14, q * new Vector3(p14.x, p13.y, 0),
+                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(-p14.x, p14.y, 0), q * new Vector3(-p14.x, p13.y, 0),
                 q * new Vector3(-0.05f, 0, 0), "刃角高度:" + psg_ren_height + "m");
 
                 // The z offset of -0.01 pushes these lines just in front of the end face so it
                 // does not hide them.
-                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(p5.x, p5.y, -0.01f), q * new Vector3(p4.x, p4.y, -0.01f),
+                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(-p5.x, p5.y, -0.01f), q * new Vector3(-p4.x, p4.y, -0.01f),
                     q * new Vector3(0, -0.05f, 0), "排水沟宽度:" + psg_width + "m");
 
-                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(p6.x, p6.y, -0.01f), q * new Vector3(p5.x, p5.y, -0.01f),
+                CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(-p6.x, p6.y, -0.01f), q * new Vector3(-p5.x, p5.y, -0.01f),
                     q * new Vector3(-0.05f, 0, 0), "排水沟高度:" + psg_height + "m");
             }
         }
