@@ -132,7 +132,7 @@ namespace Bim.Component
                 if (i == 0)
                 {
                     close_front_face = true;
-                    close_back_face = false;
+                    close_back_face = lstThreePositions.Count == 1;
                 }
                 else if (i == lstThreePositions.Count - 1)
                 {
@@ -178,8 +178,8 @@ namespace Bim.Component
 
             Quaternion q = Quaternion.AngleAxis(angleLine, Vector3.up);
 
-            CreateLineObject(DrawlineStyleEnum.scaleLine, q * (p01 + new Vector3(0, 0, -0.01f)),
-               q * (p01 + new Vector3(thickness_outer, 0, -0.01f)),
+            CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(-p01.x, p01.y, -0.01f),
+               q * new Vector3(-p02.x, p02.y, -0.01f),
                q * new Vector3(0, -0.05f, 0), "壁厚:" + thickness_outer + "m");
         }
 
