@@ -109,13 +109,12 @@ namespace Bim.Component
 
                 GameObject clone = Instantiate(template);
                 clone.transform.SetParent(go1.transform);
-                // This sets the world position while the parent sits at the local origin, so it
-                // only matches if this object's world position is at the origin.
-                clone.transform.position = p6;
+                // The position is set relative to the row template, whatever this object's world pose.
+                clone.transform.localPosition = p6;
 
                 // The pipe's up axis points radially outward, through the wall.
                 Quaternion q = Quaternion.FromToRotation(Vector3.up, p5);
-                clone.transform.rotation = q;
+                clone.transform.localRotation = q;
             }
 
             go2 = new GameObject("go_2_template");
@@ -132,10 +131,10 @@ namespace Bim.Component
 
                 GameObject clone = Instantiate(template);
                 clone.transform.SetParent(go2.transform);
-                clone.transform.position = p6;
+                clone.transform.localPosition = p6;
 
                 Quaternion q = Quaternion.FromToRotation(Vector3.up, p5);
-                clone.transform.rotation = q;
+                clone.transform.localRotation = q;
             }
 
             template.gameObject.SetActive(false);
