@@ -32,7 +32,7 @@ namespace Bim.Component
             base.Init();
             // Rungs fill the height minus one spacing: 1.80 / 0.30 = 6, so 5 rungs. A spacing of 0
             // makes the division infinite.
-            number = (int)(high / distance_Y) - 1;
+            number = (int)Math.Round(high / distance_Y, 4) - 1;
 
             //左右 圆杆
             for (int i = 0; i < number * 2; i++)
