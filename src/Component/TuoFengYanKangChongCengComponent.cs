@@ -29,9 +29,9 @@ namespace Bim.Component
         [Header("尾端斜线斜率")]
         [Range(1, 10)] public float ratio = 6;
         [Header("弧门抗冲厚度")]
-        [Range(1, 10)] public float high_k = 0.1f;
+        [Range(0, 10)] public float high_k = 0.1f;
         [Header("弧门抗冲宽度")]
-        [Range(1, 10)] public float length_k = 0.1f;
+        [Range(0, 10)] public float length_k = 0.1f;
         private int amount = 16;
 
         private float angle_offset;
@@ -308,6 +308,8 @@ namespace Bim.Component
             SetVertice(length_k / 2, gg, 0);
             SetVertice(-length_k/2, gg, width);
             SetVertice(length_k/2, gg, width);
+
+            angle2 += angle1;
         }
 
         protected override void CreateTriangles()
