@@ -32,9 +32,9 @@ namespace Bim.Component
             // Number of blocks that fit across the row; for example (3 - 0.6) / (0.6 + 0.6) gives
             // 2.
             float counts = (width_total - startZ) / (width + distanceZ);         //能放置的个数
-            // The fractional remainder is compared against the block width, and a partial slot
-            // rounds up to one extra block only when the remainder is at least the width value.
-            if (counts - (int)counts >= width)
+            // The leftover length is compared against the block width, and a partial slot
+            // rounds up to one extra block only when the leftover is at least the width value.
+            if ((counts - (int)counts) * (width + distanceZ) >= width)
             {
                 counts = (int)counts + 1;
             }
