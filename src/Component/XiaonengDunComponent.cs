@@ -33,10 +33,10 @@ namespace Bim.Component
                 }
                 else
                 {
-                    // The base block takes the remaining length and the height above the
-                    // foundation; lengthDi must exceed lengthDing for a positive length.
+                    // The base block takes the remaining length and the foundation height;
+                    // lengthDi must exceed lengthDing for a positive length.
                     aa.length = lengthDi-lengthDing;
-                    aa.high = highDing - highJiChu; 
+                    aa.high = highJiChu; 
                     // Both opening angles of the base block are set from the same value so the two
                     // sides slope symmetrically.
                     aa.angle6 = aa.angle5 = angle;
