@@ -11,7 +11,7 @@ namespace Bim.Component
         [Header("胸墙宽"), Range(2f, 4f)] public float width = 3f;
         [Header("胸墙樑数"), Range(2f, 4f)] public int number_Liang = 4;
         [Header("胸墙板厚"), Range(0f, 255)] public float thickness_Ban = 0.2f;
-        [Header("板间距"), Range(2f, 4f)] public float distance = 0.2f;
+        [Header("板间距"), Range(0f, 255)] public float distance = 0.2f;
         [Header("胸墙高"), Range(0f, 255)] public float high = 6f;
         [Header("胸墙倒角长"), Range(0f, 255)] public float length_DaoJiao = 0.1f;
         private DuoBianTiXingTaiComponent qiangBan;
