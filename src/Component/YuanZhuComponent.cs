@@ -32,9 +32,9 @@ namespace Bim.Component
             } else {
                 amount = number_pot;
             }
-            // Angle step per segment, e.g. 360/32 = 11.25 degrees; partial shapes stop at
-            // (amount-1)*step, short of the requested angle.
-            float a = angle/amount;
+            // Angle step per segment, e.g. 360/32 = 11.25 degrees; partial shapes use
+            // amount-1 steps so the last rim point lands on the requested angle.
+            float a = angle == 360 ? angle/amount : angle/(amount - 1);
             a *= CommonUtils.DEGREE;
             // Index 0 is the bottom center and 1 the top center; bottom rim starts at 2, top rim
             // at amount+2.
