@@ -80,6 +80,7 @@ namespace Bim.Component
             SetVertice(-length/2+srcLength,-Rpipe/2+dropTop+srcHigh,width/2);
             // The section list is appended to, so it must be empty before this call or later
             // sections get extra points.
+            lstCrossSection.Clear();
             lstCrossSection = GetCrossSections();//根据条件获取截面顶点坐标
             Vector3 position1 = new Vector3(srcX,srcHigh1,0);
             Vector3 position2 = new Vector3(length/2,0,0);
