@@ -8,7 +8,7 @@ namespace Bim.Component {
         /// Diameter is in millimetres and every other length in metres; the code divides by 1000
         /// before use, so the default 1000 gives a 1 m pipe.
         /// </summary>
-        [Header("管径"), Range (0, 255)]
+        [Header("管径"), Range (0, 255000)]
         public float diameter = 1000;
         [Header("宽度"), Range(0, 255)]
         public float width = 3;
@@ -73,8 +73,9 @@ namespace Bim.Component {
             SetVertice(topMX, dp / 2 + distanceTop, width / 2);
             #endregion
 
-            // GetCrossSections appends to lstCrossSection, so it must start empty here; the later
+            // GetCrossSections appends to lstCrossSection, so it is cleared first here; the later
             // call clears it first.
+            lstCrossSection.Clear();
             lstCrossSection = GetCrossSections(dp / 2);
 
             #region 管拐弯处截面
