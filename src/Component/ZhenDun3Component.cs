@@ -169,6 +169,7 @@ namespace Bim.Component {
             // Twelve slices of 30 degrees make a full circle. The list is appended to, so it must
             // start empty.
             float sliceRadian = 30 * CommonUtils.DEGREE;
+            lstCrossSection.Clear();
             for (int i = 0; i < 12; i++) {
                 lstCrossSection.Add(new Vector3(0, radius * Mathf.Sin(i * sliceRadian), radius * Mathf.Cos(i * sliceRadian)));
             }
