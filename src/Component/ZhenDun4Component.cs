@@ -147,6 +147,7 @@ namespace Bim.Component {
         private List<Vector3> GetCrossSections(float radius) {
             // The list is appended to, so it must start empty; 12 steps of 30 degrees close the
             // ring.
+            lstCrossSection.Clear();
             float sliceRadian = 30 * CommonUtils.DEGREE;
             for (int i = 0; i < 12; i++) {
                 lstCrossSection.Add(new Vector3(0, radius * Mathf.Sin(i * sliceRadian), radius * Mathf.Cos(i * sliceRadian)));
