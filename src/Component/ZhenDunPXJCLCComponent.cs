@@ -13,7 +13,7 @@ namespace Bim.Component
         /// Diameter is in millimetres while every other dimension is in metres.
         /// </summary>
         [Header("管径")]
-        [Range(0, 255)]
+        [Min(0)]
         public float diameter = 1000;
         [Header("宽度")]
         [Range(0, 255)]
