@@ -11,7 +11,7 @@ namespace Bim.Component
         /// The diameter is in millimetres, so it is divided by 2000 for a radius in metres. The
         /// other sizes are in metres and are multiplied by 1000 for the labels.
         /// </summary>
-        [Header("管径")][Range(0, 255)]
+        [Header("管径")][Range(0, 10000)]
         public float diameter = 1000f;
         [Header("宽度")][Range(0, 255)]
         public float width = 3;
@@ -77,7 +77,7 @@ namespace Bim.Component
     //竖井式
     public class ZhenDunZPYDComponent : BaseMultiComponent
     {
-        [Header("管径")][Range(0, 255)]
+        [Header("管径")][Range(0, 10000)]
         public float diameter = 1000f;
         [Header("宽度")][Range(0, 255)]
         public float width = 3;
