@@ -124,6 +124,7 @@ namespace Bim.Component {
             float d1 = 180 + (180 - angle) / 2;
             // One point per 30 degrees plus the end point: 120 gives 5.
             num = (int)(angle / sliceRadian) + 1;
+            lstCrossSection.Clear();
             for (int i = 0; i < num; i++) {
                 lstCrossSection.Add(new Vector3(0, radius * Mathf.Sin((d1+i * sliceRadian) * CommonUtils.DEGREE), radius * Mathf.Cos((d1 + i * sliceRadian) * CommonUtils.DEGREE)));
             }
