@@ -62,8 +62,7 @@ namespace Bim
         /// <summary>
         /// This coroutine reschedules itself. A new request is sent only when there is no cached
         /// request or CommonUtils.ModelNeedRebuild is set; otherwise the last response text is
-        /// reused. A network error or a short body ends the loop for good, because the coroutine is
-        /// not restarted on those paths.
+        /// reused. After a network error or a short body the request is sent again on the next pass.
         /// </summary>
         public IEnumerator Display(int index, string id, ModelType modelType, float rotationAngle)
         {
@@ -74,14 +73,20 @@ namespace Bim
                 if ((www.isNetworkError || www.isHttpError))
                 {
                     Debug.Log(www.error);
+                    www = null;
+                    yield return new WaitForSeconds(3.6f);
+                    StartCoroutine(Display(index, id, modelType, rotationAngle));
                     yield break;
                 }
                 else
                 {
                     Debug.Log(www.downloadHandler.text);
-                    // A body under 10 characters counts as "no structure", and polling stops.
+                    // A body under 10 characters counts as "no structure"; it is asked for again.
                     if (www.downloadHandler.text.Length < 10)
                     {
+                        www = null;
+                        yield return new WaitForSeconds(3.6f);
+                        StartCoroutine(Display(index, id, modelType, rotationAngle));
                         yield break;
                     }
                 }

@@ -96,12 +96,18 @@ namespace Bim
                     if (www.isNetworkError || www.isHttpError)
                     {
                         Debug.Log(www.error);
+                        www = null;
+                        yield return new WaitForSeconds(3.6f);
+                        StartCoroutine(Display(id));
                         yield break;
                     }                    
                     Debug.Log(www.downloadHandler.text);
                     //是否需要重建模型
                     if (www.downloadHandler.text.Length < 10)
                     {
+                        www = null;
+                        yield return new WaitForSeconds(3.6f);
+                        StartCoroutine(Display(id));
                         yield break;
                     }
             }
