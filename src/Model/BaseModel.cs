@@ -540,7 +540,7 @@ namespace Bim.Model
                         }
                         else
                         {
-                            inital_angle = 180 - inital_angle;
+                            inital_angle = 180 + inital_angle;
                         }
                     }
 
