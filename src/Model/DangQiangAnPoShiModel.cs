@@ -87,12 +87,12 @@ namespace Bim.Model
                 {
                     yanDing.length = mod;
                 }
-                yanDing.high = high_jiChu;
+                yanDing.high = high_yaDing;
                 yanDing.width = width_yaDing;
                 high_bianPo = high_qiang - high_jiChu - high_yaDing;
                 // Places the coping on top of the slope, pushed back past the base. The z-offset
-                // divides by the slope height, so a zero height gives infinity.
-                yanDing.Generate(new Vector3((length_div + distance) * i, high_qiang - high_yaDing, -width_jiChu - ratio_bianPo / high_bianPo));
+                // adds the slope's horizontal run, the ratio times the slope height.
+                yanDing.Generate(new Vector3((length_div + distance) * i, high_qiang - high_yaDing, -width_jiChu - ratio_bianPo * high_bianPo));
                 //把属性赋值给列表
                 MaterialObject mat = new MaterialObject();
                 MaterialObject matCache = new MaterialObject();
@@ -149,9 +149,9 @@ namespace Bim.Model
             // Gives the number of segments that fit as a fraction, where each segment takes its
             // length plus one gap. For 30 / (5 + 0.2) that gives ≈ 5.77.
             number = length / (length_div + distance);          //子对象个数
-            // The fractional part is used directly as the last segment's length, so with the
-            // defaults the sixth segment is 0.77 m long, not the 30 − 5·5.2 = 4 m that remain.
-            mod = number - (int)number;                         //最后一个子对象长度
+            // The last segment takes the length that remains after the full segments, so with the
+            // defaults the sixth segment is 30 − 5·5.2 = 4 m long.
+            mod = length - (int)number * (length_div + distance); //最后一个子对象长度
             // Slope height is the wall height minus the base and the coping. With the defaults, 4
             // − 0.3 − 5 gives −1.3, which makes the slope length negative.
             high_bianPo = high_qiang - high_jiChu - high_yaDing;
