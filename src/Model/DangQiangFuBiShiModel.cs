@@ -205,7 +205,7 @@ namespace Bim.Model
             LstMats.Clear();
             ModelType = ModelType.BUILD;
             number = length / (length_div + distance);          //子对象个数
-            mod = number - (int)number;                         //最后一个子对象长度
+            mod = length - (length_div + distance) * (int)number; //最后一个子对象长度
             SetToQiangTi();
             SetToJiChu();
             SetToChiQiang();
