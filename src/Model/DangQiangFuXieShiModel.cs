@@ -135,7 +135,7 @@ namespace Bim.Model
 
                 qiangTi.dangQiangStyleEnum = DangShuiQiangTiComponent.DangQiangStyleEnum.FuXieShi;
                 qiangTi.length = length_div;
-                // Only the last segment takes mod (0.77 in the example above) as its length. Every
+                // Only the last segment takes mod (4 in the example above) as its length. Every
                 // other segment takes length_div.
                 if (i == (int)number)
                 {
@@ -283,9 +283,9 @@ namespace Bim.Model
             ModelType = Bim.ModelType.BUILD;
 
             // Segment count as a float: total length over the segment pitch, where pitch is
-            // segment length plus joint gap. mod keeps only its fractional part.
+            // segment length plus joint gap. mod keeps the length left over after the whole segments.
             number = length / (length_div + distance);
-            mod = number - (int)number;
+            mod = length - (int)number * (length_div + distance);
             // Wall, foundation and cut-off wall are built in this order. The foundation and the
             // wall both depend on the width_houZhi reset done when high_jiChu is 0.
             SetToQiangTi();
