@@ -147,7 +147,7 @@ namespace Bim.Model
 
                 qiangTi.dangQiangStyleEnum = DangShuiQiangTiComponent.DangQiangStyleEnum.HengTalrolioShi;
                 qiangTi.length = length_div;
-                // Only the last segment takes mod (0.77 in that example) as its length.
+                // Only the last segment takes mod (4 in that example) as its length.
                 if (i == (int)number)
                 {
                     qiangTi.length = mod;
@@ -287,10 +287,15 @@ namespace Bim.Model
 
             ModelType = Bim.ModelType.BUILD;
 
-            // Segment count as a float. mod is its fractional part (5.77 and 0.77 with the
-            // defaults).
+            // Segment count as a float. mod is the length left for the last segment (5.77 and 4
+            // with the defaults).
             number = length / (length_div + distance);
-            mod = number - (int)number;
+            mod = length - (int)number * (length_div + distance);
+            if (mod <= 0f && (int)number > 0)
+            {
+                number -= 1;
+                mod = length_div;
+            }
             // The wall and foundation steps reset width_houZhi before the slab depth is computed.
             SetToQiangTi();
             SetToJiChu();
