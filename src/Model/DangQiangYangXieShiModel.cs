@@ -138,7 +138,7 @@ namespace Bim.Model
 
                 qiangTi.dangQiangStyleEnum = DangShuiQiangTiComponent.DangQiangStyleEnum.YangXieShi;
                 qiangTi.length = length_div;
-                // Only the final segment takes mod (0.77 in that example) as its length. All the
+                // Only the final segment takes mod (4 in that example) as its length. All the
                 // others take length_div.
                 if (i == (int)number)
                 {
@@ -277,10 +277,10 @@ namespace Bim.Model
 
             ModelType = Bim.ModelType.BUILD;
 
-            // number is length divided by segment pitch, and mod keeps only its fractional part.
-            // With the defaults: 30 / 5.2 = 5.77, mod 0.77.
+            // number is length divided by segment pitch, and mod is the length left for the last
+            // segment. With the defaults: 30 / 5.2 = 5.77, mod 30 - 5 × 5.2 = 4.
             number = length / (length_div + distance);
-            mod = number - (int)number;
+            mod = length - (int)number * (length_div + distance);
             // Order matters: the wall and foundation steps reset width_houZhi before any slab is
             // sized.
             SetToQiangTi();
