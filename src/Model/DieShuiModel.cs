@@ -617,8 +617,8 @@ namespace Bim.Model
             // zero, but the isJingKouDuan check above returns before this line in that case.
             float ratio = ((width_jingKou - width_dieShuiKou) / 2) / length_jingKou;
 
-            // The wall end faces follow the flare of the inlet transition. The stored value is
-            // reused for retaining wall A.
+            // The wall end faces follow the flare of the inlet transition. Retaining wall A uses
+            // the same angle.
             angle_xiaoNengQ = 90 - (Mathf.Atan(ratio) * CommonUtils.DU);
 
             component.angle_left = angle_xiaoNengQ;
@@ -816,6 +816,10 @@ namespace Bim.Model
 
             component.width_tuQiangJiChu = length_tuQiangA;
 
+            float ratio = ((width_jingKou - width_dieShuiKou) / 2) / length_jingKou;
+
+            angle_xiaoNengQ = 90 - (Mathf.Atan(ratio) * CommonUtils.DU);
+
             component.angleL = 180 - angle_xiaoNengQ;
 
             component.angleR = 180 - angle_xiaoNengQ;
@@ -1000,13 +1004,13 @@ namespace Bim.Model
 
                 // The sill length adds the horizontal run of its sloped face, which is height ×
                 // slope. With the defaults this gives 0.3 + 0.3 × 0.3 = 0.39.
-                component.length = length_xiaoLiKan + high_xiaoLiKan * ratio_tuQiang1;
+                component.length = length_xiaoLiKan + high_xiaoLiKan * ratio_xiaoLiKan;
 
                 component.high = high_xiaoLiKan;
 
                 component.width = width_dieShuiKou;
 
-                component.ratio = ratio_tuQiang1;
+                component.ratio = ratio_xiaoLiKan;
 
                 // Each sill sits at the downstream end of its basin, on top of that step's floor.
                 component.Generate(new Vector3(length_jingKou + lengthXiaoLiChi * (i + 1), -high_dieCha * (i + 1), -width_dieShuiKou / 2));
@@ -1248,7 +1252,7 @@ namespace Bim.Model
                 component.materialCode = code8;
 
                 // The pipe run matches the sill length (0.39 with the defaults) plus 0.04.
-                component.high = length_xiaoLiKan + high_xiaoLiKan * ratio_tuQiang1 + 0.04f;
+                component.high = length_xiaoLiKan + high_xiaoLiKan * ratio_xiaoLiKan + 0.04f;
 
                 component.diameter = diameter;
 
@@ -1362,8 +1366,8 @@ namespace Bim.Model
             SetToChuKouJianBianDuan();
 
 
-            // SetToChiQiang1 computes angle_xiaoNengQ, which SetToTuQiangA reads, so it must run
-            // first. If the inlet is disabled, the field keeps whatever value it last held.
+            // SetToChiQiang1 and SetToTuQiangA each compute angle_xiaoNengQ from the inlet
+            // dimensions.
             SetToChiQiang1();
 
 
