@@ -580,6 +580,8 @@ namespace Bim.Model
 
 			// Init runs before the lists are cleared, and complete is held false until every part
 			// is built so LateUpdate skips a half-built model.
+			float xiePoInput = this.length_xiePo, douPoDiInput = this.thickness_douPoDi;
+			float xiaoLiChiDiInput = this.thickness_xiaoLiChiDi, xiaoLiKanInput = this.high_xiaoLiKan;
 			Init();
 			this.complete = false;
 			lstComponents.Clear();
@@ -689,6 +691,11 @@ namespace Bim.Model
 			SetToDiCeng();
 
 			SetToBianQiang();
+
+			this.length_xiePo = xiePoInput;
+			this.thickness_douPoDi = douPoDiInput;
+			this.thickness_xiaoLiChiDi = xiaoLiChiDiInput;
+			this.high_xiaoLiKan = xiaoLiKanInput;
 
 
 
