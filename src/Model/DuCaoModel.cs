@@ -272,15 +272,14 @@ namespace Bim.Model
 
         private void SetToChiQiang()
         {
-            // Skips both walls if the inlet transition is absent, since the splay angles divide by
-            // length_jingKou.
-            if (length_jingKou == 0 || length_chiQiang1 == 0 || high_chiQiang1 == 0)
-            {
-                return;
-            }
-
             for (int i = 0; i < 2; i++)
             {
+                // Skips the inlet wall if it or the inlet transition is absent, since its splay
+                // angles divide by length_jingKou; the outlet wall is still built.
+                if (i == 0 && (length_jingKou == 0 || length_chiQiang1 == 0 || high_chiQiang1 == 0))
+                {
+                    continue;
+                }
                 ChiQiangPingXingComponent chiQiang = Instantiate(chiQiangPrefabs);
                 chiQiang.transform.SetParent(this.transform);
                 chiQiang.name = "齿墙";
