@@ -272,7 +272,7 @@ namespace Bim.Model
             // The pier is 0.1 m wider than the main pipe. For 600 mm it is 0.7 m square, and its
             // height equals the pipe clearance.
             width_zhiDun = diameter / 1000 + 0.1f;
-            positionY = high_fuTu + diameter / 1000 + this.distance;
+            positionY = high_fuTu / 1000 + diameter / 1000 + this.distance;
             var zhiDun = Instantiate<LiFangTiComponent>(liFangTiPrefabs);
             zhiDun.transform.SetParent(transform);
             zhiDun.name = "支墩";
@@ -501,19 +501,19 @@ namespace Bim.Model
            
             // Cover depth is clamped to the table range and written back into the public field.
             // The minimum check runs last, so it wins when high_fuTuMin is above high_fuTuMax.
-            if (this.high_fuTu > this.high_fuTuMax)
+            if (this.high_fuTu / 1000 > this.high_fuTuMax)
             {
-                this.high_fuTu = this.high_fuTuMax;
+                this.high_fuTu = this.high_fuTuMax * 1000;
             }
 
-            if (this.high_fuTu < this.high_fuTuMin)
+            if (this.high_fuTu / 1000 < this.high_fuTuMin)
             {
-                this.high_fuTu = this.high_fuTuMin;
+                this.high_fuTu = this.high_fuTuMin * 1000;
             }
 
             // Total well height in metres: cover + main pipe diameter in m + pipe clearance. For
             // example 1.5 + 600/1000 + 0.5 = 2.6.
-            this.high_jing = this.high_fuTu + this.diameter / 1000 + this.distance;
+            this.high_jing = this.high_fuTu / 1000 + this.diameter / 1000 + this.distance;
             positionY = 0;
             SetToZhiDun();
             SetToZhaFa();
@@ -560,9 +560,9 @@ namespace Bim.Model
             CreateLineObject(
                 DrawlineStyleEnum.scaleLine,
                 new Vector3(0, 0, 0),
-                new Vector3(0, -this.high_fuTu , 0),
+                new Vector3(0, -this.high_fuTu / 1000 , 0),
                 new Vector3(0,0, this.diameter_jing/2+this.thickness_jingBi + 0.5f),
-                "覆土深:" + this.high_fuTu.ToString() + "m"
+                "覆土深:" + (this.high_fuTu / 1000).ToString() + "m"
             );
 
            
