@@ -303,7 +303,7 @@ namespace Bim.Model
                     ZhaFaJieZhiComponent zhaFa = Instantiate(zhaFaJieZhiPrefabs);
                     zhaFa.transform.SetParent(shuiGuan.transform);
                     zhaFa.name = "左分水闸阀";
-                    zhaFa.diameter = (int)diameter_zhu;
+                    zhaFa.diameter = (int)diameter_fen;
                     zhaFa.Generate(new Vector3(diameter_zhu / 1000 * 2,0,0));
                     // The valve's own rotation is zeroed so it keeps the pipe's orientation
                     // inherited from its parent.
@@ -326,7 +326,7 @@ namespace Bim.Model
                     ZhaFaJieZhiComponent zhaFa = Instantiate(zhaFaJieZhiPrefabs);
                     zhaFa.transform.SetParent(shuiGuan.transform);
                     zhaFa.name = "右分水闸阀";
-                    zhaFa.diameter = (int)diameter_zhu;
+                    zhaFa.diameter = (int)diameter_fen;
                     zhaFa.Generate(new Vector3(diameter_zhu / 1000 * 2,0,0));
                     zhaFa.transform.localRotation = Quaternion.Euler(Vector3.zero);
                 }
@@ -395,14 +395,13 @@ namespace Bim.Model
             this.ModelType = ModelType.BUILD;
 
             SetToJingGai();
+            // SetToTaBu also looks up the shaft material code, so it runs before SetToJingBi
+            // reads fuHeJingCode.
+            SetToTaBu();
             SetToJingBi();
             SetToZhiDun();
             SetToShuiGuan();
             SetToSanTong();
-            // SetToTaBu also looks up the shaft material code, but SetToJingBi already ran and
-            // read fuHeJingCode, so the shaft gets the code from the previous Generate call (or
-            // none on the first).
-            SetToTaBu();
             SetToDiBan();
 
             complete = true;
