@@ -428,15 +428,12 @@ namespace Bim.Model {
 
             this.CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(-width_jiChu / 2, high_qiang - high_yiKou, offset_qiang + this.length_yiKou / 2), new Vector3(-width_jiChu / 2, high_qiang - high_yiKou, offset_qiang - this.length_yiKou / 2), new Vector3(0, high_qiang + 0.5f, 0), "溢流口底宽B:" + this.length_yiKou + "m");
             this.CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(-width_jiChu / 2, high_qiang - high_yiKou, offset_qiang - this.length_yiKou / 2), new Vector3(-width_jiChu / 2, high_qiang, offset_qiang - this.length_yiKou / 2), new Vector3(0, 0, offset_qiang + this.length_yiKou / 5), "溢流口高H:" + high_yiKou + "m");
-            // With no overflow-notch slope the slope label is skipped, and so are the position
-            // shift and SetToPositionRotation below.
-            if (this.ratio_yiKou == 0) {
-                return;
+            // With no overflow-notch slope the slope label is skipped.
+            if (this.ratio_yiKou != 0) {
+                float z1 = offset_qiang + this.length_yiKou / 2 + high_yiKou / 2 * ratio_beiShui;
+                float z2 = high_qiang - high_yiKou / 3;
+                this.CreateLineObject(DrawlineStyleEnum.ratioLine, new Vector3(-z2 * ratio_beiShui, high_qiang + high_yiKou / 2, z1 - 1.5f), new Vector3(-z2 * ratio_beiShui, high_qiang - high_yiKou / 2, z1), new Vector3(-z2 * ratio_beiShui, high_qiang + high_yiKou / 2, z1 - 0.5f), "隘口坡比i1:" + ratio_yiKou);
             }
-
-            float z1 = offset_qiang + this.length_yiKou / 2 + high_yiKou / 2 * ratio_beiShui;
-            float z2 = high_qiang - high_yiKou / 3;
-            this.CreateLineObject(DrawlineStyleEnum.ratioLine, new Vector3(-z2 * ratio_beiShui, high_qiang + high_yiKou / 2, z1 - 1.5f), new Vector3(-z2 * ratio_beiShui, high_qiang - high_yiKou / 2, z1), new Vector3(-z2 * ratio_beiShui, high_qiang + high_yiKou / 2, z1 - 0.5f), "隘口坡比i1:" + ratio_yiKou);
 
             // The placement point is shifted by the foundation width before the model is
             // positioned.
