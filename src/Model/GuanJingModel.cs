@@ -503,6 +503,10 @@ namespace Bim.Model
             lstComponents.Clear();
             LstMaterials.Clear();
             LstMats.Clear();
+            lstLvLiaoCeng.Clear();
+            lstFengBiCeng.Clear();
+            lstTouMingLvLiaoId.Clear();
+            lstTouMingFengBiId.Clear();
 
             ModelType = ModelType.BUILD;
 
