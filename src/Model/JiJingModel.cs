@@ -249,7 +249,7 @@ namespace Bim.Model
             // The leader leaves at 1.2217 rad, which is 70°, and is 0.2 long.
             Vec2 jg2 = jg1 + Vec2.Rotate(new Vec2(1, 0), 1.2217304763960306) * 0.2;
             Vec2 jg3 = jg2 + new Vec2(0.08, 0);
-            fu.AddEntity(GetDxfLeaderDimension(jg1, jg2, jg3, "25x25x4角钢", false, layerName));
+            fu.AddEntity(GetDxfLeaderDimension(jg1, jg2, jg3, "25x25x3角钢", false, layerName));
 
             #endregion
 
