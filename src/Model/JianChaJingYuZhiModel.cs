@@ -210,14 +210,17 @@ namespace Bim.Model
         #endregion
         #region 生成Dxf
         /// <summary>
-        /// The valve is moved to the origin before the matrix is built; the front view is then
-        /// projected through dxf_matrix from the model's own axes.
+        /// The valve is moved to the origin before the matrix is built and put back once the
+        /// drawing is done; the front view is then projected through dxf_matrix from the model's
+        /// own axes.
         /// </summary>
         protected override void GenerateDxf()
         {
+            var zhaFaPosition = zhaFaComponent.transform.position;
             zhaFaComponent.transform.position = Vector3.zero;
             SetToCoordinateMatrix();
             SetZhuShiTu();
+            zhaFaComponent.transform.position = zhaFaPosition;
         }
         protected override void SetDxfDimensionStyle(DimensionStyle style)
         {
@@ -550,8 +553,8 @@ namespace Bim.Model
             // with the depth as text.
             string res = 1200.ToString();
             string high = depth.ToString();
-            // The shaft is built before this runs, so the code assigned to jingBi.materialCode in
-            // SetToJingBi comes from the previous Generate call (null on the first).
+            // The shaft is built after this runs, so the code assigned to jingBi.materialCode in
+            // SetToJingBi comes from this call.
             fuHeJingCode = CommonUtils.materialsStandardFactory.
                 GetComponentMats("复合拼装井", null, new string[] { res, high }).code;
             fuHeJingName = CommonUtils.materialsStandardFactory.
@@ -601,7 +604,7 @@ namespace Bim.Model
             zhaFa.diameter = (int)diameter;
             // The valve sits 2 × diameter (mm → m) off the shaft axis in x; with diameter 40 that
             // is 0.08 m.
-            zhaFa.Generate(new Vector3(diameter / 1000.0f * 2, pos_zhaFa, 0));
+            zhaFa.Generate(new Vector3(diameter / 1000.0f * 2, -pos_zhaFa, 0));
             string ss = diameter.ToString();
             gongShuiZhaFaCode = CommonUtils.materialsStandardFactory.
                 GetComponentMats(gongShuiZhaFaMat, null, new string[] { ss }).code;
@@ -627,11 +630,11 @@ namespace Bim.Model
             pos_zhaFa = depth - width_zhiDun - diameter / 2000.0f;
             // Order matters: the shaft must be the second entry so touMingId is 1, and the valve
             // and pier fields must exist before GenerateDxf reads them.
+            SetToTaBu();
             SetToJingGai();
             SetToJingBi();
             SetToZhiDun();
             SetToZhaFa();
-            SetToTaBu();
             SetToDiBan();
 
             complete = true;
