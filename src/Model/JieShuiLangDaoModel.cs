@@ -1623,7 +1623,7 @@ namespace Bim.Model
                 lifangti.width = width_dingBan;
                 lifangti.high = thickness_dingBan;
                 lifangti.length = length_dingBan;
-                if (i == number_dingBan)
+                if (i == (int)number_dingBan)
                 {
                     lifangti.length = len;
                 }
@@ -1764,7 +1764,7 @@ namespace Bim.Model
                 shenGuan.distance = distance_shenKong;
                 shenGuan.width_total = high_langDao;
                 shenGuan.startZ = 0.01f;
-                shenGuan.length_total = length_langDao / 3f;
+                shenGuan.length_total = 3.8f;
                 if (i == (int)num)
                 {
                     shenGuan.length_total = len;
