@@ -337,8 +337,8 @@ namespace Bim.Model
         /// </summary>
         private void SetToDianCeng()
         {
-            // When the bedding is switched off, its margin becomes zero, so the layer keeps the
-            // slab's footprint instead of vanishing.
+            // When the bedding is switched off, its margin and thickness become zero, so the layer
+            // keeps the slab's footprint with no depth.
             float num2 = this.edge_dianCeng;
             if (!this.dianCengIsUse)
             {
@@ -358,7 +358,7 @@ namespace Bim.Model
             this.dianCeng.length3 = this.length - this.length_keng - num4 + this.thickness_bian + num2;
             // A margin is added on both sides. With defaults, 3 + 0.5 + 0.2 = 3.7.
             this.dianCeng.width = this.width + this.thickness_bian * 2f + num2 * 2f;
-            this.dianCeng.thickness = this.thickness_di;
+            this.dianCeng.thickness = this.dianCengIsUse ? this.thickness_dianCeng : 0f;
             this.dianCeng.length4 = (this.dianCeng.length5 = 0f);
             this.dianCeng.ratioL = this.ratio_keng;
             // The layer sits directly under the slab, one slab thickness lower, and is shifted out
