@@ -1329,12 +1329,12 @@ public class JuXingXuShuiChiModel : BaseModel
                 weight += comonent.GetVolume();
             }                     
             // The insulation code is looked up with the fixed option "A". The weight factor for
-            // that code is then added to the summed volume.
+            // that code then multiplies the summed volume.
             baoWenCengCode = CommonUtils.materialsStandardFactory.GetComponentMats(baoWenCengMat, null, new string[] { "A" }).code;
             baoWenCengName = CommonUtils.materialsStandardFactory.GetComponentMats(baoWenCengMat, null, new string[] { "A" }).detail;
             //计算柔性防腐保温层重量
             float xiShu = CommonUtils.materialsStandardFactory.GetBaoWenWeightRatio(baoWenCengCode);
-            weight_baoWen = weight + xiShu;
+            weight_baoWen = weight * xiShu;
         }
     }
     private void SetShuiGuan()
