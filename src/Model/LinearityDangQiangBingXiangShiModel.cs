@@ -90,15 +90,15 @@ namespace Bim.Model
 
                 qiangTi.lstThreePositions = lstThreePositions;
                 qiangTi.radiusCorner = radiusCorner;
-                qiangTi.high = 1f;
+                qiangTi.high = highQiangCeng;
 
                 // Lower layers are wider: each layer below the top adds one toe width, e.g. layer
                 // 3, top 1, toe 1 gives 3, 2, 1 from bottom to top.
                 qiangTi.length = widthQiangDing + widthQiangZhi * (layer - 1 - i);
                 qiangTi.angleLine = angleLine;
                 qiangTi.scaleX = scaleX;
-                // Layers stack at multiples of the layer height; the component height itself is
-                // fixed at 1 unit.
+                // Layers stack at multiples of the layer height; each component is one layer
+                // height tall.
                 qiangTi.Generate(new Vector3(0, highQiangCeng * i, 0));
 
                 MaterialObject materialObject = new MaterialObject();
