@@ -340,6 +340,10 @@ namespace Bim.Model
         {
             // This reads huanJi. When huanJiIsUse is false, Generate creates only a placeholder
             // and does not assign huanJi.
+            if (!this.huanJiIsUse || this.huanJi == null)
+            {
+                return;
+            }
             MaterialsObj materialsObj = new MaterialsObj();
             materialsObj.Mat = this.huanJiMat;
             materialsObj.Name = this.huanJiMat.name;
