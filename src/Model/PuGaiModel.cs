@@ -135,13 +135,13 @@ namespace Bim.Model
         }
         void SetToChiQiang()
         {
+            lstLengthFengX = new List<float>();
+            lstLengthFengY = new List<float>();
+            lstPosChiQiangY = new List<Vector3>();
             if(length_puGai == 0 || high_chiQiang == 0 || width_chiQiang == 0)
             {
                 return;
             }
-            lstLengthFengX = new List<float>();
-            lstLengthFengY = new List<float>();
-            lstPosChiQiangY = new List<Vector3>();
             // One cutoff wall per joint spacing step plus the end wall, so numberY + 1 walls.
             for (int i = 0; i < numberY + 1; i++)//放齿墙
             {
@@ -303,7 +303,11 @@ namespace Bim.Model
         void SetShenSuoFengY()
         {
             // Reads wall i+1, so SetToChiQiang must run first with the same numberY. If the walls
-            // were skipped, these lists are unset.
+            // were skipped, these lists are empty and no joints are placed.
+            if (lstPosChiQiangY == null || lstPosChiQiangY.Count < numberY + 1)
+            {
+                return;
+            }
             for(int i = 0; i < numberY; i++)
             {
                 ShenSuoFengComponent shenSuoFeng = GameObject.Instantiate(ShenSuoFengPrefabs);
@@ -353,7 +357,7 @@ namespace Bim.Model
             }
             angle_back = Mathf.Atan(p1) * CommonUtils.DU;
             // Number of inner joints along the length; length 50 and spacing 10 give 4.
-            numberY =(int) (length_puGai / distanceY)-1;
+            numberY = distanceY > 0 ? (int) (length_puGai / distanceY)-1 : 0;
 
             angle3 = Mathf.Atan(ratio_cao / 1) * CommonUtils.DU;
             // This order matters: the slab, then the walls, then the joints that use the walls'
