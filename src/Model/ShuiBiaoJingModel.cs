@@ -249,6 +249,7 @@ namespace Bim.Model
             // The slab's top face sits at the wall bottom, so its origin is one slab thickness
             // lower.
             positionY_diBan = -positionY - thickness_diBan;
+            positionY_shuiGuan = positionY_diBan + thickness_diBan + distance + diameter / 2000;
             comp.Generate(new Vector3(0, positionY_diBan, 0));
 
             MaterialObject obj = new MaterialObject();
