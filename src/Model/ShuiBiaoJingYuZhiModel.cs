@@ -270,6 +270,7 @@ namespace Bim.Model{
             // must take the same arguments to stay paired.
             fuHeJingCode = CommonUtils.materialsStandardFactory.GetComponentMats("复合拼装井", null, w, h).code  ;
             fuHeJingName = CommonUtils.materialsStandardFactory.GetComponentMats("复合拼装井", null, w, h).detail;
+            jingBi.materialCode = fuHeJingCode;
         }
 
         /// <summary>
@@ -403,6 +404,8 @@ namespace Bim.Model{
                     if (dongGuanIsUse==false)
                     {
                         guanJiaIsUse = false;
+                        huoJieCode = CommonUtils.materialsStandardFactory.GetComponentMats("活接", huoJieMat, diameter_dong + "").code        ;
+                        huoJieName = CommonUtils.materialsStandardFactory.GetComponentMats("活接", huoJieMat, diameter_dong + "").detail      ;
                         continue;
                     }
                     comp.name = "冬管";
