@@ -1087,9 +1087,9 @@ namespace Bim.Model
                     else
                     {
                         liFangTi.length = width_huXingTong;
-                        // With a radial gate, it sits at positionX_huMenStart. Only the
-                        // humped-weir methods set that value, so on a flat weir it keeps whatever
-                        // value it had before.
+                        // With a radial gate, it sits at positionX_huMenStart, which on a flat
+                        // weir is the crest distance l, as on a humped weir.
+                        this.positionX_huMenStart = distance_tuoFengYan;
                         liFangTi.Generate(new Vector3(positionX_huMenStart - width_huXingTong / 2, thickness_pingDiYan + 0.001f, 0));
                     }
                     liFangTi.transform.localScale = new Vector3(1, -1, 1);
@@ -1390,12 +1390,17 @@ namespace Bim.Model
             // inner arc (the radius minus the band width) and for the outer arc. For example,
             // asin((10 - 7) / 10) ≈ 17.5° for the outer upper angle.
             float angle1 = Mathf.Asin((high_dun - ZhiJiaoPositionY) / (radius_huMenZha - width_huXingTong)) * CommonUtils.DU;
-            // This uses the humped crest height even on a flat weir, where high_tuoFengY keeps its
-            // earlier value, or 0 on the first build.
-            float angle2 = Mathf.Asin((ZhiJiaoPositionY - high_tuoFengY) / (radius_huMenZha - width_huXingTong)) * CommonUtils.DU;
+            // The lower angles end at the gate sill, which is the humped crest height or, on a
+            // flat weir, the flat weir thickness.
+            float posy_menDi = high_tuoFengY;
+            if (!isTuoFengYanStyle)
+            {
+                posy_menDi = thickness_pingDiYan;
+            }
+            float angle2 = Mathf.Asin((ZhiJiaoPositionY - posy_menDi) / (radius_huMenZha - width_huXingTong)) * CommonUtils.DU;
 
             float angle3 = Mathf.Asin((high_dun - ZhiJiaoPositionY) / (radius_huMenZha)) * CommonUtils.DU;
-            float angle4 = Mathf.Asin((ZhiJiaoPositionY - high_tuoFengY) / (radius_huMenZha)) * CommonUtils.DU;
+            float angle4 = Mathf.Asin((ZhiJiaoPositionY - posy_menDi) / (radius_huMenZha)) * CommonUtils.DU;
             for (int k = 0; k < arrary + 1; k++)
             {
                 for (int i = 0; i < maxNumber; i++)
@@ -1460,10 +1465,11 @@ namespace Bim.Model
                 return;
             // The bay count per base slab is capped by a fixed 30 m slab length minus two edge
             // piers, divided by one pier-plus-opening pitch. With the defaults, (30 - 2*2) / (2.6
-            // + 6) = 3.02, so maxNumber is 3. A zero or negative divisor, or a result of 0, makes
-            // the following division and modulo throw, so width_talrolioDun + width_kong must stay
-            // positive and fit at least one bay.
+            // + 6) = 3.02, so maxNumber is 3. A result below 1 is raised to one bay per slab, so
+            // the following division and modulo stay defined.
             maxNumber = (int)((30 - width_bianDun * 2) / (width_talrolioDun + width_kong));
+            if (maxNumber < 1)
+                maxNumber = 1;
             // arrary is the number of full slabs and mod is the number of bays left over for one
             // extra, shorter slab. With 7 bays and maxNumber 3 this gives arrary 2 and mod 1, so
             // there are three slabs of 3, 3 and 1 bays.
