@@ -368,7 +368,7 @@ namespace Bim.Model {
             cqComponent.angle_left = angle_rightPo;
             cqComponent.angle_right = angle_leftPo;
             cqComponent.lineNames = "长l,,高h,坡比i";
-            cqComponent.Generate(new Vector3(0, -thickness_kangChong - high_diBan - high_chiQiang2, -width_chi / 2));
+            cqComponent.Generate(new Vector3(0, -thickness_kangChong - thickness_diBan - high_chiQiang2, -width_chi / 2));
             cqComponent.transform.localScale = new Vector3(-1, 1, 1);
             MaterialObject m1 = new MaterialObject();
             MaterialObject m2 = new MaterialObject();
