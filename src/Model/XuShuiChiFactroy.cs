@@ -56,10 +56,10 @@ namespace Bim.Model
             // A height class of 500 selects the tables whose names end in _5.
             if (high == 500)
             {
-                // A capacity of 50 or less, including zero and negative values, selects the
+                // A capacity below 100, including zero and negative values, selects the
                 // smallest table. Each later band includes its lower bound and excludes its upper
                 // bound, so a value exactly on a boundary such as 150 goes to the larger table.
-                if (valume <= 50)
+                if (valume < 100)
                     thisParamList = xuShuiChiPar50_5;
                 else if (valume >= 100 && valume < 150)
                     thisParamList = xuShuiChiPar100_5;
@@ -89,7 +89,7 @@ namespace Bim.Model
                 // Same bands as the 500 class, but these select the tables whose names end in _1.
                 // For many capacities the two classes hold identical numbers, so the height class
                 // only changes the result where the two tables differ.
-                if (valume <= 50)
+                if (valume < 100)
                     thisParamList = xuShuiChiPar50_1;
                 else if (valume >= 100 && valume < 150)
                     thisParamList = xuShuiChiPar100_1;
@@ -347,7 +347,7 @@ namespace Bim.Model
                 new XuShuiChiPar("length5_pillar",1.8f),
                 new XuShuiChiPar("number_pillar",1),
                 new XuShuiChiPar("distance_pillar",0),
-                new XuShuiChiPar("diameter_jin",20f),
+                new XuShuiChiPar("diameter_jin",200f),
                 new XuShuiChiPar("diameter_chu",250f),
                 new XuShuiChiPar("diameter_yi",250f),
                 new XuShuiChiPar("diameter_xie",100f),
