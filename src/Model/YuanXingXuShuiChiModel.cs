@@ -626,20 +626,20 @@ namespace Bim.Model
             dingBan.material = dingBan.mat_cache = mat3;
             dingBan.materialCode = code3;
             dingBan.diameter = diameter + thickness_chiBi * 2;
-            // diameterR is the opening for the manhole at positive z. diameterL is set to 0 for
+            // diameterL is the opening for the manhole at negative z. diameterR is set to 0 for
             // one manhole and to a full opening for two. number_check comes only from Generate,
             // which sets 1 or 2.
-            dingBan.diameterR = radius_check * 2;
+            dingBan.diameterL = radius_check * 2;
             dingBan.thickness = thickness_dingBan;
             dingBan.positionL = new Vector2(0, -diameter / 2 + radius_check);
             dingBan.positionR = new Vector2(0, diameter / 2 - radius_check);
             if (number_check == 1)
             {
-                dingBan.diameterL = 0;
+                dingBan.diameterR = 0;
             }
             else if (number_check == 2)
             {
-                dingBan.diameterL = radius_check * 2;
+                dingBan.diameterR = radius_check * 2;
             }
             // The roof is raised 0.001 m above y = 0.
             dingBan.Generate(new Vector3(0, 0.001f, 0));
