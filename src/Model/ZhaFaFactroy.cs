@@ -66,7 +66,7 @@ namespace Bim.Model
             {
                 result = this.zhaFaPar500;
             }
-            else if (diameter_fa >= 600)
+            else if (diameter_fa > 500)
             {
                 result = this.zhaFaPar600;
             }
