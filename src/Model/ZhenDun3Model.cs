@@ -103,7 +103,7 @@ namespace Bim.Model
 
         /// <summary>
         /// When dianCengIsUse is false, dianCeng is never instantiated and may still be null. In
-        /// that case this method fails on the assignment to dianCeng.materialsObj.
+        /// that case GenerateCost skips this method, which would fail on dianCeng.materialsObj.
         /// </summary>
         private void SetToDiBanCost()
         {
@@ -128,6 +128,10 @@ namespace Bim.Model
             mObj.Mat = huanJiMat;
             mObj.Name = huanJiMat.name;
             mObj.Code = huanJiCode;
+            if (huanJi == null)
+            {
+                return;
+            }
             huanJi.materialsObj = mObj;
         }
 
@@ -150,7 +154,10 @@ namespace Bim.Model
         public override void GenerateCost()
         {
             SetToZhenDunCost();
-            SetToDiBanCost();
+            if (dianCeng != null)
+            {
+                SetToDiBanCost();
+            }
             SetToHuanJiCost();
             SetToZhiTuiHuanCost();
         }
