@@ -2,6 +2,7 @@ using Bim;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml.Linq;
 using UnityEngine;
@@ -324,14 +325,14 @@ namespace Bim.Terrain {
                     data.numberType = (NumberType)int.Parse(item.Attribute("dataType").Value);
                     data.width = int.Parse(item.Attribute("w").Value);
                     data.height = int.Parse(item.Attribute("h").Value);
-                    // double.Parse uses the current culture, so a locale with comma decimals
-                    // misreads "120.5".
-                    data.left = double.Parse(item.Attribute("left").Value);
-                    data.top = double.Parse(item.Attribute("top").Value);
-                    data.xPixel = double.Parse(item.Attribute("xPixel").Value);
-                    data.yPixel = double.Parse(item.Attribute("yPixel").Value);
-                    data.xRot = double.Parse(item.Attribute("xRot").Value);
-                    data.yRot = double.Parse(item.Attribute("yRot").Value);
+                    // double.Parse uses the invariant culture, so "120.5" reads the same in
+                    // every locale.
+                    data.left = double.Parse(item.Attribute("left").Value, CultureInfo.InvariantCulture);
+                    data.top = double.Parse(item.Attribute("top").Value, CultureInfo.InvariantCulture);
+                    data.xPixel = double.Parse(item.Attribute("xPixel").Value, CultureInfo.InvariantCulture);
+                    data.yPixel = double.Parse(item.Attribute("yPixel").Value, CultureInfo.InvariantCulture);
+                    data.xRot = double.Parse(item.Attribute("xRot").Value, CultureInfo.InvariantCulture);
+                    data.yRot = double.Parse(item.Attribute("yRot").Value, CultureInfo.InvariantCulture);
                     data.resolution = int.Parse(item.Attribute("tileSize").Value);
                     // Tile files store tileSize + 1 samples per row; see the offset maths in
                     // GetHGTValue.
