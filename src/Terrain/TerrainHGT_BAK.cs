@@ -98,36 +98,34 @@ namespace Bim.Terrain {
         /// <param name="lat"></param>
         /// <returns></returns>
         public string GetFileNameDat(double lon, double lat) {
-            // A cast truncates toward zero, so -0.5 gives 0 and the negative remainder matches no
-            // quarter letter.
-            int lonVal = (int)lon;
-            int latVal = (int)lat;
+            // Floor gives the south-west degree, so the remainder stays in [0, 1).
+            int lonVal = (int)Math.Floor(lon);
+            int latVal = (int)Math.Floor(lat);
 
             double lonRem = lon - lonVal;
             double latRem = lat - latVal;
 
             StringBuilder sb = new StringBuilder();
             sb.Append(GetLatName(lat));
-            sb.Append(latVal.ToString("D2"));
+            sb.Append(Math.Abs(latVal).ToString("D2"));
             // A remainder of 0.30 gives 'b': the quarter [0.25, 0.5).
             sb.Append(GetTileNameIndex(latRem));
             sb.Append(GetLonName(lon));
-            sb.Append(lonVal.ToString("D3"));
+            sb.Append(Math.Abs(lonVal).ToString("D3"));
             sb.Append(GetTileNameIndex(lonRem));
             sb.Append(".dat");
             return sb.ToString();
         }
 
         public string GetFileNameHGT(double lon, double lat) {
-            int lonVal = (int)lon;
-            int latVal = (int)lat;
+            int lonVal = (int)Math.Floor(lon);
+            int latVal = (int)Math.Floor(lat);
 
-            string lonStr = lonVal.ToString("D3");
-            string latStr = latVal.ToString("D2");
+            string lonStr = Math.Abs(lonVal).ToString("D3");
+            string latStr = Math.Abs(latVal).ToString("D2");
 
-            // Always N/E. A negative value would format as, for example, "-05" and not name an
-            // existing file.
-            return string.Format("N{0}E{1}.hgt", latStr, lonStr);
+            // N/S and E/W with unsigned degrees of the south-west corner.
+            return string.Format("{0}{1}{2}{3}.hgt", GetLatName(lat), latStr, GetLonName(lon), lonStr);
         }
 
         public char GetLonName(double val) {
@@ -233,10 +231,10 @@ namespace Bim.Terrain {
             // HGT tiles have no header, so bounds come from the whole-degree cell containing the
             // point.
             if (metaSize == 0) {
-                lonLeft = (int)(lon);
+                lonLeft = Math.Floor(lon);
                 lonRight = lonLeft + 1;
 
-                latBottom = (int)(lat);
+                latBottom = Math.Floor(lat);
                 latTop = latBottom + 1;
             } else {
                 lonLeft = info.left;
@@ -276,7 +274,7 @@ namespace Bim.Terrain {
             float val1 = ReadInt16();
 
             // Nodata (short.MaxValue) is read as height 0 instead of failing.
-            if (val1 == INVALID) {
+            if (val1 == INVALID || val1 == short.MinValue) {
                 val1 = 0;
             }
 
@@ -285,7 +283,7 @@ namespace Bim.Terrain {
             fs.Read(BUFEER, 0, valueSize);
             float val2 = ReadInt16();
 
-            if (val2 == INVALID) {
+            if (val2 == INVALID || val2 == short.MinValue) {
                 val2 = 0;
             }
 
@@ -294,7 +292,7 @@ namespace Bim.Terrain {
             fs.Read(BUFEER, 0, valueSize);
             float val3 = ReadInt16();
 
-            if (val3 == INVALID) {
+            if (val3 == INVALID || val3 == short.MinValue) {
                 val3 = 0;
             }
 
@@ -303,7 +301,7 @@ namespace Bim.Terrain {
             fs.Read(BUFEER, 0, valueSize);
             float val4 = ReadInt16();
 
-            if (val4 == INVALID) {
+            if (val4 == INVALID || val4 == short.MinValue) {
                 val4 = 0;
             }
 
