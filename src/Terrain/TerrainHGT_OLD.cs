@@ -28,12 +28,12 @@ namespace Bim.Terrain {
         public Queue<string> queue = new Queue<string>();
 
         public string GetFileName(double lon, double lat) {
-            int lonVal = (int)lon;
-            int latVal = (int)lat;
-            string lonStr = lonVal.ToString("D3");
-            string latStr = latVal.ToString("D2");
+            int lonVal = (int)Math.Floor(lon);
+            int latVal = (int)Math.Floor(lat);
+            string lonStr = Math.Abs(lonVal).ToString("D3");
+            string latStr = Math.Abs(latVal).ToString("D2");
 
-            return string.Format("N{0}E{1}.hgt", latStr, lonStr);
+            return string.Format("{0}{1}{2}{3}.hgt", latVal < 0 ? "S" : "N", latStr, lonVal < 0 ? "W" : "E", lonStr);
         }
 
         private Stream GetStream(string filename) {
@@ -74,8 +74,8 @@ namespace Bim.Terrain {
         }
 
         public float GetHGTValue(string filename, double lon, double lat) {
-            int lonVal = (int)lon;
-            int latVal = (int)lat;
+            int lonVal = (int)Math.Floor(lon);
+            int latVal = (int)Math.Floor(lat);
 
             int maxIndex = HGT - 1;
 
@@ -131,7 +131,9 @@ namespace Bim.Terrain {
                 space = 2;
             }
 
-            return BitConverter.ToInt16(HGT_BUFFER, space);
+            short value = BitConverter.ToInt16(HGT_BUFFER, space);
+            // A void (short.MinValue) is read as height 0.
+            return value == short.MinValue ? 0 : value;
         }
 
         public void Close() {
