@@ -181,9 +181,15 @@ namespace Bim
 
                             // Swaps the parent's tile for its four children only once all children
                             // report loaded, so the area never goes blank while children stream
-                            // in. The root has no parent, so this branch must never be reached for
-                            // the root.
-                            if (cell.level <= TerrainConfig.displayLevel && cell.parent.CheckChildrenEntity())
+                            // in. The root has no parent, so it shows its own tile once loaded.
+                            if (cell.parent == null)
+                            {
+                                if (cell.CheckEntity())
+                                {
+                                    cell.SetEntityActive(true);
+                                }
+                            }
+                            else if (cell.level <= TerrainConfig.displayLevel && cell.parent.CheckChildrenEntity())
                             {
                                 cell.parent.SetEntityActive(false);
                                 cell.parent.SetChildrenEntityActive(true);
