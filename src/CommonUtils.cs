@@ -100,7 +100,7 @@ namespace Bim
         private static double rightDownLngLatY;
         public static void SetDoublePotPosition(string lng, string lat)
         {
-            SetDoublePotPosition(Convert.ToDouble(lng), Convert.ToDouble(lat));
+            SetDoublePotPosition(Convert.ToDouble(lng, System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(lat, System.Globalization.CultureInfo.InvariantCulture));
         }
         /// <summary>
         /// Builds a small lng/lat box around the given point and the matching scene box; must run
@@ -158,7 +158,7 @@ namespace Bim
         #region 经纬海拔坐标转换
         public static Vector3 LatLngConvertToTransform(string lng, string ele, string lat)
         {
-            return LatLngConvertToTransform(Convert.ToDouble(lng), Convert.ToDouble(ele), Convert.ToDouble(lat));
+            return LatLngConvertToTransform(Convert.ToDouble(lng, System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(ele, System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(lat, System.Globalization.CultureInfo.InvariantCulture));
         }
         public static Vector3 LatLngConvertToTransform(double lng, double ele, double lat)
         {

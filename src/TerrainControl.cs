@@ -29,8 +29,8 @@ namespace Bim
 
             void Update()
             {
-                // Inspector values are copied into TerrainConfig every frame, so SetLevel is
-                // overwritten on the next Update unless maxLevel is changed too.
+                // Inspector values are copied into TerrainConfig every frame; SetLevel keeps
+                // maxLevel in step so its value lasts.
                 TerrainConfig.displayLevel = displayLevel;
                 TerrainConfig.maxLevel = maxLevel;
 
@@ -49,7 +49,7 @@ namespace Bim
 
             public void SetDoublePotPosition(string lng, string lat)
             {
-                SetDoublePotPosition(System.Convert.ToDouble(lng), System.Convert.ToDouble(lat));
+                SetDoublePotPosition(System.Convert.ToDouble(lng, System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToDouble(lat, System.Globalization.CultureInfo.InvariantCulture));
             }
 
             public void SetDoublePotPosition(double lng, double lat)
@@ -59,7 +59,7 @@ namespace Bim
 
             public void GenerateTerrain(string lng, string lat, bool offset)
             {
-                GenerateTerrain(System.Convert.ToDouble(lng), System.Convert.ToDouble(lat), offset);
+                GenerateTerrain(System.Convert.ToDouble(lng, System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToDouble(lat, System.Globalization.CultureInfo.InvariantCulture), offset);
             }
             /// <summary>
             /// Replaces the whole tree; does nothing while disabled.
@@ -101,6 +101,7 @@ namespace Bim
 
             public void SetLevel(int level)
             {
+                maxLevel = level;
                 TerrainConfig.maxLevel = level;
             }
 
