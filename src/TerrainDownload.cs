@@ -59,9 +59,9 @@ namespace Bim
 
                     try
                     {
-                        // OpenOrCreate does not truncate, so leftover bytes from an earlier longer
-                        // file can remain past the new data.
-                        fileStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                        // Create truncates, so no bytes from an earlier longer file remain past
+                        // the new data.
+                        fileStream = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite);
                     }
                     catch (System.Exception ex)
                     {
