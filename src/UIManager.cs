@@ -734,9 +734,14 @@ namespace Bim
                         if (unit != null && unit.Equals("m"))
                         {
                             uiUnit = "mm";
-                            // An empty value stays empty rather than failing to convert.
-                            if (strValue != "")
-                                strValue = (Convert.ToSingle(strValue) * 1000).ToString();
+                            // An empty or non-numeric value is shown as it is rather than
+                            // failing to convert.
+                            try
+                            {
+                                if (strValue != "")
+                                    strValue = (Convert.ToSingle(strValue) * 1000).ToString();
+                            }
+                            catch { }
                         }
                         else
                         {
@@ -860,9 +865,11 @@ namespace Bim
                 }
                 else
                 {
-                    // Convert.ToBoolean accepts only "True" or "False" text in any case, so
-                    // another stored value throws and stops the rebuild.
-                    toggle.isOn = Convert.ToBoolean(correspondCheck.Value);
+                    // Only "True" or "False" text in any case is read as a state; another stored
+                    // value leaves the toggle off.
+                    bool isChecked;
+                    bool.TryParse(correspondCheck.Value, out isChecked);
+                    toggle.isOn = isChecked;
                     toggle.onValueChanged.AddListener((bool value) => { doJsonDataValue(correspondCheck, value.ToString()); });
                 }
                 load.transform.GetComponent<Button>().onClick.AddListener(() => { ClickPeiJianButton(lstTmp, lstButtonMat, lstComponent); });
@@ -952,10 +959,14 @@ namespace Bim
                 string keyValue = lstCorresponds[j].Value;
                 string unit = lstCorresponds[j].Unit;
                 string uiUnit = lstCorresponds[j].UiUnit;
-                // A non-numeric value with unit "m" throws here, because this path has no try
-                // block unlike the component path.
-                if (unit == "m" && uiUnit == "mm")
-                    keyValue = (Convert.ToSingle(keyValue) * 1000).ToString();
+                // As on the component path, the conversion is skipped when the value does not
+                // parse, so a non-numeric value is shown as it is.
+                try
+                {
+                    if (unit == "m" && uiUnit == "mm")
+                        keyValue = (Convert.ToSingle(keyValue) * 1000).ToString();
+                }
+                catch { }
                 GameObject loadObject = null;
                 if (!string.IsNullOrEmpty(lstCorresponds[j].Select))
                 {
@@ -1110,7 +1121,9 @@ namespace Bim
                 }
                 else
                 {
-                    toggle.isOn = Convert.ToBoolean(correspondCheck.Value);
+                    bool isChecked;
+                    bool.TryParse(correspondCheck.Value, out isChecked);
+                    toggle.isOn = isChecked;
                     toggle.onValueChanged.AddListener((bool value) => { doJsonDataValue(correspondCheck, value.ToString()); });
                 }
                 load.transform.GetComponent<Button>().onClick.AddListener(() => { ClickGouJianButton(lstTmp); });
@@ -1666,15 +1679,16 @@ namespace Bim
             Debug.Log("send edit 发布编辑请求");
             Debug.Log("responseCode: " + request.responseCode);
             Debug.Log("postBytes: " + postBytes.Length);
-            // Only status 200 counts as success. The queued changes are cleared in both cases, so
-            // a failed save drops them.
+            // Only status 200 counts as success. The queued changes are cleared only on success,
+            // so a failed save keeps them.
             if (request.responseCode.Equals(200L))
                 saveDialog.transform.Find("Panel/Text").GetComponent<Text>().text = "保存成功";
             else
                 saveDialog.transform.Find("Panel/Text").GetComponent<Text>().text = "保存失败";
             Destroy(saveDialog, 1.0f);
             Debug.Log("responseCode: " + request.responseCode);
-            saveParamters.Clear();
+            if (request.responseCode.Equals(200L))
+                saveParamters.Clear();
         }
         IEnumerator doLinearitySave()
         {
@@ -1717,10 +1731,11 @@ namespace Bim
                 saveDialog.transform.Find("Panel/Text").GetComponent<Text>().text = "保存失败";
             Destroy(saveDialog, 1.0f);
             Debug.Log("responseCode: " + request.responseCode);
+            // Only after a successful save are the queued changes cleared and the whole canvas
+            // rebuilt, and the rebuild flag cleared afterwards; a failed save keeps them.
+            if (!request.responseCode.Equals(200L))
+                yield break;
             saveParamters.Clear();
-
-            // After a linear-model save the whole canvas is rebuilt, and the rebuild flag is
-            // cleared afterwards.
             CreatMainUi();
 
             CommonUtils.UiNeedRebuild = false;
