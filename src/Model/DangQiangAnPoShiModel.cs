@@ -44,8 +44,7 @@ namespace Bim.Model
             {
                 return;
             }
-            // Builds (int)number full segments plus one remainder segment. When the length divides
-            // exactly, the last segment's length is 0.
+            // Builds (int)number full segments plus one remainder segment.
             for (int i = 0; i < (int)number + 1; i++)
             {
                 // The field keeps only the last base segment, and LateUpdate uses it to check that
@@ -152,6 +151,11 @@ namespace Bim.Model
             // The last segment takes the length that remains after the full segments, so with the
             // defaults the sixth segment is 30 − 5·5.2 = 4 m long.
             mod = length - (int)number * (length_div + distance); //最后一个子对象长度
+            if (mod <= 0f && (int)number > 0)
+            {
+                number -= 1;
+                mod = length_div;
+            }
             // Slope height is the wall height minus the base and the coping. With the defaults, 4
             // − 0.3 − 5 gives −1.3, which makes the slope length negative.
             high_bianPo = high_qiang - high_jiChu - high_yaDing;
