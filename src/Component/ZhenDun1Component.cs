@@ -12,7 +12,7 @@ namespace Bim.Component
         /// Entered in millimetres; divided by 1000 for the pipe size used in metres.
         /// </summary>
         [Header("管径")]
-        [Range(0,255)]
+        [Range(0,10000)]
         public float diameter = 1000;
         [Header("宽度")]
         [Range(0,255)]

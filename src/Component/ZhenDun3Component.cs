@@ -7,7 +7,7 @@ namespace Bim.Component {
         /// <summary>
         /// Diameter is in millimetres and is divided by 1000 to get metres.
         /// </summary>
-        [Header("管径"), Range(0, 255)]
+        [Header("管径"), Range(0, 10000)]
         public float diameter = 1000;
         [Header("宽度"), Range(0, 255)]
         public float width = 3;

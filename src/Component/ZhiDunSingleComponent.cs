@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Bim.Component {
     //消能井-倒喇叭式 ZhiDun1
     public class ZhiDunSingleComponent : BaseSingleComponent {
-        [Header("管径"), Range(0, 255)]
+        [Header("管径"), Range(0, 10000)]
         public float diameter = 1000;
         [Header("宽度"), Range(0, 255)]
         public float width = 3;
