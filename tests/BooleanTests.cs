@@ -79,6 +79,22 @@ namespace Bim.Tests
         }
 
         [Fact]
+        public void KeyGKeepsTheMaterialOfTheSubmeshThatIsLeft()
+        {
+            BooleanTarget target = StartScene();
+            // obj0 = the two cubes of BooleanCube; obj1 swallows the upper cube (submesh 0), so only
+            // the lower cube's submesh is left.
+            BooleanCube twoCubes = GameObject.Find("BooleanCube").GetComponent<BooleanCube>();
+            target.obj0 = twoCubes.transform;
+            target.obj1.position = new Vector3(0, 0.6f, 0);
+            target.obj1.localScale = new Vector3(2, 1.2f, 2);
+            Press(KeyCode.G);
+
+            Assert.Equal(1, Result(target).subMeshCount);
+            Assert.Equal(new[] { twoCubes.m1 }, target.GetComponent<MeshRenderer>().sharedMaterials);
+        }
+
+        [Fact]
         public void BooleanConvexTurnsItsCubeIntoAnOutwardHullAndDropsPointsOnTheHullsFaces()
         {
             StartScene();

@@ -130,6 +130,20 @@ namespace Bim.Tests
             Assert.False(Physics.Raycast(new Ray(at + new Vector3(0, -0.2f, 0), Vector3.down), 2.5f, ~(1 << Bim.Terrain.TerrainConfig.layer)));
         }
 
+        // The assembled inspection well's valve sits in the shaft on its pier (top 2.8 - 0.3 down),
+        // not above the cover.
+        [Fact]
+        public void PinZhJChJRecordShowsTheValveOnThePierInTheShaft()
+        {
+            TestHost.Start(Host.Scenes.Loader, "http://127.0.0.1/index.html?id=build-pinzhjchj&type=BUILD");
+            Assert.True(TestHost.RunUntil(() => CommonUtils.UiDisplayModel != null, 1500));
+            JianChaJingYuZhiModel model = Assert.IsType<JianChaJingYuZhiModel>(CommonUtils.UiDisplayModel);
+            Bounds valve = Bounds(WorldVertices(model.transform.Find("闸阀")));
+            Vector3 at = model.transform.position;
+            Assert.InRange(valve.min.y, at.y - 2.5f - 0.01f, at.y - 2.4f);
+            Assert.True(valve.max.y < at.y - 2f);
+        }
+
         static Bounds Bounds(List<Vector3> points)
         {
             Assert.NotEmpty(points);
@@ -181,6 +195,26 @@ namespace Bim.Tests
             Assert.Equal(route[0], rows[0]);
             for (int i = 1; i < rows.Count; i++)
                 Assert.InRange(Vector3.Distance(rows[i - 1], rows[i]), 3.95f, 4.0001f);
+        }
+
+        // A three-point route is one swept segment, closed at both ends: a closed mesh holds the
+        // same volume whatever origin it is measured from.
+        [Fact]
+        public void SuiDongModelOnOneSegmentClosesItsLiningAtBothEnds()
+        {
+            List<Vector3> route = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(40, 0, 0), new Vector3(40, 0, 40) };
+            LinearitySuiDongModel model = OnRoute<LinearitySuiDongModel>(route);
+            foreach (string part in new[] { "顶拱", "侧墙", "底板" })
+            {
+                Mesh mesh = model.transform.Find(part).GetComponent<MeshFilter>().sharedMesh;
+                Mesh moved = new Mesh();
+                moved.vertices = mesh.vertices.Select(p => p + new Vector3(100, 100, 100)).ToArray();
+                moved.subMeshCount = mesh.subMeshCount;
+                for (int s = 0; s < mesh.subMeshCount; s++)
+                    moved.SetTriangles(mesh.GetTriangles(s), s);
+                float volume = Volume.GetInstance().VolumeOfMesh(mesh);
+                Assert.Equal(volume, Volume.GetInstance().VolumeOfMesh(moved), volume * 0.01f);
+            }
         }
 
         // The sweep's rules: pieces join where the last one ended, corners are rounded with the

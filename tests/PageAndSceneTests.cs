@@ -1,4 +1,5 @@
 using System.Linq;
+using Bim.Component;
 using Bim.Model;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +16,15 @@ namespace Bim.Tests
         static string PageMessage(string id, string name)
         {
             return "[page] SendWebMessage(\"{\\\"id\\\":\\\"" + id + "\\\",\\\"name\\\":\\\"" + name + "\\\",\\\"type\\\":\\\"BUILD\\\"}\")";
+        }
+
+        static void Rebuild(System.Func<bool> rebuilt)
+        {
+            Engine.PressKey(KeyCode.Space);
+            Engine.RunFrame();
+            Engine.ReleaseKey(KeyCode.Space);
+            Assert.True(TestHost.RunUntil(rebuilt, 60));
+            Engine.RunFrame();
         }
 
         [Fact]
@@ -60,16 +70,193 @@ namespace Bim.Tests
             Assert.Same(model.transform, Camera.main.GetComponent<ModelCamera>().model);
             int parts = model.GetComponentsInChildren<BaseObject>().Length;
 
-            Engine.PressKey(KeyCode.Space);
-            Engine.RunFrame();
-            Engine.ReleaseKey(KeyCode.Space);
-            Assert.True(TestHost.RunUntil(() => model.zhiDun != first, 60));
-            Engine.RunFrame();
+            Rebuild(() => model.zhiDun != first);
             Assert.True(first == null);
             Assert.Single(Object.FindObjectsOfType<ZhiDunModel>());
             Assert.Equal(parts, model.GetComponentsInChildren<BaseObject>().Length);
             Assert.True(model.zhiDun.GetComponent<MeshFilter>().sharedMesh.vertexCount > 0);
             Assert.Equal("C25砼", model.zhiDun.materialsObj.Name);
+        }
+
+        [Fact]
+        public void GameManagerPricesTheStepIronsByTheirRungs()
+        {
+            TestHost.StartGame("TaBuComponent");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<Bim.Component.TaBuComponent>()?.weight > 0, 60));
+            Assert.Equal(5 * 1.58f, Object.FindObjectOfType<Bim.Component.TaBuComponent>().weight, 3);
+        }
+
+        // A rebuild on Space gives the weir armour the same shape again.
+        [Fact]
+        public void SpaceRebuildsTheWeirArmourToTheSameShape()
+        {
+            TestHost.StartGame("TuoFengYanKangChongCengComponent");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<Bim.Component.TuoFengYanKangChongCengComponent>()?.meshFilter?.sharedMesh != null, 60));
+            Bim.Component.TuoFengYanKangChongCengComponent part = Object.FindObjectOfType<Bim.Component.TuoFengYanKangChongCengComponent>();
+            Mesh first = part.meshFilter.sharedMesh;
+
+            Rebuild(() => part.meshFilter.sharedMesh != first);
+            Assert.Equal(first.vertices, part.meshFilter.sharedMesh.vertices);
+        }
+
+        // A stilling basin 3 wide with 0.3 blocks 0.3 apart from 0.36: four fit (a fifth would end
+        // at 1.56).
+        [Fact]
+        public void StillingBlocksFillTheRowWithoutPassingItsWidth()
+        {
+            TestHost.StartGame("XiaoLiDunComponent");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<XiaoLiDunComponent>()?.GetComponent<MeshFilter>().sharedMesh != null, 60));
+            XiaoLiDunComponent row = Object.FindObjectOfType<XiaoLiDunComponent>();
+            row.width_total = 3f;
+            row.startZ = 0.36f;
+            row.width = 0.3f;
+            row.distanceZ = 0.3f;
+            row.layerX = 1;
+            Mesh first = row.GetComponent<MeshFilter>().sharedMesh;
+            Rebuild(() => row.GetComponent<MeshFilter>().sharedMesh != first);
+            // The fourth block ends at 0.36 - 1.5 + 3 x 0.6 + 0.3 = 0.96.
+            Assert.Equal(0.96f, row.GetComponent<MeshFilter>().sharedMesh.vertices.Max(p => p.z), 3);
+        }
+
+        // With a 1 m sill the base block under cut-off wall B is 1 - 0.3 - 0.3 = 0.4 high, as its
+        // h2 line says, and the wall stands on it.
+        [Fact]
+        public void DropSillBaseCarriesTheCutOffWall()
+        {
+            TestHost.StartGame("DieShuiModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<XiaonengDunComponent>() != null, 60));
+            Object.FindObjectOfType<DieShuiModel>().high_weikan = 1f;
+            Rebuild(() => Object.FindObjectOfType<XiaonengDunComponent>()?.highJiChu > 0.35f);
+            XiaonengDunComponent sill = Object.FindObjectOfType<XiaonengDunComponent>();
+            UnityEngine.Component wall = Object.FindObjectOfType<DieShuiModel>().lstComponents.Find(c => c != null && c.name == "齿墙B");
+            float baseTop = sill.GetComponent<MeshFilter>().sharedMesh.vertices.Where(p => p.x > sill.lengthDing + 0.01f).Max(p => p.y);
+            Assert.Equal(0.4f, baseTop, 3);
+            Assert.Equal(sill.transform.localPosition.y + baseTop, wall.transform.localPosition.y + wall.GetComponent<MeshFilter>().sharedMesh.vertices.Min(p => p.y), 3);
+        }
+
+        // Space rebuilds a pipe block from its own fields: a 2000 mm pipe gives the mesh a new
+        // block of 2000 mm gets.
+        [Theory]
+        [InlineData(typeof(ZhenDun1Component))]
+        [InlineData(typeof(ZhenDun2Component))]
+        [InlineData(typeof(ZhenDun3Component))]
+        [InlineData(typeof(ZhenDun4Component))]
+        [InlineData(typeof(ZhiDunSingleComponent))]
+        public void SpaceRebuildsAPipeBlockForItsNewDiameter(System.Type type)
+        {
+            TestHost.StartGame(type.Name);
+            Assert.True(TestHost.RunUntil(() => (Object.FindObjectOfType(type) as UnityEngine.Component)?.GetComponent<MeshFilter>().sharedMesh != null, 60));
+            BaseSingleComponent block = (BaseSingleComponent)Object.FindObjectOfType(type);
+            Mesh first = block.GetComponent<MeshFilter>().sharedMesh;
+            type.GetField("diameter").SetValue(block, 2000f);
+            Rebuild(() => block.GetComponent<MeshFilter>().sharedMesh != first);
+            BaseSingleComponent fresh = (BaseSingleComponent)new GameObject().AddComponent(type);
+            type.GetField("diameter").SetValue(fresh, 2000f);
+            fresh.material = block.material;
+            fresh.Generate(Vector3.zero);
+            Assert.Equal(fresh.GetComponent<MeshFilter>().sharedMesh.vertices, block.GetComponent<MeshFilter>().sharedMesh.vertices);
+        }
+
+        [Fact]
+        public void GameManagerBuildsTheLastWallSegmentToTheTotalLength()
+        {
+            TestHost.StartGame("DangQiangFuXieShiModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<DangQiangFuXieShiModel>()?.qiangTi != null, 60));
+            DangQiangFuXieShiModel model = Object.FindObjectOfType<DangQiangFuXieShiModel>();
+            // 30 m in 5 m segments with 0.2 m joints: the sixth runs from 26 m to 30 m along the
+            // model's own x.
+            model.transform.rotation = Quaternion.identity;
+            Assert.Equal(30f, model.qiangTi.GetComponent<MeshRenderer>().bounds.max.x, 3);
+        }
+
+        [Fact]
+        public void GameManagerRebuildsTheDouPoBasinAndSillOnceTheSlopeFitsAgain()
+        {
+            TestHost.StartGame("DouPoModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<DouPoModel>()?.douPo != null, 60));
+            DouPoModel model = Object.FindObjectOfType<DouPoModel>();
+            foreach (float slope in new[] { 50f, 10f })
+            {
+                Bim.Component.DiBanDouPoComponent first = model.douPo;
+                model.length_xiePo = slope;
+                Rebuild(() => model.douPo != first);
+            }
+            Assert.Contains(model.GetComponentsInChildren<BaseObject>(), part => part.name == "消力坎");
+            Assert.Contains(model.GetComponentsInChildren<BaseObject>(), part => part.name == "消力池");
+        }
+
+        [Fact]
+        public void GameManagerKeepsTheFangKongJingCoverDepthInMillimetres()
+        {
+            TestHost.StartGame("FangKongJingModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<FangKongJingModel>()?.transform.Find("井壁") != null, 60));
+            FangKongJingModel model = Object.FindObjectOfType<FangKongJingModel>();
+            Transform first = model.transform.Find("井壁");
+            // 2600 mm lies within the 2.4 to 3 m the table gives for a 600 mm pipe: the well goes
+            // 2.6 + 0.6 + 0.3 m deep.
+            model.high_fuTu = 2600;
+            Rebuild(() => model.transform.Find("井壁") != first);
+            Assert.Equal(2600f, model.high_fuTu);
+            Assert.Equal(-3.5f, model.transform.Find("井壁").GetComponent<MeshRenderer>().bounds.min.y, 3);
+        }
+
+        // A rebuild on Space starts the well's layer lists afresh: no destroyed layer is used again.
+        [Fact]
+        public void GameManagerRebuildsTheTubeWellWithOnlyItsNewLayers()
+        {
+            string log = TestHost.Capture(() =>
+            {
+                TestHost.StartGame("GuanJingModel");
+                Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<GuanJingModel>()?.lstLvLiaoCeng.Count > 0, 60));
+                GuanJingModel model = Object.FindObjectOfType<GuanJingModel>();
+                int layers = model.lstLvLiaoCeng.Count;
+                Engine.PressKey(KeyCode.Space);
+                Engine.RunFrame();
+                Engine.ReleaseKey(KeyCode.Space);
+                TestHost.RunUntil(() => false, 60);
+                Assert.Equal(layers, model.lstLvLiaoCeng.Count);
+                Assert.All(model.lstLvLiaoCeng.Concat(model.lstFengBiCeng), c => Assert.False(c == null));
+            });
+            Assert.DoesNotContain("[exception]", log);
+        }
+
+        // The gallery's last roof slab is the remainder, and the inlet-hole panels share the 20 m wall.
+        [Fact]
+        public void GameManagerBuildsTheGalleryRoofAndHolePanelsWithinItsLength()
+        {
+            TestHost.StartGame("JieShuiLangDaoModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<JieShuiLangDaoModel>()?.lstComponents.Count > 0, 100));
+            JieShuiLangDaoModel model = Object.FindObjectOfType<JieShuiLangDaoModel>();
+            Assert.Equal(0.3f, model.GetComponentsInChildren<Bim.Component.LiFangTiComponent>().Last(c => c.name == "顶板").length, 3);
+            Assert.Equal(model.length_langDao, model.GetComponentsInChildren<Bim.Component.ShenGuanMeiHuaComponent>().Where(c => c.name == "进水孔").Sum(c => c.length_total), 3);
+        }
+
+        [Fact]
+        public void WaterMeterWellPipesAndMeterRestOnThePier()
+        {
+            TestHost.StartGame("ShuiBiaoJingModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<ShuiBiaoJingModel>()?.transform.Find("水表") != null, 60));
+            ShuiBiaoJingModel model = Object.FindObjectOfType<ShuiBiaoJingModel>();
+            float pierTop = model.transform.Find("支墩").GetComponent<MeshRenderer>().bounds.max.y;
+            // The pipe axis is one pipe radius (40 mm) above the pier, near the well floor.
+            foreach (Transform part in model.transform)
+            {
+                if (part.name == "水管" || part.name == "水表")
+                    Assert.Equal(pierTop + model.diameter / 2000, part.position.y, 3);
+            }
+        }
+
+        [Fact]
+        public void RoundTankOfACapacityBelow100IsBuilt()
+        {
+            string log = TestHost.Capture(() =>
+            {
+                TestHost.StartGame("YuanXingXuShuiChiModel");
+                Engine.RunFrame();
+                Object.FindObjectOfType<YuanXingXuShuiChiModel>().volume = 70;
+                Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<YuanXingXuShuiChiModel>().dingBan != null, 60));
+            });
+            Assert.DoesNotContain("[exception]", log);
         }
 
         [Fact]
@@ -93,6 +280,20 @@ namespace Bim.Tests
             Bounds again = Bounds(rebuilt);
             Assert.Equal(built.size.x, again.size.x, 2);
             Assert.Equal(built.size.z, again.size.z, 2);
+        }
+
+        [Fact]
+        public void HubGroupWithAnOpeningWiderThanAGateSlabIsBuilt()
+        {
+            TestHost.Start(Host.Scenes.Group);
+            ModelGroupManager manager = Object.FindObjectOfType<ModelGroupManager>();
+            Assert.True(TestHost.RunUntil(() => manager.hubGroup != null && manager.hubGroup.xiaoLiChiModel != null, 5));
+            ModelGroup.HubGroup hub = manager.hubGroup;
+            // A 30 m opening leaves room for one bay per gate slab.
+            manager.lstparameter[1] = 30000;
+            manager.flag = true;
+            Assert.True(TestHost.RunUntil(() => manager.hubGroup != null && manager.hubGroup != hub && manager.hubGroup.xiaoLiChiModel != null, 5));
+            Assert.Equal(30f, manager.hubGroup.shuiZhaModel.width_kong);
         }
 
         static Bounds Bounds(UnityEngine.Component root)

@@ -65,6 +65,8 @@ namespace Bim.Tests
             Assert.InRange(east.x, 101f, 103f);
             Assert.Equal(0f, east.z, 3);
             Assert.InRange(north.z, 110.5f, 111.5f);
+            // The records give the coordinates as text; they convert the same.
+            Assert.Equal(east.x, CommonUtils.LatLngConvertToTransform("113.301", "0", "23.1").x, 2);
             Assert.Equal(0.375f, CommonUtils.ProgressFunc(0.5f, 2, 4));
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -121,6 +122,12 @@ namespace Bim.Tests
             // Without the offset the ground keeps its own heights.
             CommonUtils.terrainControl.GenerateTerrain(113.3, 23.1, false);
             Assert.Equal(0f, TerrainAsset.TerrainRoot.position.y);
+
+            // At depth 0 the root is drawn as a leaf, though it has no parent to hand over to.
+            CommonUtils.terrainControl.maxLevel = 0;
+            string log = TestHost.Capture(() => TestHost.RunUntil(() => false, 5));
+            CommonUtils.terrainControl.maxLevel = TerrainConfig.maxLevel = 19;
+            Assert.DoesNotContain("Exception", log);
         }
 
         [Fact]
@@ -161,9 +168,12 @@ namespace Bim.Tests
             Application.SetPersistentDataPath(dir);
             string oldUrl = TerrainOSS.url;
             TerrainHGT hgt = new TerrainHGT();
+            CultureInfo culture = CultureInfo.CurrentCulture;
             try
             {
                 TerrainOSS.url = new Uri(dir + "/").AbsoluteUri;
+                // A locale with decimal commas reads the catalogue's dotted numbers all the same.
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
                 Run(hgt.LoadConfig());
                 Assert.True(hgt.isInit);
                 Assert.False(hgt.isError);
@@ -201,6 +211,7 @@ namespace Bim.Tests
             {
                 hgt.Close();
                 TerrainOSS.url = oldUrl;
+                CultureInfo.CurrentCulture = culture;
             }
 
             // A terrain host without info.xml ends the wait with an error, so tiles finish flat.
