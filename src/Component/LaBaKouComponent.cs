@@ -6,7 +6,7 @@ namespace Bim.Component
     public class LaBaKouComponent : BaseMultiComponent
     {
         [Header("管径")]
-        [Range(0, 255)]
+        [Range(0, 10000)]
         public float diameter = 300;
         [Header("长度")]
         [Range(0, 255)]

@@ -10,7 +10,7 @@ namespace Bim.Component
     public class ShuiGuanComponent : BaseMultiComponent
     {
         [Header("直径")]
-        [Range(0, 255)]
+        [Range(0, 10000)]
         public float diameter = 300;
 
         [Header("长度")]

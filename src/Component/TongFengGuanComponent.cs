@@ -11,7 +11,7 @@ namespace Bim.Component
         [Range(0, 255)]
         public float radius_huan = 0.5f;
         [Header("直径")]
-        [Range(0, 255)]
+        [Range(0, 10000)]
         public float diameter_guan = 500f;
         [Header("高度")]
         [Range(0, 255)]
