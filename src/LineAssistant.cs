@@ -48,7 +48,7 @@ namespace Bim
         /// <summary>
         /// 衡重式挡墙
         /// </summary>
-        public LinearityDangQiangHengTalrolioShiModel DangQiangHengTalrolioShiPrefabs;
+        public LinearityDangQiangHengZhongShiModel DangQiangHengZhongShiPrefabs;
 
         /// <summary>
         /// 宾格网箱式挡墙
@@ -299,7 +299,7 @@ namespace Bim
             }
             else if (sectionType.Equals("HENGZSIDQ"))
             {
-                modelObject = Instantiate(DangQiangHengTalrolioShiPrefabs);
+                modelObject = Instantiate(DangQiangHengZhongShiPrefabs);
                 modelObject.name = "衡重式挡墙";
             }
             else if (sectionType.Equals("BINGWXSIDQ"))

@@ -66,7 +66,7 @@ namespace Bim.Tests
         [InlineData("shape-yuanxing", typeof(LinearityGuanDaoModel))]
         [InlineData("shape-fuxsidq", typeof(LinearityDangQiangFuXieShiModel))]
         [InlineData("shape-yangxsidq", typeof(LinearityDangQiangYangXieShiModel))]
-        [InlineData("shape-hengzsidq", typeof(LinearityDangQiangHengTalrolioShiModel))]
+        [InlineData("shape-hengzsidq", typeof(LinearityDangQiangHengZhongShiModel))]
         [InlineData("shape-bingwxsidq", typeof(LinearityDangQiangBingXiangShiModel))]
         [InlineData("shape-anpsidq", typeof(LinearityDangQiangAnPoModel))]
         public void ShapeRecordShowsItsSectionSweptAlongTheRoute(string id, Type type)

@@ -68,7 +68,7 @@ namespace Bim.Component
         {
             YangXieShi,
             FuXieShi,
-            HengTalrolioShi
+            HengZhongShi
         }
 
 
@@ -117,11 +117,11 @@ namespace Bim.Component
 
             angle3 = Mathf.Atan(1 / ratio_beiShuiXia) * CommonUtils.DU;
 
-            // Only HengTalrolioShi has a lower step. Every other style builds a single piece, and its
+            // Only HengZhongShi has a lower step. Every other style builds a single piece, and its
             // platform width and lower height are treated as zero for this build only.
             float width_tai = this.width_tai, high_xia = this.high_xia;
             count = 2;
-            if(dangQiangStyleEnum!= DangQiangStyleEnum.HengTalrolioShi)
+            if(dangQiangStyleEnum!= DangQiangStyleEnum.HengZhongShi)
             {
                 count = 1;
                 width_tai = high_xia = 0;

@@ -80,7 +80,7 @@ namespace Bim.Component
         public JieShuiQiangComponent jieShuiQiangPrefabs;
 
         private JuXingComponent chidi;
-        private JuXingComponent talrolioDuan;
+        private JuXingComponent zhongDuan;
         private JuXingComponent jingKou;
 
         private JuXingComponent paTi;
@@ -141,26 +141,26 @@ namespace Bim.Component
             // extends further downward.
             diBan.Generate(new Vector3(0, -high_chenShaChi, 0));
 
-            if (talrolioDuan == null)
+            if (zhongDuan == null)
             {
-                talrolioDuan = Instantiate<JuXingComponent>(juXingPrefabs);
-                talrolioDuan.transform.SetParent(this.transform);
+                zhongDuan = Instantiate<JuXingComponent>(juXingPrefabs);
+                zhongDuan.transform.SetParent(this.transform);
             }
 
-            talrolioDuan.name = "竖井中段";
-            talrolioDuan.width = high1_shuJing;
+            zhongDuan.name = "竖井中段";
+            zhongDuan.width = high1_shuJing;
 
-            talrolioDuan.length1 = biThickness_shuJing;
-            talrolioDuan.length2 = length_shuJing;
-            talrolioDuan.length3 = biThickness_shuJing;
+            zhongDuan.length1 = biThickness_shuJing;
+            zhongDuan.length2 = length_shuJing;
+            zhongDuan.length3 = biThickness_shuJing;
 
-            talrolioDuan.high1 = biThickness_shuJing;
-            talrolioDuan.high2 = biThickness_shuJing;
-            talrolioDuan.high3 = biThickness_shuJing + width_shuJing;
+            zhongDuan.high1 = biThickness_shuJing;
+            zhongDuan.high2 = biThickness_shuJing;
+            zhongDuan.high3 = biThickness_shuJing + width_shuJing;
 
-            talrolioDuan.transform.localRotation = Quaternion.Euler(-90, -90, 0);
+            zhongDuan.transform.localRotation = Quaternion.Euler(-90, -90, 0);
 
-            talrolioDuan.Generate(new Vector3(0, 0, 0));
+            zhongDuan.Generate(new Vector3(0, 0, 0));
 
 
             if (jingKou == null)

@@ -18,7 +18,7 @@ namespace Bim.Model
         public JiangQiShiDangQiangComponent dangQiangPrefabs;
 
         public float lengthQian;
-        public float lengthTalrolio = 1f;
+        public float lengthZhong = 1f;
         public float lengthHou = 1f;
         public float highQian = 2f;
         public float highHou = 1f;
@@ -45,7 +45,7 @@ namespace Bim.Model
             dangQiang.high2 = highHou;
             dangQiang.highBase = highBase;
             dangQiang.length1 = lengthQian;
-            dangQiang.length2 = lengthTalrolio;
+            dangQiang.length2 = lengthZhong;
             dangQiang.length3 = lengthHou;
             dangQiang.ratioPo = ratioPo;
             dangQiang.ratio1 = ratioQiang;
@@ -55,7 +55,7 @@ namespace Bim.Model
 
             // Overall wall length is the sum of the three length parts. With the defaults 0 + 1 +
             // 1 it is 2 m.
-            float x = lengthQian + lengthTalrolio + lengthHou;
+            float x = lengthQian + lengthZhong + lengthHou;
             // The line starts at the top of the rear part (highBase + highHou). Its offset lifts
             // it by the height difference to the front part's height, which is 1 with the
             // defaults.

@@ -25,7 +25,7 @@ namespace Bim.Model {
 
         [Header("海漫中间宽b2")]
         [Range(0, 255)]
-        public float width_haiManTalrolio = 7;
+        public float width_haiManZhong = 7;
 
         [Header("海漫下游宽b3")]
         [Range(0, 255)]
@@ -127,7 +127,7 @@ namespace Bim.Model {
             haiMan.thicknessDi = thickness_haiMan;
 
             haiMan.widthQ = width_haiManQian;
-            haiMan.widthM = width_haiManTalrolio;
+            haiMan.widthM = width_haiManZhong;
             haiMan.widthH = width_haiManHou;
             haiMan.ratio = ratio_haiMan;
             haiMan.offsetQ = offset_qian;
@@ -198,7 +198,7 @@ namespace Bim.Model {
             // downstream widening offset; this also clears position2 for later use.
             if (length_haiManHou <= 0) {
                 this.position2 = 0;
-                mingCao.width = width_haiManTalrolio;
+                mingCao.width = width_haiManZhong;
             }
             mingCao.thickness_puGai = thickness_haiMan;
             mingCao.high_cao = this.high_cao;
@@ -217,7 +217,7 @@ namespace Bim.Model {
         public override void Generate(Vector3 uIPosition) {
             // && binds tighter than ||, so this returns when any width or the thickness is zero,
             // or when both lengths and the thickness are zero.
-            if (length_haiManQian == 0 && length_haiManHou == 0 && thickness_haiMan == 0 || width_haiManQian == 0 || width_haiManTalrolio == 0 || width_haiManHou == 0 || thickness_haiMan == 0) {
+            if (length_haiManQian == 0 && length_haiManHou == 0 && thickness_haiMan == 0 || width_haiManQian == 0 || width_haiManZhong == 0 || width_haiManHou == 0 || thickness_haiMan == 0) {
                 return;
             }
             Init();
@@ -235,19 +235,19 @@ namespace Bim.Model {
             float k = 0;
             // Edge angle on one side from its inward shift over the upstream length; with defaults
             // d = 2.5 - 1 - 3.5 = -2, k = -0.4.
-            float d = this.width_haiManQian / 2 - offset_qian - this.width_haiManTalrolio / 2;
+            float d = this.width_haiManQian / 2 - offset_qian - this.width_haiManZhong / 2;
             if (length_haiManQian != 0) {
                 k = d / this.length_haiManQian;
             }
             this.angle_qian1 = Mathf.Atan(k) * CommonUtils.DU;
-            d = this.width_haiManQian / 2 + offset_qian - this.width_haiManTalrolio / 2;
+            d = this.width_haiManQian / 2 + offset_qian - this.width_haiManZhong / 2;
             // Unlike the first angle this division has no zero guard; a zero upstream length gives
             // an infinite or NaN slope, so Atan yields ±90 degrees or NaN.
             k = d / this.length_haiManQian;
             this.angle_qian2 = Mathf.Atan(k) * CommonUtils.DU;
 
-            this.position1 = (this.width_haiManTalrolio - this.width_haiManQian) / 2 + offset_qian;
-            this.position2 = (this.width_haiManHou - this.width_haiManTalrolio) / 2 + offset_hou;
+            this.position1 = (this.width_haiManZhong - this.width_haiManQian) / 2 + offset_qian;
+            this.position2 = (this.width_haiManHou - this.width_haiManZhong) / 2 + offset_hou;
             if (ratio_haiMan <= 0) {
                 position3 = 0;
             }

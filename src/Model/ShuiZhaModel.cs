@@ -194,7 +194,7 @@ namespace Bim.Model
         /// </summary>
         [Header("中墩宽e2")]
         [Range(0, 255)]
-        public float width_talrolioDun = 2.6f;
+        public float width_zhongDun = 2.6f;
         /// <summary>
         /// 墩高 h4
         /// </summary>
@@ -563,7 +563,7 @@ namespace Bim.Model
                 {
                     // The remainder slab holds only mod bays. For example, with mod 1 this is 2*2
                     // + 2.6*0 + 6*1 = 10.
-                    diBan.width_diBan = width_bianDun * 2 + width_talrolioDun * (mod - 1) + width_kong * mod;
+                    diBan.width_diBan = width_bianDun * 2 + width_zhongDun * (mod - 1) + width_kong * mod;
                 }
                 // Slabs are laid out along Z with a 0.2 m joint (distance_feng) between them. With
                 // the defaults the offsets are 0, 27.4 and 54.8. The list index equals i only
@@ -606,7 +606,7 @@ namespace Bim.Model
                     chiQiang.width = length_diBan;
                     if (i == arrary)
                     {
-                        chiQiang.width = width_bianDun * 2 + width_talrolioDun * (mod - 1) + width_kong * mod;
+                        chiQiang.width = width_bianDun * 2 + width_zhongDun * (mod - 1) + width_kong * mod;
                     }
                     if (j == 0)
                     {
@@ -668,7 +668,7 @@ namespace Bim.Model
                     zhaDun.materialCode = code3;
                     zhaDun.isMiddleDun = true;
                     zhaDun.length = width_diBan;
-                    zhaDun.width = width_talrolioDun;
+                    zhaDun.width = width_zhongDun;
                     zhaDun.high = high_dun;
                     zhaDun.Rdepth1 = zhaDun.Ldepth1 = depth_lanWu + thickness_lanWu;
                     zhaDun.Rdepth2 = zhaDun.Ldepth2 = depth_jianXiu + thickness_jianXiu;
@@ -692,7 +692,7 @@ namespace Bim.Model
                     // This is the Z position of the left face of middle pier j. For j = 1 with the
                     // defaults it is 0 + 6 + 2 + 0 = 8, which is after the edge pier and one
                     // opening.
-                    float posX = diBanPositionZ[i] + width_kong * j + width_bianDun + width_talrolioDun * (j - 1);
+                    float posX = diBanPositionZ[i] + width_kong * j + width_bianDun + width_zhongDun * (j - 1);
                     if (j == 0)
                     {
                         zhaDun.isMiddleDun = false;
@@ -776,12 +776,12 @@ namespace Bim.Model
                         {
                             // This is the left face of opening j, which is the slab offset plus
                             // the edge pier plus j pitches of opening and pier.
-                            float posX = diBanPositionZ[i] + width_bianDun + (width_kong + width_talrolioDun) * j;
+                            float posX = diBanPositionZ[i] + width_bianDun + (width_kong + width_zhongDun) * j;
                             kaCao.Generate(new Vector3(0, high_dun, posX));
                         }
                         else if (a == 1)
                         {
-                            float posX = diBanPositionZ[i] + width_bianDun + width_kong + (width_kong + width_talrolioDun) * j;
+                            float posX = diBanPositionZ[i] + width_bianDun + width_kong + (width_kong + width_zhongDun) * j;
                             kaCao.Generate(new Vector3(0, high_dun, posX));
                             kaCao.transform.localScale = new Vector3(1, 1, -1);
                         }
@@ -830,7 +830,7 @@ namespace Bim.Model
                     xiongQiang.number_Liang = number_jianXiuLiang;
                     xiongQiang.length_DaoJiao = length_jianXiuDaoJiao;
                     xiongQiang.thickness_Ban = thickness_jianXiuBan;
-                    float positionX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float positionX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
                     // The wall is placed upstream of the slot. This is the slot centre minus half
                     // the slot, its lining, the beam length and the slab thickness. Its top sits
                     // under the deck and one beam thickness.
@@ -898,7 +898,7 @@ namespace Bim.Model
                     xiongQiang.number_Liang = number_gongZuoLiang;
                     xiongQiang.length_DaoJiao = length_gongZuoDaoJiao;
                     xiongQiang.thickness_Ban = thickness_gongZuoBan;
-                    float positionX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float positionX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
                     xiongQiang.Generate(new Vector3(distance_gongZuo - width_gongZuo / 2 - thickness_gongZuo - length_gongZuoLiang - thickness_gongZuoBan, high_dun - thickness_dingBan - thickness_gongZuoLiang, positionX));
                     MaterialObject materialObj_1 = new MaterialObject();
                     MaterialObject materialObj_2 = new MaterialObject();
@@ -959,11 +959,11 @@ namespace Bim.Model
                     // linings on either side of each gap.
                     zhaDingBan.length1 = distance_dun2 + thickness_lanWu + thickness_jianXiu;
                     zhaDingBan.length2 = distance_dun3 + thickness_jianXiu + thickness_gongZuo;
-                    zhaDingBan.radius1_Q = zhaDingBan.radius2_Q = width_talrolioDun / 2;
+                    zhaDingBan.radius1_Q = zhaDingBan.radius2_Q = width_zhongDun / 2;
                     zhaDingBan.length_Q = distance_lanWu - width_lanWu / 2;
                     zhaDingBan.length_H = width_diBan - distance_gongZuo - width_gongZuo / 2;
                     zhaDingBan.radius1_H = zhaDingBan.radius2_H = 0;
-                    float posX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float posX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
                     // Without a trash-rack slot, the upstream deck segment reaches to the next
                     // slot that exists.
                     if (distance_lanWu == 0)
@@ -977,7 +977,7 @@ namespace Bim.Model
                     }
                     if (isDunWeiLiuXian && isGongZuoZha)
                     {
-                        zhaDingBan.radius1_H = zhaDingBan.radius2_H = width_talrolioDun;
+                        zhaDingBan.radius1_H = zhaDingBan.radius2_H = width_zhongDun;
                     }
                     // The first bay in a row meets an edge pier, so its upstream rounding uses the
                     // edge pier width and it has no tail rounding.
@@ -1041,12 +1041,12 @@ namespace Bim.Model
 
                     zhaDingBan.length_Q = width_bianDun;
                     zhaDingBan.length_H = width_diBan - zhaDingBan.length_Q;
-                    zhaDingBan.radius1_Q = zhaDingBan.radius2_Q = width_talrolioDun / 2;
+                    zhaDingBan.radius1_Q = zhaDingBan.radius2_Q = width_zhongDun / 2;
                     zhaDingBan.radius1_H = zhaDingBan.radius2_H = 0;
                     zhaDingBan.distance1 = zhaDingBan.distance2 = zhaDingBan.distance3 = zhaDingBan.length1 = zhaDingBan.length2 = 0;
                     if (isDunWeiLiuXian)
                     {
-                        zhaDingBan.radius1_H = zhaDingBan.radius2_H = width_talrolioDun;
+                        zhaDingBan.radius1_H = zhaDingBan.radius2_H = width_zhongDun;
                     }
                     if (j == 0)
                     {
@@ -1059,7 +1059,7 @@ namespace Bim.Model
                         zhaDingBan.radius1_H = 0;
                     }
                     zhaDingBan.material = zhaDingBan.mat_cache = mat6;
-                    float posX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float posX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
                     zhaDingBan.Generate(new Vector3(0, 0, posX));
                     MaterialObject materialObj_1 = new MaterialObject();
                     MaterialObject materialObj_2 = new MaterialObject();
@@ -1136,12 +1136,12 @@ namespace Bim.Model
                     tuoFengYan.angle3 = angle3_tuoFengYan;
                     tuoFengYan.ratio = ratio_tuoFengYan;
                     tuoFengYan.lengthQ_hu = width_bianDun;
-                    tuoFengYan.lengthH_hu = width_talrolioDun;
-                    tuoFengYan.radius1_Q = tuoFengYan.radius2_Q = width_talrolioDun / 2;
+                    tuoFengYan.lengthH_hu = width_zhongDun;
+                    tuoFengYan.radius1_Q = tuoFengYan.radius2_Q = width_zhongDun / 2;
                     tuoFengYan.radius1_H = tuoFengYan.radius2_H = 0;
                     if (isDunWeiLiuXian)
                     {
-                        tuoFengYan.radius1_H = tuoFengYan.radius2_H = width_talrolioDun;
+                        tuoFengYan.radius1_H = tuoFengYan.radius2_H = width_zhongDun;
                     }
                     if (j == 0)
                     {
@@ -1153,14 +1153,14 @@ namespace Bim.Model
                         tuoFengYan.radius1_Q = width_bianDun;
                         tuoFengYan.radius1_H = 0;
                     }
-                    float posX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float posX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
                     if (isGongZuoZha)
                     {
                         // The gate line is the service slot when there is one, and otherwise the
                         // crest distance l.
                         this.positionX_huMenStart = distance_gongZuo;
                         tuoFengYan.lengthQ_yan = distance_gongZuo - width_bianDun;
-                        tuoFengYan.lengthH_yan = width_diBan - distance_gongZuo - width_talrolioDun;
+                        tuoFengYan.lengthH_yan = width_diBan - distance_gongZuo - width_zhongDun;
                         // The weir is generated at the origin first, because its crest height is
                         // only known after Generate. It is then moved so the crest sits at the
                         // gate line.
@@ -1176,7 +1176,7 @@ namespace Bim.Model
                     {
                         this.positionX_huMenStart = distance_tuoFengYan;
                         tuoFengYan.lengthQ_yan = distance_tuoFengYan - width_bianDun;
-                        tuoFengYan.lengthH_yan = width_diBan - distance_tuoFengYan - width_talrolioDun;
+                        tuoFengYan.lengthH_yan = width_diBan - distance_tuoFengYan - width_zhongDun;
                         tuoFengYan.Generate(Vector3.zero);
                         high_tuoFengY = Mathf.Abs(tuoFengYan.high_yanFeng);
                         thickness_tuoFengYan = tuoFengYan.thickness_yanDi;
@@ -1227,12 +1227,12 @@ namespace Bim.Model
                     hXtuoFengTong.angle3 = angle3_tuoFengYan;
                     hXtuoFengTong.ratio = ratio_tuoFengYan;
                     hXtuoFengTong.lengthQ_hu = width_bianDun;
-                    hXtuoFengTong.lengthH_hu = width_talrolioDun;
-                    hXtuoFengTong.radius1_Q = hXtuoFengTong.radius2_Q = width_talrolioDun / 2;
+                    hXtuoFengTong.lengthH_hu = width_zhongDun;
+                    hXtuoFengTong.radius1_Q = hXtuoFengTong.radius2_Q = width_zhongDun / 2;
                     hXtuoFengTong.radius1_H = hXtuoFengTong.radius2_H = 0;
                     if (isDunWeiLiuXian)
                     {
-                        hXtuoFengTong.radius1_H = hXtuoFengTong.radius2_H = width_talrolioDun;
+                        hXtuoFengTong.radius1_H = hXtuoFengTong.radius2_H = width_zhongDun;
                     }
                     if (j == 0)
                     {
@@ -1244,21 +1244,21 @@ namespace Bim.Model
                         hXtuoFengTong.radius1_Q = width_bianDun;
                         hXtuoFengTong.radius1_H = 0;
                     }
-                    float posX = diBanPositionZ[i] + (width_kong + width_talrolioDun) * j + width_bianDun;
+                    float posX = diBanPositionZ[i] + (width_kong + width_zhongDun) * j + width_bianDun;
 
                     float length = 0;
                     if (isGongZuoZha)
                     {
                         positionX_huMenStart = distance_gongZuo;
                         hXtuoFengTong.lengthQ_yan = distance_gongZuo - width_bianDun;
-                        hXtuoFengTong.lengthH_yan = width_diBan - distance_gongZuo - width_talrolioDun;
+                        hXtuoFengTong.lengthH_yan = width_diBan - distance_gongZuo - width_zhongDun;
                         length = width_gongZuo + thickness_gongZuo * 2;
                     }
                     else
                     {
                         positionX_huMenStart = distance_tuoFengYan;
                         hXtuoFengTong.lengthQ_yan = distance_tuoFengYan - width_bianDun;
-                        hXtuoFengTong.lengthH_yan = width_diBan - distance_tuoFengYan - width_talrolioDun;
+                        hXtuoFengTong.lengthH_yan = width_diBan - distance_tuoFengYan - width_zhongDun;
                         length = width_huXingTong;
                     }
 
@@ -1349,7 +1349,7 @@ namespace Bim.Model
                         zhuDun.angle = angleRatation_zhiJiao;
                         if (j == 0)
                         {
-                            float posX = diBanPositionZ[k] + width_bianDun + (width_kong + width_talrolioDun) * i;
+                            float posX = diBanPositionZ[k] + width_bianDun + (width_kong + width_zhongDun) * i;
                             zhuDun.Generate(new Vector3(ZhiJiaoPositionX + offset_zhiJiaoX, ZhiJiaoPositionY + offset_zhiJiaoY, posX));
                             // Each support is rotated about Z by the hinge angle. The second one
                             // is mirrored in Z onto the opposite pier face.
@@ -1357,7 +1357,7 @@ namespace Bim.Model
                         }
                         else if (j == 1)
                         {
-                            float posX = diBanPositionZ[k] + width_bianDun + width_kong + (width_kong + width_talrolioDun) * i;
+                            float posX = diBanPositionZ[k] + width_bianDun + width_kong + (width_kong + width_zhongDun) * i;
                             zhuDun.Generate(new Vector3(ZhiJiaoPositionX + offset_zhiJiaoX, ZhiJiaoPositionY + offset_zhiJiaoY, posX));
                             zhuDun.transform.localScale = new Vector3(1, 1, -1);
                             zhuDun.transform.localRotation = Quaternion.Euler(0, 0, angleRatation_zhiJiao);
@@ -1423,7 +1423,7 @@ namespace Bim.Model
                         huXingTong.angleDown_N = angle2;
                         if (j == 0)
                         {
-                            float posX = diBanPositionZ[k] + width_bianDun + (width_kong + width_talrolioDun) * i;
+                            float posX = diBanPositionZ[k] + width_bianDun + (width_kong + width_zhongDun) * i;
                             // The arcs are nudged 0.001 inward from each pier face, and mirrored
                             // in X so they open upstream.
                             huXingTong.Generate(new Vector3(ZhiJiaoPositionX, ZhiJiaoPositionY, posX + 0.001f));
@@ -1431,7 +1431,7 @@ namespace Bim.Model
                         }
                         else if (j == 1)
                         {
-                            float posX = diBanPositionZ[k] + width_bianDun + width_kong + (width_kong + width_talrolioDun) * i;
+                            float posX = diBanPositionZ[k] + width_bianDun + width_kong + (width_kong + width_zhongDun) * i;
                             huXingTong.Generate(new Vector3(ZhiJiaoPositionX, ZhiJiaoPositionY, posX - 0.001f));
                             huXingTong.transform.localScale = new Vector3(-1, 1, 1);
                         }
@@ -1467,7 +1467,7 @@ namespace Bim.Model
             // piers, divided by one pier-plus-opening pitch. With the defaults, (30 - 2*2) / (2.6
             // + 6) = 3.02, so maxNumber is 3. A result below 1 is raised to one bay per slab, so
             // the following division and modulo stay defined.
-            maxNumber = (int)((30 - width_bianDun * 2) / (width_talrolioDun + width_kong));
+            maxNumber = (int)((30 - width_bianDun * 2) / (width_zhongDun + width_kong));
             if (maxNumber < 1)
                 maxNumber = 1;
             // arrary is the number of full slabs and mod is the number of bays left over for one
@@ -1484,7 +1484,7 @@ namespace Bim.Model
             // middle piers and number openings. With the defaults it is 2*2 + 2.6*2 + 6*3 = 27.2.
             // When total_zhaKong is less than maxNumber, the single slab is sized to the actual
             // bay count.
-            length_diBan = width_bianDun * 2 + width_talrolioDun * (number - 1) + width_kong * number;
+            length_diBan = width_bianDun * 2 + width_zhongDun * (number - 1) + width_kong * number;
             // Every SetTo method indexes this list by slab, and only SetToDiBan fills it. That is
             // why SetToDiBan must run first.
             diBanPositionZ = new List<float>();
@@ -1536,7 +1536,7 @@ namespace Bim.Model
                 isDunWeiLiuXian = true;
                 // Any nonzero tail radius turns on streamlined pier tails and is then overwritten
                 // with the middle pier width. The entered value therefore only acts as a switch.
-                radius_dunWei = width_talrolioDun;
+                radius_dunWei = width_zhongDun;
             }
             // The order matters. The piers set distance_dun2, distance_dun3 and length_total,
             // which the deck and dimension lines read. The weirs set positionX_huMenStart,
@@ -1557,12 +1557,12 @@ namespace Bim.Model
             // This is set before the lines are drawn, so LateUpdate can start removing model lines
             // only after a full build.
             complete = true;
-            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(width_diBan, high_dun, 0), new Vector3(0, 0, -width_talrolioDun), "闸宽:" + width_diBan + "m", null);
-            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(0, 0, 0), new Vector3(0, 0, -width_talrolioDun), "闸高H:" + high_dun + "m", null);
+            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(width_diBan, high_dun, 0), new Vector3(0, 0, -width_zhongDun), "闸宽:" + width_diBan + "m", null);
+            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(0, 0, 0), new Vector3(0, 0, -width_zhongDun), "闸高H:" + high_dun + "m", null);
             // length_total is only assigned by the last edge pier. If high_dun is 0 the piers are
             // skipped, and this line keeps the length from a previous run.
-            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(0, high_dun, length_total), new Vector3(0, width_talrolioDun, 0), "闸总长"+ length_total + "m",null);
-            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(width_diBan / 2, high_dun, width_bianDun), new Vector3(width_diBan / 2, high_dun, width_bianDun + width_kong), new Vector3(0, width_talrolioDun, 0), "闸孔宽B:" + width_kong + "m", null);
+            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(0, high_dun, 0), new Vector3(0, high_dun, length_total), new Vector3(0, width_zhongDun, 0), "闸总长"+ length_total + "m",null);
+            CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(width_diBan / 2, high_dun, width_bianDun), new Vector3(width_diBan / 2, high_dun, width_bianDun + width_kong), new Vector3(0, width_zhongDun, 0), "闸孔宽B:" + width_kong + "m", null);
             CreateLineObject(DrawlineStyleEnum.altitudeLine, new Vector3(-width_diBan/10,0,0), new Vector3(0, high_dun + 3, 0), new Vector3(0, 0, 0), "▽" + designElevation, null);
             #endregion
             SetToPositionRotation(uIPosition, 0f);

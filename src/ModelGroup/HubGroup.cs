@@ -124,7 +124,7 @@ namespace ModelGroup
             haiManModel.transform.SetParent(transform);
             haiManModel.length_haiMan = length_haiMan;
             haiManModel.width_haiManHou = width_hub;
-            haiManModel.width_haiManTalrolio = width_hub - 2;
+            haiManModel.width_haiManZhong = width_hub - 2;
             haiManModel.width_haiManQian = width_hub - 2;
             haiManModel.cameraDistance = 120;
             haiManModel.Generate(Vector3.zero);
@@ -139,7 +139,7 @@ namespace ModelGroup
                 dangQiangJiangQiShiModel.transform.SetParent(transform);
                 dangQiangJiangQiShiModel.lengthQian = 0;
                 // Matches the 1:4 basin entry run so the wall follows the drop.
-                dangQiangJiangQiShiModel.lengthTalrolio = depth_xiaoLiChi * 4;
+                dangQiangJiangQiShiModel.lengthZhong = depth_xiaoLiChi * 4;
                 dangQiangJiangQiShiModel.lengthHou = length_xiaoLiChi + length_haiMan;
                 dangQiangJiangQiShiModel.highQian = high_shuiZha;
                 dangQiangJiangQiShiModel.highHou = high_shuiZha / 2;

@@ -32,7 +32,7 @@ SHAPE = [
     ('UXQ', 'LinearityUXingModel', 'U型渠'), ('YUANXING', 'LinearityGuanDaoModel', '圆形管道'),
     ('FUXSIDQ', 'LinearityDangQiangFuXieShiModel', '俯斜式挡墙'),
     ('YANGXSIDQ', 'LinearityDangQiangYangXieShiModel', '仰斜式挡墙'),
-    ('HENGZSIDQ', 'LinearityDangQiangHengTalrolioShiModel', '衡重式挡墙'),
+    ('HENGZSIDQ', 'LinearityDangQiangHengZhongShiModel', '衡重式挡墙'),
     ('BINGWXSIDQ', 'LinearityDangQiangBingXiangShiModel', '宾格网箱式挡墙'),
     ('ANPSIDQ', 'LinearityDangQiangAnPoModel', '岸坡挡墙'),
 ]

@@ -6,7 +6,7 @@ namespace Bim.Model
     /// <summary>
     /// 折线挡墙(连续型)绘制衡重式
     /// </summary>
-    public class LinearityDangQiangHengTalrolioShiModel :BaseModel
+    public class LinearityDangQiangHengZhongShiModel :BaseModel
     {
         [Range(5, 8)]
         [Header("拐弯半径系数")]

@@ -4,10 +4,10 @@ using UnityEngine;
 namespace Bim.Model
 {
     /// <summary>
-    /// Segmented retaining wall with the HengTalrolioShi body. The wall has an upper part of height
+    /// Segmented retaining wall with the HengZhongShi body. The wall has an upper part of height
     /// high_ding and a lower part below it, with a ledge of width_tai between them.
     /// </summary>
-    public class DangQiangTalrolioLiShiModel : BaseModel
+    public class DangQiangZhongLiShiModel : BaseModel
     {
         /// <summary>
         /// 墙体
@@ -145,7 +145,7 @@ namespace Bim.Model
                 qiangTi.name = "墙体";
                 qiangTi.material = qiangTi.mat_cache = mat1;
 
-                qiangTi.dangQiangStyleEnum = DangShuiQiangTiComponent.DangQiangStyleEnum.HengTalrolioShi;
+                qiangTi.dangQiangStyleEnum = DangShuiQiangTiComponent.DangQiangStyleEnum.HengZhongShi;
                 qiangTi.length = length_div;
                 // Only the last segment takes mod (4 in that example) as its length.
                 if (i == (int)number)
