@@ -7,7 +7,7 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// Boolean and volume work (J16, J14): the host's Boolean scene (two unit cubes overlapping by
+    /// Boolean and volume work: the host's Boolean scene (two unit cubes overlapping by
     /// half: Cube0 at the origin, Cube1 at x 0.5), and a SHAPE project's combine and volume steps
     /// from the program's start.
     /// </summary>

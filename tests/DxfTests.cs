@@ -9,7 +9,7 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// CAD sheets written as DXF files (J15): the drawing models through the GameManager scene, and the
+    /// CAD sheets written as DXF files: the drawing models through the GameManager scene, and the
     /// hatch-pattern sheet of the DxfPattern scene. Each file is read back by a second parse of its
     /// code/value pairs.
     /// </summary>

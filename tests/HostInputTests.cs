@@ -6,7 +6,7 @@ namespace Bim.Tests
 {
     /// <summary>
     /// The jobs that only the mouse, the window, the page, the inspector or an immediate-mode button
-    /// reach (issue 11), fed as the host's own input lines.
+    /// reach, fed as the host's own input lines.
     /// </summary>
     public class HostInputTests
     {
@@ -21,7 +21,7 @@ namespace Bim.Tests
             }
         }
 
-        // J9: once the camera has come to the well, 980-990,632 is on the lid of its shaft, which
+        // Once the camera has come to the well, 980-990,632 is on the lid of its shaft, which
         // stands just above the ground.
         [Fact]
         public void LeftDragPansRightDragOrbitsTheWheelZoomsAndOnlyAClickSelects()
@@ -44,7 +44,6 @@ namespace Bim.Tests
             Assert.True(camera.GetDistance() < distance);
         }
 
-        // J20
         [Fact]
         public void AResizeRescalesTheMainCanvas()
         {
@@ -61,7 +60,6 @@ namespace Bim.Tests
             }
         }
 
-        // J21
         [Fact]
         public void APageMessageReachesOnWebMessage()
         {
@@ -69,7 +67,6 @@ namespace Bim.Tests
             Assert.Contains("web消息: {\"cmd\":\"hello\"}", TestHost.Capture(() => Feed("page {\"cmd\":\"hello\"}")));
         }
 
-        // J18
         [Fact]
         public void SettingTheHubSizesAndFlagRebuildsTheHubWithThem()
         {

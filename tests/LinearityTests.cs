@@ -9,7 +9,7 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// Issue 3: the linear-route parts (LinearityBaseComponent, LinearityPlacementComponent,
+    /// The linear-route parts (LinearityBaseComponent, LinearityPlacementComponent,
     /// TiMianLinearityComponent, UXingLinearityComponent) and the two models ZhenDun1Model and
     /// GongShuiJingModel, each through the program's own path (Generate, then GenerateCost).
     /// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// The main program's jobs (issue 4), each run from the loader scene as the host starts it,
+    /// The main program's jobs, each run from the loader scene as the host starts it,
     /// against the server replacement, through the UI as a user drives it.
     /// </summary>
     public class MainSceneTests
@@ -42,7 +42,6 @@ namespace Bim.Tests
             }
         }
 
-        // J1
         [Fact]
         public void StartShowsTheProgressUpToFullThenTheModelOfThePageAddress()
         {
@@ -65,7 +64,6 @@ namespace Bim.Tests
             Assert.Equal("build-jianchj", CommonUtils.UiDisplayModel.id);
         }
 
-        // J2, J3, J5, J19
         [Fact]
         public void BuildModelFillsTheSidePanelAndDrawsItsDimensionLabels()
         {
@@ -94,8 +92,7 @@ namespace Bim.Tests
             Assert.NotEqual(before, label.anchoredPosition);
         }
 
-        // J5, J6
-        // J3 for every structure type the loader knows: each is shown from the start with a mesh,
+        // For every structure type the loader knows: each is shown from the start with a mesh,
         // and no frame throws.
         [Theory]
         [InlineData("build-kaicssz")] [InlineData("build-yuanxxsc")] [InlineData("build-juxxsc")] [InlineData("build-quansh")]
@@ -133,7 +130,7 @@ namespace Bim.Tests
             Assert.Equal("1200", UiText("控制尺寸/TextScript/井台宽"));
         }
 
-        // J6: what is saved when nothing changed, for text that is no number, and for an empty field.
+        // What is saved when nothing changed, for text that is no number, and for an empty field.
         [Fact]
         public void SaveSendsZeroForNonNumericMillimetresAndNothingWhenUnchanged()
         {
@@ -154,7 +151,7 @@ namespace Bim.Tests
             Assert.Equal("", saved["diJiYingLi"].ToString());
         }
 
-        // J7, J14: the code each model holds for the part (the 排架 hands its own over in
+        // The code each model holds for the part (the 排架 hands its own over in
         // GenerateCost), as the server's schema repeats it.
         [Theory]
         [InlineData("build-prxxszhend", "镇墩", "40251")]
@@ -185,7 +182,6 @@ namespace Bim.Tests
             Assert.Null(GameObject.Find("ComponentPanel(Clone)"));
         }
 
-        // J4, J8
         [Fact]
         public void ShapeRouteShowsItsStructuresAtItsPointsAndThePickerSwitchesBetweenThem()
         {
@@ -219,7 +215,6 @@ namespace Bim.Tests
             Assert.False(canvas.Find("视图/三维视图").gameObject.activeSelf);
         }
 
-        // J9, J10, J12
         [Fact]
         public void ViewsScreenshotAndPanelButtons()
         {
@@ -264,7 +259,6 @@ namespace Bim.Tests
             Assert.True(UIDriver.Find("视图/三维视图").activeSelf);
         }
 
-        // J19
         [Fact]
         public void ElevationLabelIsRemovedInComponentModeAndDrawnOnceBackInModelMode()
         {
@@ -278,7 +272,6 @@ namespace Bim.Tests
             Assert.Single(GameObject.FindObjectsOfType<Text>(), t => t.text == "▼");
         }
 
-        // J20
         [Fact]
         public void MainCanvasFollowsTheScreenHeight()
         {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Bim.Tests
 {
     /// <summary>
-    /// Issue 6 (J13): map tiles and height rasters streamed into terrain meshes under the models.
+    /// Map tiles and height rasters streamed into terrain meshes under the models.
     /// The server's raster is the plane 20 + 200(lng-113.2) + 100(lat-23.0) m in WGS-84; the
     /// program places tiles and models in GCJ-02 (the map tiles' frame).
     /// </summary>
