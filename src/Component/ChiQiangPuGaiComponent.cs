@@ -119,7 +119,7 @@ namespace Bim.Component
             }
             // Shifts the annotations onto the left leg at half the trapezoid height, following
             // angle1's lean.
-            float tp = -Mathf.Tan((90 - angle1) * 0.017453292f) * (high_ti / 2);
+            float tp = -Mathf.Tan((90 - angle1) * Mathf.Deg2Rad) * (high_ti / 2);
             CreateLineObject(DrawlineStyleEnum.scaleLine, new Vector3(tp, 0, -high_ti / 2), new Vector3(tp+ length_chiQiang, 0, -high_ti / 2), new Vector3(0, -distance, 0), "长l:" + (length_chiQiang * 1000).ToString() + "mm");
             distance = 0.5f;
             if (high_chiQiang > 3)

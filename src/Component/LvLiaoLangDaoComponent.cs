@@ -84,7 +84,7 @@ namespace Bim.Component
             //标注内容
             //标注1 厚度
 
-            float tanAngleU = 1 / (Mathf.Tan(angleU * 0.017453292f));
+            float tanAngleU = 1 / (Mathf.Tan(angleU * Mathf.Deg2Rad));
 
             var style = (int)DrawlineStyleEnum.scaleLine;
             CreateLineObject(

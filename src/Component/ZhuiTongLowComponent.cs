@@ -18,7 +18,7 @@ namespace Bim.Component
         {
             vertices.Clear();
             // The angle step in radians. With amount=8 it is 45 degrees, about 0.785 rad.
-            float r = 360f / amount * 0.017453292f;
+            float r = 360f / amount * Mathf.Deg2Rad;
             Vector3 o = new Vector3(0, high /2, 0); //上部顶点为中心点
             Vector3 oo = new Vector3(0, -high/2, 0);//下部顶点为中心点
             // Indices 0 and 1 are the cap centres, pulled toward each other by high_offset, so the

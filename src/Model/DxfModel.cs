@@ -159,12 +159,12 @@ namespace Bim.Model
         public bool GetDxfLinePoint(Vec2 p1, Vec2 d1, Vec2 p2, Vec2 d2, out Vec2 point)
         {
             point = Vec2.Zero;
-            double num1 = Vec2.CrossProduct(d1, d2);
-            if (num1 == 0.0)
+            double cross = Vec2.CrossProduct(d1, d2);
+            if (cross == 0.0)
             {
                 return false;
             }
-            double t = Vec2.CrossProduct(p2 - p1, d2) / num1;
+            double t = Vec2.CrossProduct(p2 - p1, d2) / cross;
             point = p1 + t * d1;
             return true;
         }

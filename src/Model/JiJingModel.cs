@@ -699,8 +699,8 @@ namespace Bim.Model
             float j = 0;
             float w = 0.25f;    //角钢向量
             // The brace tilt comes from a rise of 1 over a run of w minus the 0.025 flange width.
-            // That gives atan(1/0.225) ≈ 77.3°, converted from radians with 57.29578.
-            float sh = Mathf.Atan(1 / (w - 0.025f)) * 57.29578f;
+            // That gives atan(1/0.225) ≈ 77.3°, converted from radians with CommonUtils.DU.
+            float sh = Mathf.Atan(1 / (w - 0.025f)) * CommonUtils.DU;
             // Brace length is sqrt(1 + 0.25²) ≈ 1.031, based on the full width w rather than the
             // flange-reduced run used for the angle.
             float l = Mathf.Sqrt(1 + w * w);

@@ -308,14 +308,14 @@ namespace Bim.Model
             this.diBan.material = this.diBan.mat_cache = this.diBanMat;
             // Horizontal run of the pit bottom, including the wall thickness. With defaults, 0.6 +
             // 0.25 = 0.85.
-            float num = this.length_keng + this.thickness_bian;
+            float lengthKengDi = this.length_keng + this.thickness_bian;
             // Horizontal run of the sloped pit face, height × ratio. With defaults, 0.5 × 1 = 0.5.
-            float num2 = this.high_keng * this.ratio_keng;
-            this.diBan.length1 = num;
-            this.diBan.length2 = num2;
+            float lengthPo = this.high_keng * this.ratio_keng;
+            this.diBan.length1 = lengthKengDi;
+            this.diBan.length2 = lengthPo;
             // The remaining flat length after the pit and slope. With defaults, 3 − 0.6 − 0.5 +
             // 0.25 = 2.15.
-            this.diBan.length3 = this.length - this.length_keng - num2 + this.thickness_bian;
+            this.diBan.length3 = this.length - this.length_keng - lengthPo + this.thickness_bian;
             // The slab spans the inner width plus both walls. With defaults, 3 + 0.5 = 3.5.
             this.diBan.width = this.width + this.thickness_bian * 2f;
             this.diBan.thickness = this.thickness_di;
@@ -323,7 +323,7 @@ namespace Bim.Model
             this.diBan.ratioL = this.ratio_keng;
             // The slab starts where the slope ends and sits at the pool bottom. With defaults, the
             // origin is (1.35, −1, −1.75).
-            this.diBan.Generate(new Vector3(num + num2, -this.high, -this.width / 2f - this.thickness_bian));
+            this.diBan.Generate(new Vector3(lengthKengDi + lengthPo, -this.high, -this.width / 2f - this.thickness_bian));
             MaterialObject materialsObj2 = new MaterialObject();
             MaterialObject materialObject = new MaterialObject();
             materialsObj2.name = (materialObject.name = this.diBan.name);
@@ -339,10 +339,10 @@ namespace Bim.Model
         {
             // When the bedding is switched off, its margin and thickness become zero, so the layer
             // keeps the slab's footprint with no depth.
-            float num2 = this.edge_dianCeng;
+            float edge = this.edge_dianCeng;
             if (!this.dianCengIsUse)
             {
-                num2 = 0f;
+                edge = 0f;
             }
             this.dianCeng = Instantiate<Component.DianCengChiQiangComponent>(this.dianCengPrefabs);
             this.dianCeng.transform.SetParent(base.transform);
@@ -350,20 +350,20 @@ namespace Bim.Model
             this.dianCeng.material = this.dianCeng.mat_cache = this.dianCengMat;
             // This is the slab's first run widened by the margin. With defaults, 0.6 + 0.25 + 0.1
             // = 0.95.
-            float num3 = this.length_keng + this.thickness_bian + num2;
-            float num4 = this.high_keng * this.ratio_keng;
-            this.dianCeng.length1 = num3;
-            this.dianCeng.length2 = num4;
+            float lengthKengDi = this.length_keng + this.thickness_bian + edge;
+            float lengthPo = this.high_keng * this.ratio_keng;
+            this.dianCeng.length1 = lengthKengDi;
+            this.dianCeng.length2 = lengthPo;
             // With defaults, 3 − 0.6 − 0.5 + 0.25 + 0.1 = 2.25.
-            this.dianCeng.length3 = this.length - this.length_keng - num4 + this.thickness_bian + num2;
+            this.dianCeng.length3 = this.length - this.length_keng - lengthPo + this.thickness_bian + edge;
             // A margin is added on both sides. With defaults, 3 + 0.5 + 0.2 = 3.7.
-            this.dianCeng.width = this.width + this.thickness_bian * 2f + num2 * 2f;
+            this.dianCeng.width = this.width + this.thickness_bian * 2f + edge * 2f;
             this.dianCeng.thickness = this.dianCengIsUse ? this.thickness_dianCeng : 0f;
             this.dianCeng.length4 = (this.dianCeng.length5 = 0f);
             this.dianCeng.ratioL = this.ratio_keng;
             // The layer sits directly under the slab, one slab thickness lower, and is shifted out
             // by the margin. With defaults, the origin is (1.35, −1.25, −1.85).
-            this.dianCeng.Generate(new Vector3(num3 + num4 - num2, -this.high - this.thickness_di, -this.width / 2f - this.thickness_bian - num2));
+            this.dianCeng.Generate(new Vector3(lengthKengDi + lengthPo - edge, -this.high - this.thickness_di, -this.width / 2f - this.thickness_bian - edge));
             MaterialObject materialsObj2 = new MaterialObject();
             MaterialObject materialObject = new MaterialObject();
             materialsObj2.name = (materialObject.name = this.dianCeng.name);
@@ -379,28 +379,28 @@ namespace Bim.Model
         {
             // When riprap is switched off, the block is still created but with zero width. The
             // 0.001 z-offset moves it slightly off the wall line.
-            float num = this.width;
-            float num2 = 0f;
+            float widthPaoShi = this.width;
+            float offsetZ = 0f;
             if (!paoShiIsUse)
             {
-                num = 0f;
-                num2 = 0.001f;
+                widthPaoShi = 0f;
+                offsetZ = 0.001f;
             }
             this.paoShi = Instantiate<Component.LiFangTiComponent>(this.paoShiPrefabs);
             this.paoShi.transform.SetParent(base.transform);
             this.paoShi.name = "抛石";
             this.paoShi.material = this.paoShi.mat_cache = this.paoShiMat;
             this.paoShi.length = this.length_keng;
-            this.paoShi.width = num;
+            this.paoShi.width = widthPaoShi;
             this.paoShi.high = this.high_paoShi;
-            // This is the complement of the slope angle in degrees, where 57.29578 converts
+            // This is the complement of the slope angle in degrees, where CommonUtils.DU converts
             // radians to degrees. With ratio 1, 90 − 45 = 45, so angle4 becomes 135 and matches
             // the pit slope.
-            float num3 = 90f - Mathf.Atan(this.ratio_keng) * 57.29578f;
-            this.paoShi.angle4 = 180f - num3;
+            float angle = 90f - Mathf.Atan(this.ratio_keng) * CommonUtils.DU;
+            this.paoShi.angle4 = 180f - angle;
             // The riprap lies on the pit bottom, at pool depth plus pit depth (−1.5 with
             // defaults), starting just inside the wall.
-            this.paoShi.Generate(new Vector3(this.thickness_bian, -this.high - this.high_keng, -this.width / 2f - num2));
+            this.paoShi.Generate(new Vector3(this.thickness_bian, -this.high - this.high_keng, -this.width / 2f - offsetZ));
             MaterialObject materialsObj2 = new MaterialObject();
             MaterialObject materialObject = new MaterialObject();
             materialsObj2.name = (materialObject.name = this.paoShi.name);

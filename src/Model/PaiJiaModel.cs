@@ -503,7 +503,7 @@ namespace Bim.Model
             this.huanJi.high = this.high_huanJi;
             // The side angle is 90° plus the excavation slope, in degrees. With ratio 0.75, about
             // 126.87°. All four sides get the same angle.
-            float angle = 90 + Mathf.Atan(ratio_kaiWa) * 57.29578f;
+            float angle = 90 + Mathf.Atan(ratio_kaiWa) * CommonUtils.DU;
             this.huanJi.angle1 = huanJi.angle2 = huanJi.angle3 = huanJi.angle4 = angle;
             // Directly under the bedding. With defaults, y = −3.95 − 0.3 = −4.25.
             this.huanJi.Generate(new Vector3(-length_jiChu / 2 - edge_dianCeng - edge_huanJi, topDunY - high_juChu - high_dianCeng - high_huanJi, -width_jiChu / 2 - edge_dianCeng - edge_huanJi));
