@@ -41,6 +41,19 @@ namespace Bim.Model
         {
         }
 
+        /// <summary>
+        /// Segmented walls: when the length divides exactly, the remainder segment would be empty,
+        /// so the last full segment becomes the remainder instead.
+        /// </summary>
+        protected static void FitLastSegment(ref float number, ref float mod, float length_div)
+        {
+            if (mod <= 0f && (int)number > 0)
+            {
+                number -= 1;
+                mod = length_div;
+            }
+        }
+
         protected void Init()
         {
             if (meshCollider == null)

@@ -151,11 +151,7 @@ namespace Bim.Model
             // The last segment takes the length that remains after the full segments, so with the
             // defaults the sixth segment is 30 − 5·5.2 = 4 m long.
             mod = length - (int)number * (length_div + distance); //最后一个子对象长度
-            if (mod <= 0f && (int)number > 0)
-            {
-                number -= 1;
-                mod = length_div;
-            }
+            FitLastSegment(ref number, ref mod, length_div);
             // Slope height is the wall height minus the base and the coping. With the defaults, 4
             // − 0.3 − 5 gives −1.3, which makes the slope length negative.
             high_bianPo = high_qiang - high_jiChu - high_yaDing;

@@ -206,11 +206,7 @@ namespace Bim.Model
             ModelType = ModelType.BUILD;
             number = length / (length_div + distance);          //子对象个数
             mod = length - (length_div + distance) * (int)number; //最后一个子对象长度
-            if (mod <= 0f && (int)number > 0)
-            {
-                number -= 1;
-                mod = length_div;
-            }
+            FitLastSegment(ref number, ref mod, length_div);
             SetToQiangTi();
             SetToJiChu();
             SetToChiQiang();

@@ -286,11 +286,7 @@ namespace Bim.Model
             // segment length plus joint gap. mod keeps the length left over after the whole segments.
             number = length / (length_div + distance);
             mod = length - (int)number * (length_div + distance);
-            if (mod <= 0f && (int)number > 0)
-            {
-                number -= 1;
-                mod = length_div;
-            }
+            FitLastSegment(ref number, ref mod, length_div);
             // Wall, foundation and cut-off wall are built in this order. The foundation and the
             // wall both depend on the width_houZhi reset done when high_jiChu is 0.
             SetToQiangTi();

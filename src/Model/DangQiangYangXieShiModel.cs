@@ -281,11 +281,7 @@ namespace Bim.Model
             // segment. With the defaults: 30 / 5.2 = 5.77, mod 30 - 5 × 5.2 = 4.
             number = length / (length_div + distance);
             mod = length - (int)number * (length_div + distance);
-            if (mod <= 0f && (int)number > 0)
-            {
-                number -= 1;
-                mod = length_div;
-            }
+            FitLastSegment(ref number, ref mod, length_div);
             // Order matters: the wall and foundation steps reset width_houZhi before any slab is
             // sized.
             SetToQiangTi();

@@ -291,11 +291,7 @@ namespace Bim.Model
             // with the defaults).
             number = length / (length_div + distance);
             mod = length - (int)number * (length_div + distance);
-            if (mod <= 0f && (int)number > 0)
-            {
-                number -= 1;
-                mod = length_div;
-            }
+            FitLastSegment(ref number, ref mod, length_div);
             // The wall and foundation steps reset width_houZhi before the slab depth is computed.
             SetToQiangTi();
             SetToJiChu();
