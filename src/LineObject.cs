@@ -177,10 +177,10 @@ namespace Bim
                     vectorLine1 = VectorLine.SetRay3D(Color.green, positionStart, originORdirection);
                     vectorLine2 = VectorLine.SetRay3D(Color.green, positionEnd, new Vector3(originORdirection.x, poit, originORdirection.z));
                 }
-                // With a horizontal x component, the first ray has zero length, so its tip is
-                // positionStart itself. The arrow then runs from the start point to the end ray's
-                // tip.
-                if (originORdirection.x != 0f)
+                // Any other direction (an x component, or none in x and y) gives the first ray
+                // zero length, so its tip is positionStart itself. The arrow then runs from the
+                // start point to the end ray's tip.
+                else
                 {
                     vectorLine1 = VectorLine.SetRay3D(Color.green, positionStart, new Vector3(0, 0, 0));
                     vectorLine2 = VectorLine.SetRay3D(Color.green, positionEnd, originORdirection);

@@ -169,14 +169,30 @@ namespace Bim.Tests
             return model;
         }
 
+        // A bank of ratio 0, as the inspector may hold it, stands upright: its lines, drawn as a
+        // pick draws them, mark its height with no run along the ground.
+        [Fact]
+        public void UprightBankDrawsItsHeightLine()
+        {
+            TestHost.StartGame(nameof(LinearityDangQiangAnPoModel));
+            Assert.True(TestHost.RunUntil(() => CommonUtils.materialsStandardFactory != null, 50));
+            GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
+            LinearityDangQiangAnPoModel model = (LinearityDangQiangAnPoModel)UnityEngine.Object.Instantiate(manager.objectPrefabs);
+            model.ratioPo = 0;
+            model.lstPositions = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(20, 0, 20) };
+            model.Generate(model.lstPositions[0]);
+            BaseMultiComponent bank = model.lstComponents.Single(c => c.name == "岸坡");
+            bank.lineObjects.ForEach(line => line.StartDrawLine());
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == "高h:1000mm");
+        }
+
         // LinearitySuiDongModel is reached by no loader and has no route of its own, so it is
         // placed on one here, on its defaults.
         [Fact]
         public void SuiDongModelLinesTheTunnelAlongTheRouteWithSeepagePipesAtEachStep()
         {
-            // The model never moves itself to its first point (no caller gives one), so the route starts
-            // at the origin.
-            List<Vector3> route = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(40, 0, 0), new Vector3(70, 1, 30), new Vector3(70, 1, 80) };
+            // The model places itself at the route's first point.
+            List<Vector3> route = new List<Vector3> { new Vector3(16, 2, 8), new Vector3(56, 2, 8), new Vector3(86, 3, 38), new Vector3(86, 3, 88) };
             LinearitySuiDongModel model = OnRoute<LinearitySuiDongModel>(route);
             foreach (string part in new[] { "顶拱", "侧墙", "底板", "外壁" })
             {

@@ -183,6 +183,35 @@ namespace Bim.Tests
             }
             Assert.Contains(model.GetComponentsInChildren<BaseObject>(), part => part.name == "消力坎");
             Assert.Contains(model.GetComponentsInChildren<BaseObject>(), part => part.name == "消力池");
+
+            // At a slope ratio of 2 the 10 m slope drops 5 m: the basin's top and the sill's foot
+            // sit there.
+            model.ratio_douPo = 2;
+            Bim.Component.DiBanDouPoComponent before = model.douPo;
+            Rebuild(() => model.douPo != before);
+            Assert.Equal(-5f, model.transform.Find("消力池").GetComponent<MeshRenderer>().bounds.max.y, 3);
+            Assert.Equal(-5f, model.transform.Find("消力坎").GetComponent<MeshRenderer>().bounds.min.y, 3);
+        }
+
+        // The roof takes the material and code the inspector names for it (mat1, code1), the
+        // beams theirs (mat2, code2).
+        [Fact]
+        public void GameManagerGivesTheDaKouJingRoofAndBeamsTheirOwnMaterials()
+        {
+            TestHost.StartGame("DaKouJingModel");
+            Assert.True(TestHost.RunUntil(() => Object.FindObjectOfType<DaKouJingModel>()?.jingBi != null, 60));
+            DaKouJingModel model = Object.FindObjectOfType<DaKouJingModel>();
+            model.mat1 = model.mat9;
+            model.code1 = "roof";
+            model.code2 = "beam";
+            JingBiDaKoujingComponent first = model.jingBi;
+            Rebuild(() => model.jingBi != first);
+            BaseMultiComponent roof = model.lstComponents.Single(c => c.name == "顶板");
+            BaseMultiComponent beams = model.lstComponents.Single(c => c.name == "顶梁");
+            Assert.Same(model.mat9, roof.material);
+            Assert.Equal("roof", roof.materialCode);
+            Assert.Same(model.mat2, beams.material);
+            Assert.Equal("beam", beams.materialCode);
         }
 
         [Fact]

@@ -85,8 +85,8 @@ namespace Bim.Model
             LaGanComponent lg = Instantiate(laGuanPrefabs);
             lg.transform.SetParent(transform);
             lg.name = "顶梁";
-            lg.material = lg.mat_cache = mat1;
-            lg.materialCode = code1;
+            lg.material = lg.mat_cache = mat2;
+            lg.materialCode = code2;
             lg.lineNames = "宽l,,厚h,";
             lg.number = 2;
             lg.length = width_liang;
@@ -105,7 +105,7 @@ namespace Bim.Model
             MaterialObject mat = new MaterialObject();
             MaterialObject matCache = new MaterialObject();
             mat.name = matCache.name = lg.name;
-            mat.mat = matCache.mat = mat1;
+            mat.mat = matCache.mat = mat2;
             LstMaterials.Add(mat);
             LstMats.Add(matCache);
             lstComponents.Add(lg);
@@ -119,8 +119,8 @@ namespace Bim.Model
             TongXinYuanComponent dingBan = Instantiate(dingBaiPrefabs);
             dingBan.transform.SetParent(transform);
             dingBan.name = "顶板";
-            dingBan.material = dingBan.mat_cache = mat2;
-            dingBan.materialCode = code2;
+            dingBan.material = dingBan.mat_cache = mat1;
+            dingBan.materialCode = code1;
             dingBan.lineNames = "厚h,内径d2,外径d1,,定位";
             dingBan.thickness = thickness_dingBan;
             dingBan.diameterN = diameter_kong / 1000;
@@ -133,7 +133,7 @@ namespace Bim.Model
             MaterialObject mat = new MaterialObject();
             MaterialObject matCache = new MaterialObject();
             mat.name = matCache.name = dingBan.name;
-            mat.mat = matCache.mat = mat2;
+            mat.mat = matCache.mat = mat1;
             LstMaterials.Add(mat);
             LstMats.Add(matCache);
             lstComponents.Add(dingBan);

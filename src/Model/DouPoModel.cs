@@ -243,9 +243,10 @@ namespace Bim.Model
 			junBianPo.widthBefore = width_douPo;
 			junBianPo.widthBack = width_chuKou;
 			junBianPo.offset = offsex_chuKou;
-			// The outlet sits at the end of the slope, lowered by a quarter of the slope length
-			// and raised by the sill height, so its floor lines up with the top of the sill.
-			junBianPo.Generate(new Vector3(length_jingKou + lengthDouPo, -((length_xiePo / 4) - high_xiaoLiKan), 0));
+			// The outlet sits at the end of the slope, lowered by the slope's drop (its length over
+			// the ratio i1) and raised by the sill height, so its floor lines up with the top of
+			// the sill.
+			junBianPo.Generate(new Vector3(length_jingKou + lengthDouPo, -((length_xiePo / ratio_douPo) - high_xiaoLiKan), 0));
 			junBianPo.transform.localRotation = Quaternion.Euler(0, 90, 0);
 
 
@@ -323,11 +324,11 @@ namespace Bim.Model
 			dianCengCom.length4 = length_po2;
 			dianCengCom.length5 = length_po3;
 			dianCengCom.length6 = length_taiJie3 + length_xiaoLiChi;
-			dianCengCom.ratio_po = 4;
+			dianCengCom.ratio_po = ratio_douPo;
 			dianCengCom.ratio_taiJie3 = ratio_taiJie;
-			// The bedding starts below the slope floor and drops a quarter of the first step
-			// length, using the same 1:4 fall as ratio_po.
-			dianCengCom.Generate(new Vector3(length_jingKou, -thickness_douPoDi - length_taiJie1 / 4, 0));
+			// The bedding starts below the slope floor and drops the first step length over the
+			// slope ratio, the same fall as ratio_po.
+			dianCengCom.Generate(new Vector3(length_jingKou, -thickness_douPoDi - length_taiJie1 / ratio_douPo, 0));
 
 
 
@@ -359,9 +360,9 @@ namespace Bim.Model
 			douPo.length = length_xiaoLiChi;
 			douPo.high = thickness_xiaoLiChiDi;
 			douPo.width = this.width_douPo;
-			// The basin starts where the slope ends, its top a quarter of the slope length below
-			// the inlet floor, and it is centred across the width.
-			douPo.Generate(new Vector3(this.length_jingKou + this.length_xiePo, -(length_xiePo / 4) - thickness_xiaoLiChiDi, -this.width_douPo / 2));
+			// The basin starts where the slope ends, its top the slope's drop (length over ratio
+			// i1) below the inlet floor, and it is centred across the width.
+			douPo.Generate(new Vector3(this.length_jingKou + this.length_xiePo, -(length_xiePo / ratio_douPo) - thickness_xiaoLiChiDi, -this.width_douPo / 2));
 
 
 
@@ -394,7 +395,7 @@ namespace Bim.Model
 			liFangCom.width = this.width_douPo;
 			liFangCom.high = this.high_xiaoLiKan;
 			liFangCom.ratio = 0;
-			liFangCom.Generate(new Vector3(length_all - length_chuKou, -(length_xiePo / 4), -this.width_douPo / 2));
+			liFangCom.Generate(new Vector3(length_all - length_chuKou, -(length_xiePo / ratio_douPo), -this.width_douPo / 2));
 
 
 			var obj1 = new MaterialObject();
@@ -502,7 +503,7 @@ namespace Bim.Model
 			liFangCom.angle_right = 90 - angle_offset2_2;
 			// Placed at the outlet end at outlet floor level, the same drop as the outlet
 			// transition, then lowered by its own height and the floor thickness.
-			liFangCom.Generate(new Vector3(this.length_all, -((length_xiePo / 4) - this.high_xiaoLiKan) - this.high_chiQiang3 - thickness_chuKouDiBan, -liFangCom.width / 2 - this.offsex_chuKou));
+			liFangCom.Generate(new Vector3(this.length_all, -((length_xiePo / ratio_douPo) - this.high_xiaoLiKan) - this.high_chiQiang3 - thickness_chuKouDiBan, -liFangCom.width / 2 - this.offsex_chuKou));
 			liFangCom.transform.localScale = new Vector3(-1, 1, 1);
 
 			var obj1 = new MaterialObject();
@@ -535,7 +536,7 @@ namespace Bim.Model
 				bianQiangCom.length1 = 0;
 				bianQiangCom.length2 = this.length_xiePo;
 				bianQiangCom.length3 = this.length_xiaoLiChi;
-				bianQiangCom.ratioXiePo = 4;
+				bianQiangCom.ratioXiePo = ratio_douPo;
 				// The inlet-end height leaves out the inlet floor thickness, so the wall sits on
 				// the floor instead of passing through it.
 				bianQiangCom.high1 = high_jingKou - thickness_jingKouDiBan;

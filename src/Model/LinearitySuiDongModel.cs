@@ -193,6 +193,7 @@ namespace Bim.Model
             // The height line runs from the arch top, thickness_inner + ding_radius above the
             // centre, down to the floor on the right side.
             CreateLineObject(DrawlineStyleEnum.scaleLine, q * new Vector3(width * 0.5f, thickness_inner + ding_radius, 0), q * new Vector3(width * 0.5f, -(height - thickness_inner - ding_radius), 0), q * new Vector3(0.5f, 0f, 0), "高度:" + height + "m", null);
+            SetToPositionRotation(position, 0);
 
             complete = true;
         }
