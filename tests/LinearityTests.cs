@@ -155,14 +155,15 @@ namespace Bim.Tests
 
         /// <summary>
         /// A model as the GameManager scene holds it (prefab fields and materials wired by the
-        /// host), instantiated on a route.
+        /// host), instantiated on a route, with the inspector values the setup gives it.
         /// </summary>
-        static T OnRoute<T>(List<Vector3> route) where T : BaseModel
+        static T OnRoute<T>(List<Vector3> route, Action<T> setup = null) where T : BaseModel
         {
             TestHost.StartGame(typeof(T).Name);
             Assert.True(TestHost.RunUntil(() => CommonUtils.materialsStandardFactory != null, 50));
             GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
             T model = (T)UnityEngine.Object.Instantiate(manager.objectPrefabs);
+            setup?.Invoke(model);
             model.lstPositions = route;
             model.Generate(route[0]);
             model.GenerateCost();
@@ -174,13 +175,8 @@ namespace Bim.Tests
         [Fact]
         public void UprightBankDrawsItsHeightLine()
         {
-            TestHost.StartGame(nameof(LinearityDangQiangAnPoModel));
-            Assert.True(TestHost.RunUntil(() => CommonUtils.materialsStandardFactory != null, 50));
-            GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
-            LinearityDangQiangAnPoModel model = (LinearityDangQiangAnPoModel)UnityEngine.Object.Instantiate(manager.objectPrefabs);
-            model.ratioPo = 0;
-            model.lstPositions = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(20, 0, 20) };
-            model.Generate(model.lstPositions[0]);
+            List<Vector3> route = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(20, 0, 20) };
+            LinearityDangQiangAnPoModel model = OnRoute<LinearityDangQiangAnPoModel>(route, bank => bank.ratioPo = 0);
             BaseMultiComponent bank = model.lstComponents.Single(c => c.name == "岸坡");
             bank.lineObjects.ForEach(line => line.StartDrawLine());
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == "高h:1000mm");
